@@ -1,0 +1,87 @@
+using UnityEngine;
+
+public class script_pathNode : MonoBehaviour {
+	
+	bool isActive;
+	bool isUnlocked;
+	int _ID;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public bool IsActive()
+	{
+		return isActive;
+	}
+
+	public bool IsUnlocked()
+	{
+		return isUnlocked;
+	}
+
+	public int GetID()
+	{
+		return _ID;
+	}
+
+	public void SetActive(bool _active)
+	{
+		isActive = _active;
+	}
+
+	public void SetUnlocked(bool _unlocked)
+	{
+		isUnlocked = _unlocked;
+	}
+
+	public void SetID(int ID)
+	{
+		_ID = ID;
+	}
+
+	/// <summary>
+	/// Keys are built from _ID, so SetID must run first. Flags are stored as their ToString text.
+	/// </summary>
+	public void StoreNodeInformation()
+	{
+		string tempString = "NODEID:"+_ID;
+		PlayerPrefs.SetInt(tempString,_ID);
+		PlayerPrefs.SetString(tempString+":ISACTIVE",isActive.ToString());
+		PlayerPrefs.SetString(tempString+":ISUNLOCKED",isUnlocked.ToString());
+	}
+
+	public void LoadNodeInformation()
+	{
+		string keyString = "NODEID:"+_ID;
+		string tempString;
+
+		// Keeps the current _ID when no value is stored under this key.
+		_ID = PlayerPrefs.GetInt(keyString, _ID);
+
+		tempString = PlayerPrefs.GetString(keyString+":ISACTIVE");
+		// A missing or unparsable string sets the flag to false, because TryParse writes false on
+		// failure.
+		bool.TryParse(tempString, out isActive);
+
+		tempString = PlayerPrefs.GetString(keyString+":ISUNLOCKED");
+		bool.TryParse(tempString, out isUnlocked);
+	}
+
+	public void ResetNode()
+	{
+		isActive = false;
+		isUnlocked = false;
+	}
+
+	public void DisplayNodeInformation()
+	{
+		print("Node Information to display");
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+/// <summary>
+/// Draws a jittered line from this object to targetObject, redrawn every frame so it seems to wave.
+/// </summary>
+[Serializable]
+public class flagAnimation : MonoBehaviour
+{
+    public GameObject targetObject;
+    private LineRenderer lineRenderer;
+
+    public virtual void Start()
+    {
+        lineRenderer = (LineRenderer)((Component)this).GetComponent(typeof(LineRenderer));
+    }
+
+    public virtual void Update()
+    {
+        lineRenderer.SetPosition(0, ((Component)this).transform.position);
+        int index = 1;
+        while (index < 4)
+        {
+            // Lerp clamps t to 0..1, so t of 1 to 3 all give the target's position. Only the
+            // random offset moves these points.
+            Vector3 a = Vector3.Lerp(((Component)this).transform.position, targetObject.transform.position, (float)index);
+            a.x = a.x + Random.Range(-0.2f, 0.2f);
+            a.y = a.y + Random.Range(-1f, 1f);
+            lineRenderer.SetPosition(index, a);
+            ++index;
+        }
+        // index is 4 after the loop, so the LineRenderer needs at least 5 positions.
+        lineRenderer.SetPosition(index, targetObject.transform.position);
+    }
+}
