@@ -14,7 +14,7 @@ public class FlockLookAt : MonoBehaviour
     {
         if (boidController)
         {
-            Vector3 flockCenter = (Vector3)UnityScript.Lang.UnityRuntimeServices.GetProperty(boidController.GetComponent("Boid Controller"), "flockCenter");
+            Vector3 flockCenter = (Vector3)UnityScript.Lang.UnityRuntimeServices.GetProperty(boidController.GetComponent("BoidController"), "flockCenter");
             // flockCenter is treated as an offset from the controller's position.
             transform.LookAt(flockCenter + boidController.transform.position);
         }

@@ -256,6 +256,7 @@ public class MainMenuNew : MonoBehaviour {
 			unknown = false;
 		} else if (selection == "Credits") {
 			print("Credits WAS SELECTED");
+			StartCoroutine_Auto(loadCreditsFade());
 			unknown = false;
 		} else if (selection == "Quit") {
 			print("QUIT WAS SELECTED");

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraAttributes : MonoBehaviour {
 	
-	Transform target;
+	public Transform target;
 	public float smoothTime = 0.3F;
 	public Vector2 offset = new Vector2(0f, 2f);
 	Vector2 velocity;

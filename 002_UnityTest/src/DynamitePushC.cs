@@ -5,7 +5,7 @@ using UnityEngine;
 /// this object's name.
 /// </summary>
 public class DynamitePushC : MonoBehaviour {
-	public TNTBlastC script;
+	public TNTBlast script;
 	private GameObject playerScript;
 	float seconds;
 
@@ -17,7 +17,7 @@ public class DynamitePushC : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		playerScript = GameObject.Find ("Player");
-		script = transform.parent.GetComponent<TNTBlastC>();
+		script = transform.parent.GetComponent<TNTBlast>();
 		
 		// Launch speed is 60% of the blast Speed: Speed 10 gives 6 on both x and y.
 		speedtemp = script.Speed - script.Speed / 2.5f;

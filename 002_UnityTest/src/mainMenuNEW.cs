@@ -74,7 +74,7 @@ public class mainMenuNEW : MonoBehaviour
 	void Start () 
 	{
 		gameOverScript = GameObject.Find ("Candle End Game");
-		levelComplete = gameOverScript.GetComponent<GameOver>().gameOver;
+		levelComplete = gameOverScript.GetComponent<script_endGameMenu>().gameOver;
 
 		curVolume = audio.volume;
 		audio.Play();
@@ -88,7 +88,7 @@ public class mainMenuNEW : MonoBehaviour
 		RenderSettings.ambientLight = ambientColor;
 		
 		// Re-read every frame so the pause key is ignored once the game-over flag turns true.
-		levelComplete = gameOverScript.GetComponent<GameOver>().gameOver;
+		levelComplete = gameOverScript.GetComponent<script_endGameMenu>().gameOver;
 		
 		HandleInput();
 	}

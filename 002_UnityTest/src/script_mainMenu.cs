@@ -52,13 +52,13 @@ public class script_mainMenu : MonoBehaviour
     private float curVolume;
 
     /// <summary>
-    /// An active object named "Candle End Game" with a GameOver component must exist, because
+    /// An active object named "Candle End Game" with a script_endGameMenu component must exist, because
     /// Update reads it every frame. The starting volume is kept so CleanupObjects can restore it.
     /// </summary>
     void Start()
 	{
         gameOverScript = GameObject.Find("Candle End Game");
-        levelComplete = gameOverScript.GetComponent<GameOver>().gameOver;
+        levelComplete = gameOverScript.GetComponent<script_endGameMenu>().gameOver;
         curVolume = audio.volume;
 		audio.Play();
 	}
@@ -72,7 +72,7 @@ public class script_mainMenu : MonoBehaviour
 		// example, brightness 40 gives 40/255, about 0.157 per channel.
 		RenderSettings.ambientLight = ambientColor;
         // Refreshed each frame so the pause key stops working once the level is over.
-        levelComplete = gameOverScript.GetComponent<GameOver>().gameOver;
+        levelComplete = gameOverScript.GetComponent<script_endGameMenu>().gameOver;
         HandleInput();
 	}
 

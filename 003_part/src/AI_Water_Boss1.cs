@@ -51,7 +51,7 @@ public class AI_Water_Boss1 : MonoBehaviour {
 	RaycastHit hit;
 	float timeSinceLastCollision;
 	
-	bool bossResting;
+	public bool bossResting;
 	bool bossIsDead;
 	bool fightStart;
 	

@@ -6,16 +6,6 @@ public enum Dof34QualitySetting
 	BackgroundAndForeground = 2,
 }
 
-/// <summary>
-/// Serialized fields store these numbers, so keep the values when editing.
-/// </summary>
-public enum DofResolution
-{
-	High = 2,
-	Medium = 3,
-	Low = 4,
-}
-
 public enum DofBlurriness
 {
 	Low = 1,

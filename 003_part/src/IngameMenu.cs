@@ -70,7 +70,7 @@ public class IngameMenu : MonoBehaviour
 		gameOverScript = GameObject.Find("Candle End Game");
 		// Read once at start, so a level completed later in play does not block pausing through
 		// this flag.
-		levelComplete = RuntimeServices.UnboxBoolean(UnityRuntimeServices.GetProperty(gameOverScript.GetComponent("GameOver"), "gameOver"));
+		levelComplete = RuntimeServices.UnboxBoolean(UnityRuntimeServices.GetProperty(gameOverScript.GetComponent("script_endGameMenu"), "gameOver"));
 		
 		audio.clip = atmosphericLevelSound;
 		curVolume = audio.volume;

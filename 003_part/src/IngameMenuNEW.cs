@@ -39,7 +39,7 @@ public class IngameMenuNEW : MonoBehaviour
 	void Start () {	
 		var player = GameObject.Find("Player");
 		gameOverScript = GameObject.Find("Candle End Game");
-		levelComplete = RuntimeServices.UnboxBoolean(UnityRuntimeServices.GetProperty(gameOverScript.GetComponent("GameOver"), "gameOver"));
+		levelComplete = RuntimeServices.UnboxBoolean(UnityRuntimeServices.GetProperty(gameOverScript.GetComponent("script_endGameMenu"), "gameOver"));
 	}
 	
 	void OnGUI(){
