@@ -81,6 +81,13 @@ namespace UnityEngine {
 		}
 		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
 
+		/// <summary>Takes an object out of the scene to serve as a prefab: Instantiate copies it, nothing else sees or updates it.</summary>
+		public static T Prefab<T>(T obj) where T : Object {
+			GameObject go = obj as GameObject ?? (obj as Component).gameObject;
+			foreach (Component t in go.GetComponentsInChildren(typeof(Transform), true)) objects.Remove(t.gameObject);
+			return obj;
+		}
+
 		// ---- device setters ----
 		public static void Press(string button) { Input.SetButton(button, true); }
 		public static void Release(string button) { Input.SetButton(button, false); }
