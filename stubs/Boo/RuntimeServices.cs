@@ -53,7 +53,7 @@ namespace Boo.Lang.Runtime
         {
             if (o == null) return true;
             UnityEngine.Object u = o as UnityEngine.Object;
-            return u != null && !u; // destroyed Unity object counts as null
+            return (object)u != null && !u; // destroyed Unity object counts as null
         }
 
         internal static bool IsNumeric(object o)
