@@ -60,7 +60,7 @@ namespace UnityEngine {
 				Resume(c => c.waiting is WaitForFixedUpdate);
 			}
 			foreach (Behaviour b in Live<Behaviour>()) if (started.Contains(b)) Call(b, "Update", null, false);
-			Resume(c => c.waiting == null || (c.waiting is WaitForSeconds && Time.time >= c.resumeAt) || (c.waiting is Coroutine inner && inner.done));
+			Resume(c => c.frame < Time.frameCount && (c.waiting == null || (c.waiting is WaitForSeconds && Time.time >= c.resumeAt) || (c.waiting is Coroutine inner && inner.done)));
 			foreach (Invocation inv in invokes.ToArray()) {
 				if (Time.time < inv.at || !Alive(inv.owner) || !invokes.Contains(inv)) continue;
 				if (inv.repeat >= 0) inv.at += Math.Max(inv.repeat, 0.0001f); else invokes.Remove(inv);
@@ -199,6 +199,7 @@ namespace UnityEngine {
 				object y = top.Current;
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.waiting = y;
+				co.frame = Time.frameCount;
 				if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 				return;
 			}

@@ -237,6 +237,7 @@ namespace UnityEngine {
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waiting;
 		internal float resumeAt;
+		internal int frame;
 		internal bool done;
 		internal string methodName;
 	}
