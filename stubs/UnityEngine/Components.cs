@@ -174,7 +174,8 @@ namespace UnityEngine {
 	// ---- audio ----
 	public class AudioSource : Behaviour, ITicking {
 		public AudioClip clip;
-		public float volume = 1f;
+		float volumeValue = 1f;
+		public float volume { get { return volumeValue; } set { volumeValue = Mathf.Clamp01(value); } }
 		public float pitch = 1f;
 		public bool loop, mute, playOnAwake = true;
 		public float time;
