@@ -18,9 +18,9 @@ public class ChestOpenCloseC : MonoBehaviour {
 	public GameObject MyTorch1;
 	public GameObject MyTorch2;
 	public GameObject MyTorch3;
-	bool torch1Lit;
-	bool torch2Lit;
-	bool torch3Lit;
+	TorchLightC Torch1Lit;
+	TorchLightC Torch2Lit;
+	TorchLightC Torch3Lit;
 	public ParticleSystem OpenParticle;
 	/// <summary>
 	/// This is static, so every chest shares it; Start resets it so a reloaded scene can open
@@ -40,18 +40,15 @@ public class ChestOpenCloseC : MonoBehaviour {
 	void Start () {
 	
 	MapFound = false;
-	// Torch states are copied once here, and the trigger check uses these copies.
+	// The torches are found once here; the trigger reads whether they are lit when the player enters.
 	GameObject Torch1 = GameObject.Find("torch1");
-	TorchLightC Torch1Lit = Torch1.GetComponent<TorchLightC>();
-	torch1Lit = Torch1Lit.OpenChest;
+	Torch1Lit = Torch1.GetComponent<TorchLightC>();
 	
 	GameObject Torch2 = GameObject.Find("torch2");
-	TorchLightC Torch2Lit = Torch2.GetComponent<TorchLightC>();
-	torch2Lit = Torch2Lit.OpenChest;
+	Torch2Lit = Torch2.GetComponent<TorchLightC>();
 	
 	GameObject Torch3 = GameObject.Find("torch3");
-	TorchLightC Torch3Lit = Torch3.GetComponent<TorchLightC>();
-	torch3Lit = Torch3Lit.OpenChest;
+	Torch3Lit = Torch3.GetComponent<TorchLightC>();
 	}
 	
 	/// <summary>
@@ -61,7 +58,7 @@ public class ChestOpenCloseC : MonoBehaviour {
 	IEnumerator OnTriggerEnter (Collider hit) 
 	{
 	
-		if (hit.gameObject.name == "Player" && MapFound == false && torch1Lit == true && torch2Lit == true && torch3Lit == true)
+		if (hit.gameObject.name == "Player" && MapFound == false && Torch1Lit.OpenChest == true && Torch2Lit.OpenChest == true && Torch3Lit.OpenChest == true)
 		{	
 			// This is set before the first yield so re-entering during the flashing does not start
 			// it again.

@@ -25,19 +25,19 @@ public class OpenDoor : MonoBehaviour {
 	private GameObject torch2;
 	private GameObject torch3;
 	
-	private TorchLight torch1Script;
-	private TorchLight torch2Script;
-	private TorchLight torch3Script;
+	private TorchLightC torch1Script;
+	private TorchLightC torch2Script;
+	private TorchLightC torch3Script;
 	
 	public void Start () {
 		torch1 = GameObject.Find ("torch1");
 		torch2 = GameObject.Find ("torch2");
 		torch3 = GameObject.Find ("torch3");
 		
-		// Requires objects named torch1, torch2 and torch3 each carrying a TorchLight.
-		torch1Script = (TorchLight)torch1.GetComponent (typeof (TorchLight));
-		torch2Script = (TorchLight)torch2.GetComponent (typeof (TorchLight));
-		torch3Script = (TorchLight)torch3.GetComponent (typeof (TorchLight));
+		// Requires objects named torch1, torch2 and torch3 each carrying a TorchLightC.
+		torch1Script = (TorchLightC)torch1.GetComponent (typeof (TorchLightC));
+		torch2Script = (TorchLightC)torch2.GetComponent (typeof (TorchLightC));
+		torch3Script = (TorchLightC)torch3.GetComponent (typeof (TorchLightC));
 	}
 	
 	public IEnumerator OnTriggerEnter (Collider hit) {

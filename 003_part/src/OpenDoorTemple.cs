@@ -25,7 +25,7 @@ public class OpenDoorTemple : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter (Collider hit) {
-		if(hit.gameObject.name == "Player" && doorOpened == false && 			((TorchLight)torch1.GetComponent (typeof (TorchLight))).OpenChest == true && 			((TorchLight)torch2.GetComponent (typeof (TorchLight))).OpenChest == true && 			((TorchLight)torch3.GetComponent (typeof (TorchLight))).OpenChest == true)
+		if(hit.gameObject.name == "Player" && doorOpened == false && 			((TorchLightC)torch1.GetComponent (typeof (TorchLightC))).OpenChest == true && 			((TorchLightC)torch2.GetComponent (typeof (TorchLightC))).OpenChest == true && 			((TorchLightC)torch3.GetComponent (typeof (TorchLightC))).OpenChest == true)
 		{
 			animation.Play("in-open-slowly");
 			// The clip plays at the world origin, not at the door.
