@@ -4,9 +4,11 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>Issue "Hints, doors, switches and collectibles".</summary>
-public class HintsDoorsTests : GameTest {
+public class HintsDoorsTests : GameTest, IDisposable {
 	readonly Level level;
 	public HintsDoorsTests() { level = Level.Build(); }
+	/// <summary>The game's static counters outlive a scene: leave them as a fresh run has them.</summary>
+	public void Dispose() { BabyCandleLight.babyCandlesLit = 0; StainedGlassCollect.glassCollected = 0; TorchLightC.TorchesLit = 0; ChestOpenClose.MapFound = false; }
 
 	Collider P { get { return level.player.collider; } }
 	static void Enter(Component c, Collider who) { c.SendMessage("OnTriggerEnter", who); }
@@ -18,6 +20,9 @@ public class HintsDoorsTests : GameTest {
 	/// <summary>A clone of that GUI prefab shows (Destroy of a GUIText or GUITexture leaves its object).</summary>
 	static bool Shown(string name) { GameObject go = GameObject.Find(name + "(Clone)"); return go != null && go.GetComponent<GUIElement>() != null; }
 	static T Add<T>(string name, params Type[] parts) where T : Component { return Make(name, parts).AddComponent<T>(); }
+	static int Count(string name) { return Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == name).Length; }
+	/// <summary>A HUD object of the level, given the Animation its scene object carries, switched off.</summary>
+	static GameObject Hud(string name) { GameObject go = GameObject.Find(name); go.AddComponent<Animation>(); go.guiTexture.enabled = false; return go; }
 	Collider Bullet() { return ((GameObject)Object.Instantiate(level.player.bullet)).collider; }
 
 	[Fact]
@@ -167,5 +172,204 @@ public class HintsDoorsTests : GameTest {
 		Assert.Same(level.player.transform, level.cameraAttributes.target);
 		Assert.False(level.player.GameOver);
 		Assert.True(hint.enabled);
+	}
+
+	/// <summary>torch1..3 as the scene holds them, each with its particles, light, sounds and HUD icon.</summary>
+	static TorchLightC[] Torches() {
+		var torches = new TorchLightC[3];
+		for (int i = 0; i < 3; i++) {
+			torches[i] = Add<TorchLightC>("torch" + (i + 1), typeof(AudioSource));
+			Level.Fill(torches[i], torches[i].gameObject);
+		}
+		return torches;
+	}
+
+	[Fact]
+	public void TorchLightCIsLitOnceByAFireball() {
+		TorchLightC t = Torches()[0];
+		Host.Frame();
+		Enter(t, Bullet());
+		Enter(t, P);
+		Assert.True(t.OpenChest);
+		Assert.Equal(1, TorchLightC.TorchesLit);
+		Assert.Equal(4f, t.lightOn.range);
+		Assert.Equal(Color.grey, t.tex.color);
+		Assert.Equal(3, t.audio.oneShots.FindAll(c => c == t.TorchUI).Count);
+	}
+
+	[Fact]
+	public void OpenDoorKnocksUntilTheThreeTorchesAreLit() {
+		TorchLightC[] torches = Torches();
+		var door = Add<OpenDoor>("Door", typeof(AudioSource));
+		door.doorLocked = new AudioClip();
+		Host.Frame();
+		Enter(door, P);
+		Host.Run(0.3f);
+		Assert.Equal(2, door.audio.oneShots.Count);
+		foreach (TorchLightC t in torches) Enter(t, P);
+		Enter(door, P); Enter(door, P);
+		Host.Run(0.3f);
+		Assert.Equal(2, door.audio.oneShots.Count);
+	}
+
+	[Fact]
+	public void OpenDoorTempleShowsItsMessageUntilTheTorchesAreLitThenOpens() {
+		TorchLightC[] torches = Torches();
+		var door = Add<OpenDoorTemple>("Temple Door", typeof(Animation));
+		door.MapMessageBefore1 = Text("Before"); door.DoorOpen = new AudioClip();
+		Host.Frame();
+		Enter(door, P);
+		Assert.True(Shown("Before"));
+		Assert.False(door.animation.isPlaying);
+		Exit(door); Host.Frame();
+		foreach (TorchLightC t in torches) Enter(t, P);
+		Enter(door, P);
+		Assert.True(door.animation.IsPlaying("in-open-slowly"));
+		Assert.Contains(door.DoorOpen, AudioSource.ClipsPlayedAtPoint);
+	}
+
+	[Fact]
+	public void ChestOpenCloseCOpensWhenTheTorchesWereLitAfterItStarted() {
+		TorchLightC[] torches = Torches();
+		var chest = Add<ChestOpenCloseC>("Chest", typeof(AudioSource), typeof(Animation));
+		Level.Fill(chest, chest.gameObject);
+		Host.Frame();
+		Enter(chest, P);
+		Assert.False(chest.animation.isPlaying);
+		foreach (TorchLightC t in torches) Enter(t, Bullet());
+		Enter(chest, P);
+		Assert.True(chest.animation.IsPlaying("open"));
+		Host.Run(3.5f);
+		Assert.Equal(Color.grey, chest.MapTexture.color);
+		Assert.Equal(3, chest.audio.oneShots.FindAll(c => c == chest.MapUI).Count);
+	}
+
+	[Fact]
+	public void ChestOpenCloseOpensOnceTheIdolsAreLitAndFindsTheMap() {
+		GameObject idols = Hud("Checkmark Idols");
+		var chest = Add<ChestOpenClose>("Chest", typeof(Animation));
+		Level.Fill(chest, chest.gameObject);
+		chest.stainedGlass = Make("Glass");
+		chest.stainedGlass.SetActive(false);
+		chest.messageText1 = "Locked";
+		Host.Frame();
+		Enter(chest, P);
+		Assert.Equal("Locked", GameObject.Find("message1(Clone)").guiText.text);
+		Assert.False(ChestOpenClose.MapFound);
+		Exit(chest); Host.Frame();
+		idols.guiTexture.enabled = true;
+		Enter(chest, P);
+		Assert.True(ChestOpenClose.MapFound);
+		Assert.True(chest.animation.IsPlaying("open"));
+		Host.Run(1.1f);
+		Assert.True(chest.stainedGlass.activeSelf);
+	}
+
+	[Fact]
+	public void OpenDoorTreasurePlaysItsCutsceneAtFiveBabyCandles() {
+		var door = Add<OpenDoorTreasure>("Treasure Door", typeof(Animation));
+		Light lamp = Level.Child(door.gameObject, "Door Light", typeof(Light)).light;
+		Host.Frame();
+		BabyCandleLight.babyCandlesLit = 5;
+		Host.Frame();
+		Assert.True(level.player.GameOver && lamp.enabled);
+		Host.Run(0.6f);
+		Assert.Same(door.transform, level.cameraAttributes.target);
+		Host.Run(1.3f);
+		Assert.True(door.animation.IsPlaying("open_slowly_inwards"));
+		Host.Run(3.1f);
+		Assert.Same(level.player.transform, level.cameraAttributes.target);
+		Assert.False(level.player.GameOver || lamp.enabled);
+		Assert.True(level.player.CanJump);
+		Assert.Equal(0.2f, level.cameraAttributes.smoothTime);
+	}
+
+	[Fact]
+	public void DoorOpenNudgesTowardItsDestinationAndBack() {
+		var door = Add<Door_Open>("Door");
+		door.OriginSpot = Level.Child(door.gameObject, "Origin").transform;
+		door.DestinationSpot = Level.Child(door.gameObject, "Destination").transform;
+		door.DestinationSpot.position = new Vector3(2, 0, 0);
+		door.Trigger = Level.Child(door.gameObject, "Trigger").transform;
+		Host.Frame();
+		Enter(door, P);
+		Assert.Equal(new Vector3(0.5f, 0, 0), door.transform.position);
+		Exit(door);
+		Assert.Equal(Vector3.zero, door.transform.position);
+	}
+
+	[Fact]
+	public void DoorCloseShutsOnEntryAndReturnsAfterThePlayerDies() {
+		var dc = Add<DoorClose>("Door Close", typeof(AudioSource));
+		Transform door = Level.Child(dc.gameObject, "Door").transform;
+		Level.Child(dc.gameObject, "Destination").transform.position = new Vector3(0, -3, 0);
+		ParticleSystem dust = Level.Child(dc.gameObject, "Door Particle", typeof(ParticleSystem)).particleSystem;
+		dust.Stop();
+		Host.Frame();
+		Enter(dc, P);
+		Host.Run(0.5f);
+		Assert.Equal(new Vector3(0, -3, 0), door.position);
+		Assert.True(dc.audio.isPlaying && dust.isPlaying);
+		level.player.DamageAmount(100, true);
+		Host.Run(3f);
+		Assert.True(door.position == Vector3.zero);
+	}
+
+	[Fact]
+	public void TorchLightPlacesItsOutsideFlameByItsNameAndHidesTheHintOnExit() {
+		Make("Torch Platform Green").transform.position = new Vector3(3, 2, 0);
+		Make("TorchOn2", typeof(GUITexture)); Make("lantern2"); Make("Lantern Light 2");
+		var t = Add<TorchLight>("torch2");
+		Renderer hint = Hint3D(t);
+		t.TorchParticleOutside = Make("Outside Flame");
+		Host.Frame();
+		Assert.Equal(new Vector3(3, 2.5f, 0), t.TorchParticleOutside.transform.position);
+		hint.enabled = true;
+		Exit(t);
+		Assert.False(hint.enabled);
+	}
+
+	[Fact]
+	public void TorchMagicLightBurnLightsItAndShutsTheDoorsThatShootOpens() {
+		var t = Add<TorchMagicLight>("Magic Torch");
+		Renderer hint = Hint3D(t);
+		Level.Fill(t, t.gameObject);
+		t.templeDoorLeft = Make("Left", typeof(Animation)); t.templeDoorRight = Make("Right", typeof(Animation));
+		Host.Frame();
+		Stay(t, P);
+		Assert.True(hint.enabled);
+		Assert.Same(t.keyboardButton, hint.material.mainTexture);
+		Host.Press("Burn"); Host.Frame();
+		Stay(t, P);
+		Host.Release("Burn");
+		Assert.True(t.shotAbility && level.player.candleFire);
+		Assert.Equal(12f, t.lightOn.range);
+		Assert.True(t.templeDoorLeft.animation.IsPlaying("in-slam-shut"));
+		Host.Press("Shoot"); Host.Frame();
+		Stay(t, P);
+		Assert.True(t.templeDoorRight.animation.IsPlaying("out-open-slowly"));
+		Assert.True(t.doorsOpen);
+	}
+
+	[Fact]
+	public void TorchTempleEntranceMoveUpTakesThePlayerInsideBehindAFade() {
+		var e = Add<TorchTempleEntrance>("Temple Entrance", typeof(MeshRenderer));
+		e.templePosition = Make("Inside").transform;
+		e.templePosition.position = new Vector3(20, 5, 0);
+		e.keyboardButton = new Texture();
+		Host.Frame();
+		Assert.False(e.renderer.enabled);
+		Stay(e, P);
+		Assert.Same(e.keyboardButton, e.renderer.material.mainTexture);
+		Host.Press("Move Up"); Host.Frame();
+		Stay(e, P);
+		Host.Release("Move Up");
+		Assert.True(level.player.GameOver);
+		Host.Run(0.6f);
+		Assert.Equal(20f, level.player.transform.position.x);
+		Assert.Equal(1f, level.fade.alpha, 1);
+		Host.Run(0.5f);
+		Assert.False(level.player.GameOver);
+		Assert.Equal(0.2f, level.cameraAttributes.smoothTime);
 	}
 }
