@@ -372,4 +372,197 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Assert.False(level.player.GameOver);
 		Assert.Equal(0.2f, level.cameraAttributes.smoothTime);
 	}
+
+	[Fact]
+	public void BabyCandleLightBurnLightsItOnceAndTheTenthTicksTheCheckmark() {
+		Hud("Baby Candle Icon").guiTexture.enabled = true;
+		GameObject check = Hud("Checkmark Idols");
+		var c = Add<BabyCandleLight>("Baby Candle", typeof(NJGMapItem));
+		Renderer hint = Hint3D(c);
+		Level.Fill(c, c.gameObject);
+		Host.Frame();
+		BabyCandleLight.babyCandlesLit = 9;
+		Enter(c, P);
+		Assert.True(hint.enabled);
+		Tap("Burn");
+		Assert.False(hint.enabled || c.GetComponent<NJGMapItem>().enabled);
+		Host.Run(1.1f);
+		Assert.Equal("10", GameObject.Find("GUI Text - Baby Candles").guiText.text);
+		Host.Run(1f);
+		Assert.True(check.guiTexture.enabled);
+		Enter(c, Bullet()); Tap("Burn");
+		Host.Run(2.1f);
+		Assert.Equal(10, BabyCandleLight.babyCandlesLit);
+	}
+
+	/// <summary>A glass piece at (x, 1, 0) as the scene holds it, tagged for the glass wall.</summary>
+	static StainedGlassCollect Glass(float x) {
+		var g = Add<StainedGlassCollect>("Glass", typeof(NJGMapItem));
+		g.tag = "Stained Glass Collect";
+		g.transform.position = new Vector3(x, 1, 0);
+		Level.Fill(g, g.gameObject);
+		g.glassObject = Make("Glass Mesh", typeof(ParticleSystem));
+		return g;
+	}
+
+	[Fact]
+	public void StainedGlassCollectHealsCountsSavesAndTicksTheCheckmarkAt25() {
+		Hud("Glass Collected");
+		GameObject check = Hud("Checkmark Glass");
+		StainedGlassCollect g = Glass(2);
+		StainedGlassCollect.glassCollected = 24;
+		Host.Frame();
+		level.player.healthCur = 2;
+		Enter(g, P);
+		Assert.InRange(level.player.healthCur, 26.9f, 27f);
+		Assert.False(g.glassObject.activeSelf || g.GetComponent<NJGMapItem>().enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt(" - Wax =  ID = 1237"));
+		Host.Run(1.1f);
+		Assert.Equal("25", GameObject.Find("GUI Text - Glass Collected").guiText.text);
+		Assert.True(check.guiTexture.enabled);
+	}
+
+	[Fact]
+	public void StainedGlassWallHidesThePiecesCollectedBefore() {
+		PlayerPrefs.SetInt(" - Wax =  ID = 323", 1);
+		Glass(0); Glass(1);
+		GameObject[] pieces = { Make("Piece 1", typeof(MeshRenderer)), Make("Piece 2", typeof(MeshRenderer)) };
+		foreach (GameObject p in pieces) p.tag = "Glass Wall";
+		var wall = Add<StainedGlassWall>("Wall");
+		Host.Frame();
+		wall.SendMessage("OnBecameVisible");
+		Assert.False(pieces[0].renderer.enabled);
+		Assert.True(pieces[1].renderer.enabled);
+	}
+
+	[Fact]
+	public void StainedGlassGetIsPickedUpOnce() {
+		var g = Add<StainedGlassGet>("Glass", typeof(AudioSource));
+		g.destroyPartical = Make("Burst", typeof(ParticleSystem)).particleSystem;
+		g.glassObject = Make("Glass Mesh");
+		Host.Frame();
+		Stay(g, P);
+		Assert.True(g.audio.isPlaying);
+		Assert.False(g.glassObject.activeSelf);
+		g.audio.Stop(); g.glassObject.SetActive(true);
+		Stay(g, P);
+		Assert.False(g.audio.isPlaying);
+	}
+
+	[Fact]
+	public void StainGlassStartSpinLightsOnActivateYesAndWarpsThePlayer() {
+		TwirlEffect twirl = level.fade.gameObject.AddComponent<TwirlEffect>();
+		var s = Add<StainGlassStartSpin>("Portal", typeof(activateObject), typeof(Animation), typeof(AudioSource));
+		s.GetComponent<activateObject>().activate = false;
+		var balls = new Renderer[4];
+		for (int i = 0; i < 4; i++) (balls[i] = Level.Child(s.gameObject, "Lightning Ball " + (i + 1), typeof(LineRenderer)).renderer).enabled = false;
+		Level.Fill(s, s.gameObject);
+		s.spawnPoint = Make("Spawn");
+		s.spawnPoint.transform.position = new Vector3(30, 4, 0);
+		Host.Frame();
+		Enter(s, P);
+		Assert.False(level.player.GameOver);
+		s.SendMessage("activateYes");
+		Host.Run(0.8f);
+		Assert.True(balls[3].enabled && s.PortalSound.isPlaying);
+		Enter(s, P);
+		Assert.True(level.player.GameOver && twirl.enabled);
+		Host.Run(0.6f);
+		Assert.Equal(30f, level.player.transform.position.x);
+		Host.Run(1.5f);
+		Assert.False(level.player.GameOver || twirl.enabled);
+		Assert.Equal(0f, twirl.angle);
+	}
+
+	[Fact]
+	public void CreateObjectBurnSpawnsOncePerVisitWhileTheSpotIsFree() {
+		var c = Add<CreateObject>("Crate Maker", typeof(AudioSource), typeof(ParticleSystem));
+		c.transform.position = new Vector3(10, 0, 0);
+		Renderer hint = Hint3D(c);
+		c.@object = Level.Prefab("Crate", typeof(BoxCollider));
+		Host.Frame();
+		Stay(c, P);
+		Assert.True(hint.enabled);
+		Host.Press("Burn"); Host.Frame();
+		Stay(c, P); Stay(c, P);
+		Assert.Equal(new Vector3(10, 0, -2), GameObject.Find("Crate(Clone)").transform.position);
+		Exit(c); Stay(c, P);
+		Assert.Equal(1, Count("Crate(Clone)"));
+	}
+
+	[Fact]
+	public void LostComputerBurnSpawnsTwoGiftsAndShakesTheCamera() {
+		CameraShake shake = level.fade.gameObject.AddComponent<CameraShake>();
+		GameObject clock = Make("Lost Clock", typeof(MeshRenderer));
+		var lc = Add<LostComputer>("Computer", typeof(AudioSource));
+		Hint3D(lc);
+		Level.Fill(lc, lc.gameObject);
+		lc.@object = Level.Prefab("Gift");
+		Host.Frame();
+		Host.Press("Burn"); Host.Frame();
+		for (int visit = 0; visit < 3; visit++) { Stay(lc, P); Stay(lc, P); Exit(lc); }
+		Assert.Equal(2, Count("Gift(Clone)"));
+		Assert.Same(lc.clock0Texture, clock.renderer.material.mainTexture);
+		Assert.True(shake.shake_intensity > 0);
+	}
+
+	[Fact]
+	public void CratePlacementCubeTurnOffHidesTheMarkerWhenACrateArrives() {
+		var m = Add<CratePlacementCubeTurnOff>("Marker", typeof(MeshRenderer));
+		Host.Frame();
+		Enter(m, P);
+		Enter(m, Make("Crate", typeof(BoxCollider)).collider);
+		Host.Frame();
+		Assert.True(m.transform.localScale.x > 1);
+		Host.Run(0.5f);
+		Assert.False(m.renderer.enabled);
+		Assert.Equal(Vector3.one, m.transform.localScale);
+	}
+
+	[Fact]
+	public void TriggerDisappearRemovesItsCubesOnceTheWaitHasPassed() {
+		var t = Add<TriggerDisappear>("Trigger");
+		t.activateSound = Make("Sound", typeof(AudioSource)).audio;
+		t.cube1 = Make("Cube");
+		t.wait = 1;
+		Host.Frame();
+		Enter(t, P); Host.Frame();
+		Assert.True(t.cube1 != null);
+		Host.Run(1f);
+		Enter(t, P); Host.Frame();
+		Assert.True(t.cube1 == null);
+		Assert.True(t.activateSound.isPlaying);
+	}
+
+	[Fact]
+	public void TriggerEnableShowsItsObjectsOnEntryAfterTheWait() {
+		var t = Add<TriggerEnable>("Trigger");
+		t.activateSound = Make("Sound", typeof(AudioSource)).audio;
+		t.object1 = Make("Bridge");
+		t.wait = 1;
+		Host.Frame();
+		Assert.False(t.object1.activeSelf);
+		Enter(t, P);
+		Assert.False(t.object1.activeSelf);
+		Host.Run(1f);
+		Enter(t, P);
+		Assert.True(t.object1.activeSelf && t.activateSound.isPlaying);
+	}
+
+	[Fact]
+	public void TurnOnTriggerActivatesItsEvent() {
+		var t = Add<TurnOnTrigger>("Trigger");
+		GameObject ev = Level.Child(t.gameObject, "Event");
+		ev.SetActive(false);
+		Host.Frame();
+		Enter(t, P);
+		Assert.True(ev.activeSelf);
+	}
+
+	[Fact]
+	public void WoodenDoorAnimationKeySevenPlaysInOpenSlowly() {
+		var d = Add<wooden_door_animation>("Door", typeof(Animation));
+		Host.PressKey(KeyCode.Alpha7); Host.Frame();
+		Assert.True(d.animation.IsPlaying("in-open-slowly"));
+	}
 }
