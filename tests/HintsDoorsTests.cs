@@ -374,6 +374,21 @@ public class HintsDoorsTests : GameTest, IDisposable {
 	}
 
 	[Fact]
+	public void TorchTempleEntranceAtTheCaveReleasesTheBatsBeforeThePrompt() {
+		var e = Add<TorchTempleEntrance>("Cave Entrance", typeof(MeshRenderer), typeof(AudioSource));
+		ParticleSystem bats = Level.Child(e.gameObject, "Bats", typeof(ParticleSystem)).particleSystem;
+		bats.Stop();
+		e.releaseBats = true; e.batSound = new AudioClip(); e.keyboardButton = new Texture();
+		Host.Frame();
+		Stay(e, P);
+		Assert.True(bats.isPlaying);
+		Assert.Contains(e.batSound, e.audio.oneShots);
+		Host.Run(1.6f);
+		Assert.False(bats.isPlaying);
+		Assert.Same(e.keyboardButton, e.renderer.material.mainTexture);
+	}
+
+	[Fact]
 	public void BabyCandleLightBurnLightsItOnceAndTheTenthTicksTheCheckmark() {
 		Hud("Baby Candle Icon").guiTexture.enabled = true;
 		GameObject check = Hud("Checkmark Idols");
