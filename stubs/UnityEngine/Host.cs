@@ -55,9 +55,11 @@ namespace UnityEngine {
 			fixedTime += Time.deltaTime;
 			while (Time.fixedDeltaTime > 0 && fixedTime >= Time.fixedDeltaTime) {
 				fixedTime -= Time.fixedDeltaTime;
+				Time.InFixedStep(true);
 				foreach (Behaviour b in Live<Behaviour>()) if (started.Contains(b)) Call(b, "FixedUpdate", null, false);
 				foreach (Rigidbody r in Live<Rigidbody>()) r.Step(Time.fixedDeltaTime);
 				Resume(c => c.waiting is WaitForFixedUpdate);
+				Time.InFixedStep(false);
 			}
 			foreach (Behaviour b in Live<Behaviour>()) if (started.Contains(b)) Call(b, "Update", null, false);
 			Resume(c => c.waiting == null || (c.waiting is WaitForSeconds && Time.time >= c.resumeAt) || (c.waiting is Coroutine inner && inner.done));

@@ -24,6 +24,8 @@ namespace UnityEngine {
 			realtimeSinceStartup += step;
 		}
 		internal static void LevelLoaded() { levelStart = time; }
+		/// <summary>Inside FixedUpdate, deltaTime is the fixed step, as in Unity.</summary>
+		internal static void InFixedStep(bool on) { deltaTime = on ? fixedDeltaTime : unscaledDeltaTime * timeScale; }
 		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelStart = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
 	}
 
