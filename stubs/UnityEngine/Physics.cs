@@ -85,6 +85,7 @@ namespace UnityEngine {
 		public Vector3 velocity;
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Abs(Vector3.Scale(new Vector3(radius * 2, height, radius * 2), transform.lossyScale))); } }
 		public CollisionFlags Move(Vector3 motion) {
+			if (isGrounded && motion.y < 0) motion.y = 0; // the ground it stands on stops it
 			transform.position += motion;
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			return collisionFlags;

@@ -154,14 +154,16 @@ namespace UnityEngine {
 		static string nextControlName;
 		/// <summary>What was drawn this frame: each label, button and texture, in order.</summary>
 		public static List<string> Drawn = new List<string>();
-		internal static void Reset() { clicks.Clear(); clicksNow.Clear(); slide = slideNow = null; matrix = Matrix4x4.identity; skin = null; depth = 0; color = Color.white; enabled = true; Drawn.Clear(); }
+		/// <summary>Where each texture was drawn this frame, in screen pixels (GUI.matrix applied), by its Drawn entry.</summary>
+		public static Dictionary<string, Rect> DrawnAt = new Dictionary<string, Rect>();
+		internal static void Reset() { clicks.Clear(); clicksNow.Clear(); slide = slideNow = null; matrix = Matrix4x4.identity; skin = null; depth = 0; color = Color.white; enabled = true; Drawn.Clear(); DrawnAt.Clear(); }
 		internal static void Click(string label) { clicks.Add(label); }
 		internal static void Slide(float value) { slide = value; }
 		internal static void NextFrame() {
 			clicksNow.Clear(); clicksNow.UnionWith(clicks); clicks.Clear();
 			slideNow = slide; slide = null;
 		}
-		internal static void BeginFrame() { Drawn.Clear(); }
+		internal static void BeginFrame() { Drawn.Clear(); DrawnAt.Clear(); }
 		internal static void EndScript() { matrix = Matrix4x4.identity; }
 
 		static bool Pressed(string label) { Drawn.Add("button:" + label); return enabled && clicksNow.Contains(label); }
@@ -174,9 +176,14 @@ namespace UnityEngine {
 		public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(text); }
 		public static bool Button(Rect position, Texture image) { return Pressed(image?.name ?? ""); }
 		public static bool Button(Rect position, GUIContent content) { return Pressed(content.text); }
-		public static void DrawTexture(Rect position, Texture image) { Drawn.Add("texture:" + image?.name); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Drawn.Add("texture:" + image?.name); }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { Drawn.Add("texture:" + image?.name); }
+		public static void DrawTexture(Rect position, Texture image) { Drawing(position, image); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { Drawing(position, image); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { Drawing(position, image); }
+		static void Drawing(Rect r, Texture image) {
+			Drawn.Add("texture:" + image?.name);
+			Vector3 a = matrix.MultiplyPoint3x4(new Vector3(r.x, r.y, 0)), b = matrix.MultiplyPoint3x4(new Vector3(r.x + r.width, r.y + r.height, 0));
+			DrawnAt["texture:" + image?.name] = new Rect(a.x, a.y, b.x - a.x, b.y - a.y);
+		}
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) {
 			Drawn.Add("slider");
 			return slideNow.HasValue && enabled ? Mathf.Clamp(slideNow.Value, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue)) : value;
