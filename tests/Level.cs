@@ -30,9 +30,12 @@ public class Level {
 		level.spawn = Child(root, "Player Spawn");
 		level.spawn.transform.position = new Vector3(0, 1, 0);
 		Child(root, "Fireball Icon", typeof(GUITexture), typeof(Animation));
-		foreach (string hud in new[] { "GUI Text - Fireball Counter", "GUI Text - Glass Collected", "GUI Text - Glass (/25)",
-				"GUI Text - Baby Candles", "GUI Text - Baby Candles Label", "GUI Text - Baby Candles (/10)" })
+		foreach (string hud in new[] { "GUI Text - Fireball Counter", "GUI Text - Glass Collected",
+				"GUI Text - Baby Candles", "GUI Text - Baby Candles Label" })
 			Child(root, hud, typeof(GUIText));
+		// GameObject.Find reads a '/' as a path, as Unity does: "GUI Text - Glass (/25)" is a child.
+		Child(Child(root, "GUI Text - Glass ("), "25)", typeof(GUIText));
+		Child(Child(root, "GUI Text - Baby Candles ("), "10)", typeof(GUIText));
 		foreach (string hud in new[] { "Glass Collected", "Health Frame Background", "Glass Collected Background", "Checkmark Glass",
 				"Baby Candle Icon", "Baby Candles Background", "Checkmark Idols" })
 			Child(root, hud, typeof(GUITexture));
