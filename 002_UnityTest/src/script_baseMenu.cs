@@ -211,8 +211,8 @@ public class script_baseMenu : MonoBehaviour
 		
 	void HandleInput()
 	{
-		// Return both opens the menu here and confirms below, so the opening press also sets
-		// fadeOut in the same tick.
+		// Return opens the menu here; the opening tick skips the input below, so that press does
+		// not also confirm.
 		if(Input.GetKeyDown(KeyCode.Return) && !isActive)
 		{
 			isActive = true;
@@ -220,7 +220,7 @@ public class script_baseMenu : MonoBehaviour
 			CreateObjects();
 		}
 		
-		if(isActive)
+		else if(isActive)
 		{
 			if(inputDelay > 0)
 			{

@@ -1,0 +1,119 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue "Menus, level start and level end": the prototype menu, score counter, world map, level intro and tools.</summary>
+public class LevelFlowTests : GameTest {
+	// script_baseMenu polls input in FixedUpdate, so these frames are one fixed step long.
+	static void Ticks(int n) { for (int i = 0; i < n; i++) Host.Frame(Time.fixedDeltaTime); }
+	static void TapTick(KeyCode key) { Host.PressKey(key); Ticks(1); Host.ReleaseKey(key); Ticks(1); }
+
+	[Fact]
+	public void BaseMenuOpensOnReturnNavigatesWithWAndSSetsBrightnessAndFadesOutOnConfirm() {
+		GameObject go = Make("Menu", typeof(AudioSource));
+		var menu = go.AddComponent<script_baseMenu>();
+		menu.guiTextObject = Make("GUITextObject", typeof(GUIText));
+		menu.backgroundTextureObject = Make("Background", typeof(GUITexture)).guiTexture;
+		menu.menuDescriptions = new[] { "Play", "Options", "Quit" };
+		Ticks(2);
+		TapTick(KeyCode.Return);
+		Assert.NotNull(GameObject.Find("GUITextObject(Clone): Options"));
+		Ticks(110);
+		Assert.False(menu.fadeIn);
+		Assert.False(menu.fadeOut);
+		TapTick(KeyCode.W);
+		Assert.Equal(2, menu.currentMenuSelection);
+		Ticks(10);
+		TapTick(KeyCode.S);
+		Assert.Equal(0, menu.currentMenuSelection);
+		Ticks(10);
+		Host.SetAxis("Horizontal", 1); Ticks(5); Host.SetAxis("Horizontal", 0); Ticks(1);
+		Assert.Equal(35f / 255, RenderSettings.ambientLight.r, 4);
+		TapTick(KeyCode.Return);
+		Assert.True(menu.fadeOut);
+		Ticks(60);
+		Assert.Null(GameObject.Find("GUITextObject(Clone): Options"));
+		Assert.Equal(0f, go.audio.volume);
+	}
+
+	[Fact]
+	public void CounterCountsUpToTheGameScoreOnceTheLevelIsOver() {
+		Level level = Level.Build();
+		GUIText text = Make("Counter", typeof(GUIText)).guiText;
+		text.enabled = false;
+		var counter = text.gameObject.AddComponent<Counter>();
+		Host.Run(1.5f);
+		Assert.Equal("0", text.text);
+		Assert.False(text.enabled);
+		level.endGame.GameScore = 500;
+		level.endGame.gameOver = true;
+		Host.Run(1);
+		Assert.True(text.enabled);
+		Assert.InRange(int.Parse(text.text), 1, 499);
+		Host.Run(4);
+		Assert.Equal("500", text.text);
+		Assert.True(counter.stopUpdate);
+	}
+
+	static WorldMap Marker(int number, bool unlocked) {
+		GameObject go = Make("Level " + number, typeof(MeshRenderer));
+		go.SetActive(false);
+		var map = go.AddComponent<WorldMap>();
+		Level.Fill(map, go);
+		map.flame.Stop();
+		map.lightOn.gameObject.SetActive(false);
+		map.level = number; map.levelUnlocked = unlocked;
+		map.oneStarScore = 20000; map.twoStarScore = 35000; map.threeStarScore = 60000;
+		PlayerPrefs.SetInt("score" + number, 40000);
+		go.SetActive(true);
+		return map;
+	}
+
+	[Fact]
+	public void WorldMapShowsTheSavedResultsAndStarsOnHoverAndLightsUnlockedLevels() {
+		WorldMap map = Marker(2, true), locked = Marker(3, false);
+		PlayerPrefs.SetInt("lives2", 3); PlayerPrefs.SetInt("idols2", 7); PlayerPrefs.SetInt("map2", 1);
+		Host.Frame();
+		Assert.True(map.flame.isPlaying && map.lightOn.gameObject.activeSelf);
+		Assert.False(locked.flame.isPlaying); Assert.False(locked.lightOn.gameObject.activeSelf);
+		map.SendMessage("OnMouseEnter");
+		Host.Frame();
+		Assert.Equal(Color.red, map.renderer.material.color);
+		Assert.Equal("40000", GameObject.Find("HighScoreDisplay(Clone)").guiText.text);
+		Assert.Equal("3", GameObject.Find("LivesDisplay(Clone)").guiText.text);
+		Assert.Equal("7", GameObject.Find("TorchDisplay(Clone)").guiText.text);
+		Assert.Equal("1", GameObject.Find("MapDisplay(Clone)").guiText.text);
+		GUITexture[] shown = Object.FindObjectsOfType<GUITexture>();
+		Assert.Equal(2, shown.Count(t => t.name == "star(Clone)"));
+		Assert.Equal(1, shown.Count(t => t.name == "starUnchecked(Clone)"));
+		map.SendMessage("OnMouseExit");
+		Host.Frame();
+		Assert.Null(GameObject.Find("HighScoreDisplay(Clone)").guiText);
+		Assert.DoesNotContain(Object.FindObjectsOfType<GUITexture>(), t => t.name.EndsWith("(Clone)"));
+		Assert.Equal(Color.white, map.renderer.material.color);
+	}
+
+	[Fact]
+	public void AvatarWalksBetweenUnlockedNodesKeyOneUnlocksTheNextAndShootUnlocksAll() {
+		var nodes = new System.Collections.Generic.List<GameObject>();
+		for (int i = 0; i < 3; i++) {
+			nodes.Add(Make("Node " + i, typeof(MeshRenderer), typeof(script_pathNode)));
+			nodes[i].transform.position = new Vector3(5 * i, 0, 0);
+		}
+		var avatar = Make("Avatar").AddComponent<script_avatarController>();
+		avatar._speed = 10;
+		var path = Make("Path").AddComponent<script_pathController>();
+		path.nodes = nodes; path._avatar = avatar.gameObject;
+		Host.Frame();
+		Host.SetAxis("Horizontal", 1); Host.Run(1); Host.SetAxis("Horizontal", 0);
+		Assert.Equal(Vector3.zero, avatar.transform.position);
+		Tap(KeyCode.Alpha1); Host.Run(1);
+		Assert.Equal(nodes[1].transform.position, avatar.transform.position);
+		Assert.Equal(Color.green, nodes[1].renderer.material.color);
+		Host.SetAxis("Horizontal", -1); Host.Run(1); Host.SetAxis("Horizontal", 0);
+		Assert.Equal(Vector3.zero, avatar.transform.position);
+		Assert.False(nodes[2].GetComponent<script_pathNode>().IsUnlocked());
+		Tap("Shoot");
+		Assert.True(nodes.All(n => n.GetComponent<script_pathNode>().IsUnlocked()));
+	}
+}
