@@ -116,4 +116,133 @@ public class LevelFlowTests : GameTest {
 		Tap("Shoot");
 		Assert.True(nodes.All(n => n.GetComponent<script_pathNode>().IsUnlocked()));
 	}
+
+	[Fact]
+	public void StartLevelLocksThePlayerShowsAndFadesTheMessagesThenHandsBackControl() {
+		Level level = Level.Build();
+		GameObject go = Make("Start Level");
+		go.SetActive(false);
+		var intro = go.AddComponent<StartLevel>();
+		Level.Fill(intro, go);
+		intro.messageText1 = "Level 1"; intro.messageText2 = "Find the candles";
+		go.SetActive(true);
+		Host.Frame();
+		Assert.True(level.player.GameOver);
+		Assert.False(level.player.CanDamage);
+		GUIText title = GameObject.Find("message1(Clone)").guiText;
+		Assert.Equal("Find the candles", GameObject.Find("message2(Clone)").guiText.text);
+		Host.Run(2.5f);
+		Assert.Equal("Level 1", title.text);
+		Assert.InRange(title.material.color.a, 0.45f, 0.55f);
+		Host.Run(2.6f);
+		Assert.Null(GameObject.Find("message1(Clone)").guiText);
+		Assert.False(level.player.GameOver);
+		Assert.True(level.player.CanDamage);
+	}
+
+	[Fact]
+	public void IntroTextDisplayShowsTheCaptionsInTurn() {
+		GameObject go = Make("Intro");
+		var intro = go.AddComponent<IntroTextDisplay>();
+		intro.message1 = Make("Line 1", typeof(GUIText)).guiText;
+		intro.message2 = Make("Line 2", typeof(GUIText)).guiText;
+		Host.Run(3.1f);
+		Assert.Equal("the land basked in the light.", intro.message2.text);
+		Host.Run(3);
+		Assert.Null(intro.message1.text);
+		Host.Run(60);
+		Assert.Equal("Find the lost candles and bring back life", intro.message1.text);
+		Host.Run(3);
+		Assert.Null(intro.message1.text);
+	}
+
+	[Fact]
+	public void ScrollingTextLightsTheIntroCandleAfterTwoSeconds() {
+		GameObject go = Make("Text", typeof(GUIText));
+		var text = go.AddComponent<ScrollingText>();
+		text.candleLight = Make("Light", typeof(Light)).light;
+		text.candleFlame = Make("Flame", typeof(ParticleSystem)).particleSystem;
+		Host.Frame();
+		Assert.Equal(0f, text.candleLight.range);
+		Assert.False(text.candleFlame.enableEmission);
+		Host.Run(2.1f);
+		Assert.Equal(16f, text.candleLight.range);
+		Assert.True(text.candleFlame.enableEmission);
+	}
+
+	[Fact]
+	public void LevelIntroCameraToursTheCameraPointsThenReturnsToThePlayer() {
+		Level level = Level.Build();
+		Transform one = Make("Camera 1").transform, five = Make("Camera 5").transform;
+		Host.Run(0.6f); // past the Player's respawn smoothing
+		float smoothing = level.cameraAttributes.smoothTime;
+		Make("Intro Camera").AddComponent<LevelIntroCamera>();
+		Host.Frame();
+		Assert.Same(one, level.cameraAttributes.target);
+		Assert.Equal(3f, level.cameraAttributes.smoothTime);
+		Host.Run(3.6f);
+		Assert.Same(five, level.cameraAttributes.target);
+		Host.Run(3.5f);
+		Assert.Same(level.player.transform, level.cameraAttributes.target);
+		Assert.Equal(smoothing, level.cameraAttributes.smoothTime);
+	}
+
+	[Fact]
+	public void IntroLevelMusicPlaysOnlyWhenPlayAudioIsCalled() {
+		GameObject go = Make("Music", typeof(AudioSource));
+		go.AddComponent<IntroLevelMusic>();
+		Host.Frames(2);
+		Assert.False(go.audio.isPlaying);
+		go.SendMessage("playAudio");
+		Assert.True(go.audio.isPlaying);
+	}
+
+	[Fact]
+	public void PreGameOverBurnEndsTheLevelAndTurnsOnTheEndGame() {
+		GameObject go = Make("Goal", typeof(Animation), typeof(BoxCollider));
+		go.SetActive(false);
+		var goal = go.AddComponent<PreGameOver>();
+		Level.Fill(goal, go);
+		goal.EndGame = Make("End Game Camera");
+		goal.EndGame.SetActive(false);
+		go.SetActive(true);
+		Collider player = Make("Player", typeof(CharacterController)).collider;
+		Host.Frame();
+		go.SendMessage("OnTriggerStay", player);
+		Assert.NotNull(GameObject.Find("PressKeyToEnd1(Clone)").guiText);
+		Host.Press("Burn"); Host.Frame();
+		go.SendMessage("OnTriggerStay", player);
+		Host.Frame();
+		Assert.True(goal.gameOver);
+		Assert.Null(GameObject.Find("PressKeyToEnd1(Clone)").guiText);
+		Assert.Contains(goal.LevelCompleteAudio, AudioSource.ClipsPlayedAtPoint);
+		Assert.True(goal.CandleParticle.isPlaying);
+		Host.Run(3);
+		Assert.False(goal.EndGame.activeSelf);
+		Host.Run(0.6f);
+		Assert.True(goal.EndGame.activeSelf);
+	}
+
+	[Fact]
+	public void BackgroundSkyboxFitsTheTextureToTheScreenHeight() {
+		GameObject go = Make("Sky", typeof(GUITexture));
+		go.guiTexture.texture = new Texture2D(512, 256);
+		go.AddComponent<BackgroundSkybox>();
+		Host.Frame();
+		Assert.Equal(new Rect(640 - 800, 0, 1600, 800), go.guiTexture.pixelInset);
+	}
+
+	[Fact]
+	public void KeyboardArrowsMoveTheGridSelectionAndReturnLogsIt() {
+		var keys = Make("Keyboard").AddComponent<Keyboard>();
+		Host.Frame();
+		Tap(KeyCode.UpArrow); Host.Frame();
+		Assert.Equal(3, keys.selGridInt);
+		Tap(KeyCode.DownArrow); Host.Frame();
+		Tap(KeyCode.DownArrow); Host.Frame();
+		Tap(KeyCode.Return); Host.Frame();
+		Assert.Equal("Button 2 pressed.", Host.Log.Last());
+		Host.Click("Grid 3"); Host.Frame();
+		Assert.Equal(2, keys.selGridInt);
+	}
 }

@@ -5,6 +5,7 @@ using Xunit;
 /// <summary>Issue "Menus, level start and level end".</summary>
 public class MenuTests : GameTest {
 	static int loads;
+	/// <summary>"Level 1" (build index 3) as the usual level, plus what the end-game candle's Start and celebration use.</summary>
 	static Level Scenes() {
 		loads = 0;
 		Level level = null;
@@ -35,6 +36,8 @@ public class MenuTests : GameTest {
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Null(Option("Continue"));
 		Assert.Equal(1, loads);
+		Tap(KeyCode.F12);
+		Assert.Equal(4, Application.loadedLevel);
 	}
 
 	[Theory]
@@ -119,7 +122,7 @@ public class MenuTests : GameTest {
 		go.SetActive(false);
 		dynamic menu = go.AddComponent(type);
 		Level.Fill(menu, go);
-		if (type.Name.EndsWith("ainMenu") || type.Name == "mainMenuNEW") {
+		if (type == typeof(script_mainMenu) || type == typeof(mainMenuNEW)) {
 			menu.guiTextObject = Make("GUITextObject", typeof(GUIText));
 			menu.menuDescriptions = new[] { "Continue", "Brightness", "Quit" };
 			menu.inputTimer = Host.FrameStep;
