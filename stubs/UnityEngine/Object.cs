@@ -161,8 +161,8 @@ namespace UnityEngine {
 					if (parts.Length == 1) return root;
 					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 				}
+				return null;
 			}
-			// Unity matches each object's whole name against the path, so a name holding '/' is found too.
 			return Host.ActiveObjects().FirstOrDefault(g => g.name == name);
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
