@@ -10,7 +10,6 @@ namespace UnityEngine {
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum LightType { Spot, Directional, Point }
 
 	// ---- assets ----
 	public class Texture : Object { public int width, height; }
@@ -25,8 +24,6 @@ namespace UnityEngine {
 		public Shader shader;
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = new Vector2(1, 1);
 		public int renderQueue = 2000;
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
@@ -39,7 +36,6 @@ namespace UnityEngine {
 		public Color GetColor(string propertyName) { return propertyName == "_Color" ? color : colors.TryGetValue(propertyName, out Color c) ? c : Color.clear; }
 	}
 	public class AudioClip : Object { public float length; }
-	public class Font : Object { }
 	public class AnimationClip : Object {
 		public float length;
 		public WrapMode wrapMode;
@@ -47,7 +43,6 @@ namespace UnityEngine {
 	public class Mesh : Object {
 		public Vector3[] vertices = new Vector3[0];
 		public Vector3[] normals = new Vector3[0];
-		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
 		public Bounds bounds;
 		public void RecalculateNormals() {
@@ -60,29 +55,15 @@ namespace UnityEngine {
 			for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
 			normals = n;
 		}
-		public void RecalculateBounds() {
-			if (vertices.Length == 0) { bounds = new Bounds(); return; }
-			var b = new Bounds(vertices[0], Vector3.zero);
-			foreach (Vector3 v in vertices) b.Encapsulate(v);
-			bounds = b;
-		}
 	}
-	public class GUIStyle {
-		public int fontSize;
-		public GUIStyleState normal = new GUIStyleState();
-	}
-	public class GUIStyleState { public Color textColor; public Texture2D background; }
-	public class GUISkin : ScriptableObject {
-		public Font font;
-		public GUIStyle label = new GUIStyle(), button = new GUIStyle(), box = new GUIStyle(), horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle();
-	}
+	public class GUIStyle { public int fontSize; }
+	public class GUISkin : ScriptableObject { public GUIStyle button = new GUIStyle(); }
 
 	// ---- rendering-side components ----
 	public class Renderer : Component, ICloned {
 		public bool enabled = true;
 		public Material sharedMaterial;
 		[NonSerialized] bool ownsMaterial;
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.FirstOrDefault(); } }
 		public Material material {
 			get {
 				if (sharedMaterial == null) sharedMaterial = new Material { name = "Default-Diffuse" };
@@ -91,8 +72,6 @@ namespace UnityEngine {
 			}
 			set { sharedMaterial = value; ownsMaterial = true; }
 		}
-		public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		void ICloned.Cloned() { ownsMaterial = false; }
 	}
@@ -105,13 +84,8 @@ namespace UnityEngine {
 	}
 	public class LineRenderer : Renderer {
 		public Vector3[] positions = new Vector3[2];
-		public bool useWorldSpace = true;
-		public float startWidth, endWidth;
-		public Color startColor, endColor;
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
 	public class TextMesh : Component {
 		public string text = "";
@@ -119,42 +93,24 @@ namespace UnityEngine {
 		public int fontSize;
 	}
 	public class Light : Behaviour {
-		public LightType type = LightType.Point;
 		public Color color = Color.white;
 		public float intensity = 1f;
 		public float range = 10f;
-		public float spotAngle = 30f;
 	}
 	public class Halo : Behaviour { }
 	public class Skybox : Behaviour { public Material material; }
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float depth;
-		public Color backgroundColor = Color.black;
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.camera; } }
 	}
 	public class AudioListener : Behaviour {
 		public static float volume = 1f;
 		public static bool pause;
 	}
-	public class GUIElement : Behaviour {
-		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
-		public virtual Rect GetScreenRect() {
-			Vector3 p = transform.position;
-			return new Rect(p.x * Screen.width, p.y * Screen.height, 0, 0);
-		}
-	}
+	public class GUIElement : Behaviour { }
 	public class GUIText : GUIElement, ICloned {
 		public string text = "";
 		public Material material = new Material();
-		public Font font;
-		public int fontSize;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
-		public Vector2 pixelOffset;
 		public Color color { get { return material.color; } set { material.color = value; } }
 		void ICloned.Cloned() { material = new Material(material); }
 	}
@@ -162,14 +118,7 @@ namespace UnityEngine {
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
-		public override Rect GetScreenRect() {
-			Vector3 p = transform.position, s = transform.localScale;
-			return new Rect(p.x * Screen.width - s.x * Screen.width / 2 + pixelInset.x, p.y * Screen.height - s.y * Screen.height / 2 + pixelInset.y,
-				s.x * Screen.width + pixelInset.width, s.y * Screen.height + pixelInset.height);
-		}
 	}
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
 
 	// ---- audio ----
 	public class AudioSource : Behaviour, ITicking {
@@ -209,7 +158,6 @@ namespace UnityEngine {
 		public AnimationClip clip;
 		public float time;
 		public float speed = 1f;
-		public float weight;
 		public int layer;
 		public bool enabled;
 		public WrapMode wrapMode;
@@ -234,7 +182,6 @@ namespace UnityEngine {
 			}
 		}
 		public System.Collections.IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
-		public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
 		public bool Play() { return clip != null && Play(clip.name); }
@@ -243,14 +190,12 @@ namespace UnityEngine {
 			AnimationState s = this[name];
 			foreach (AnimationState o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) { o.enabled = false; o.time = 0; }
 			if (!s.enabled) s.time = 0;
-			s.enabled = true; s.weight = 1f;
+			s.enabled = true;
 			return true;
 		}
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name, mode); }
-		public void Blend(string name) { this[name].enabled = true; }
-		public void Blend(string name, float targetWeight) { AnimationState s = this[name]; s.enabled = true; s.weight = targetWeight; }
 		public AnimationState PlayQueued(string name) { return PlayQueued(name, QueueMode.CompleteOthers); }
 		public AnimationState PlayQueued(string name, QueueMode mode) {
 			if (mode == QueueMode.PlayNow || !isPlaying) Play(name); else queued.Add(name);
@@ -261,9 +206,6 @@ namespace UnityEngine {
 		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode mode) { return PlayQueued(name, mode); }
 		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } queued.Clear(); }
 		public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
-		public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
-		public void Rewind(string name) { this[name].time = 0; }
-		public void Sample() { }
 		void ITicking.Tick(float dt) {
 			foreach (AnimationState s in states.Values.ToList()) {
 				if (!s.enabled) continue;
@@ -302,7 +244,6 @@ namespace UnityEngine {
 		[NonSerialized] float emitDebt;
 
 		public bool isPlaying { get { return playing; } }
-		public bool isStopped { get { return !playing && particles.Count == 0; } }
 		public int particleCount { get { return particles.Count; } }
 		void Awake() { if (playOnAwake) Play(); }
 		public void Play() { if (!playing) time = 0; playing = true; }

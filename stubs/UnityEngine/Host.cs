@@ -223,7 +223,6 @@ namespace UnityEngine {
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && i.method == method); }
 
 		// ---- destroy ----
 		internal static void ScheduleDestroy(Object obj, float t) { destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
@@ -262,13 +261,11 @@ namespace UnityEngine {
 			pendingLevel = null;
 			int index = level is int i ? i : scenes.Where(s => s.Value.Key == (string)level).Select(s => s.Key).DefaultIfEmpty(-1).First();
 			string name = level as string ?? (scenes.TryGetValue(index, out var sc) ? sc.Key : "");
-			foreach (GameObject go in objects.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(go);
+			foreach (GameObject go in objects.Where(g => g.transform.parent == null).ToArray()) DestroyNow(go);
 			destroys.RemoveAll(d => d.Key.destroyed);
 			Application.loadedLevel = index;
 			Application.loadedLevelName = name;
-			Time.LevelLoaded();
 			if (scenes.TryGetValue(index, out var scene)) scene.Value();
-			foreach (GameObject go in objects.Where(g => g.keepOnLoad).ToArray()) Send(go, "OnLevelWasLoaded", index);
 		}
 
 		// ---- instantiate ----

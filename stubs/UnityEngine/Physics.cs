@@ -9,18 +9,14 @@ using System.Linq;
 namespace UnityEngine {
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8, FreezeRotation = 112, FreezeAll = 126 }
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public float mass = 1f;
 		public float drag;
-		public float angularDrag = 0.05f;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public bool freezeRotation;
-		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
@@ -35,8 +31,6 @@ namespace UnityEngine {
 				default: velocity += force; break;
 			}
 		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void MoveRotation(Quaternion r) { transform.rotation = r; }
 		internal void Step(float dt) {
 			if (isKinematic) return;
 			if (useGravity) velocity += Physics.gravity * dt;
@@ -77,7 +71,6 @@ namespace UnityEngine {
 		public float height = 2f;
 		public float radius = 0.5f;
 		public Vector3 center;
-		public float slopeLimit = 45f, stepOffset = 0.3f;
 		/// <summary>Host state: whether the controller stands on ground.</summary>
 		public bool isGrounded;
 		/// <summary>Host state: the sides the last Move touched.</summary>
@@ -90,15 +83,11 @@ namespace UnityEngine {
 			velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
 			return collisionFlags;
 		}
-		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
 	}
 
-	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
 	/// <summary>A contact, as the host delivers it in OnCollisionEnter.</summary>
 	public class Collision {
 		public Collider collider;
-		public Vector3 relativeVelocity;
-		public ContactPoint[] contacts = new ContactPoint[0];
 		public Collision(Collider collider) { this.collider = collider; }
 		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }

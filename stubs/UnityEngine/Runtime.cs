@@ -10,31 +10,25 @@ namespace UnityEngine {
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
-		static float levelStart;
 		internal static void Advance(float step) {
 			frameCount++;
 			unscaledDeltaTime = step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += step;
 		}
-		internal static void LevelLoaded() { levelStart = time; }
 		/// <summary>Inside FixedUpdate, deltaTime is the fixed step, as in Unity.</summary>
 		internal static void InFixedStep(bool on) { deltaTime = on ? fixedDeltaTime : unscaledDeltaTime * timeScale; }
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelStart = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
+		internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
 	}
 
 	public static class Input {
 		static readonly HashSet<string> held = new HashSet<string>();
 		static readonly Dictionary<string, int> downFrame = new Dictionary<string, int>(), upFrame = new Dictionary<string, int>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition;
-		internal static void Reset() { held.Clear(); downFrame.Clear(); upFrame.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
+		internal static void Reset() { held.Clear(); downFrame.Clear(); upFrame.Clear(); axes.Clear(); }
 		internal static void NextFrame() { }
 		static void Set(string id, bool down) {
 			if (down == held.Contains(id)) return;
@@ -62,9 +56,6 @@ namespace UnityEngine {
 		}
 		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
 		public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0 ? 1 : v < 0 ? -1 : 0; }
-		public static bool GetMouseButton(int button) { return held.Contains("m:" + button); }
-		public static bool GetMouseButtonDown(int button) { return Down("m:" + button); }
-		public static bool anyKey { get { return held.Count > 0; } }
 	}
 
 	public enum KeyCode {
@@ -82,16 +73,11 @@ namespace UnityEngine {
 		public static int width = 1280;
 		public static int height = 800;
 		public static bool showCursor = true;
-		public static bool lockCursor;
-		public static bool fullScreen;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 
 	public static class Application {
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isLoadingLevel { get { return false; } }
-		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(int index) { Host.RequestLevel(index); }
 		public static void LoadLevel(string name) { Host.RequestLevel(name); }
 		public static void Quit() { Host.QuitRequested = true; Debug.Log("Application.Quit"); }
@@ -109,16 +95,12 @@ namespace UnityEngine {
 		public static float GetFloat(string key, float defaultValue) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
 		public static void Save() { }
 	}
 
 	public static class RenderSettings {
 		public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-		public static bool fog;
-		public static Color fogColor;
 	}
 
 	public static class Debug {
@@ -128,7 +110,6 @@ namespace UnityEngine {
 			Console.WriteLine(line);
 		}
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
@@ -202,15 +183,12 @@ namespace UnityEngine {
 		public static void BeginGroup(Rect position) { }
 		public static void EndGroup() { }
 		public static void SetNextControlName(string name) { nextControlName = name; }
-		public static void FocusControl(string name) { }
 	}
 
 	public sealed class GUILayoutOption { }
 	public static class GUILayout {
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(new Rect(), text); }
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(new Rect(), text); }
 	}
