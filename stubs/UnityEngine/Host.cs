@@ -175,7 +175,7 @@ namespace UnityEngine {
 			object result;
 			try { result = m.Invoke(c, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-			if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine, name);
+			if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
 			return true;
 		}
 		internal static bool Send(GameObject go, string name, object arg) {
@@ -186,8 +186,8 @@ namespace UnityEngine {
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name) {
-			var co = new Coroutine { owner = owner, methodName = name };
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
+			var co = new Coroutine { owner = owner };
 			co.stack.Push(routine);
 			Step(co);
 			if (!co.done) coroutines.Add(co);
@@ -216,13 +216,10 @@ namespace UnityEngine {
 				if (co.done) coroutines.Remove(co);
 			}
 		}
-		internal static void StopCoroutines(MonoBehaviour owner, string name) {
-			foreach (Coroutine co in coroutines.Where(c => c.owner == owner && (name == null || c.methodName == name)).ToArray()) { co.done = true; coroutines.Remove(co); }
-		}
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) {
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
+		internal static void CancelInvoke(MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == owner); }
 
 		// ---- destroy ----
 		internal static void ScheduleDestroy(Object obj, float t) { destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }

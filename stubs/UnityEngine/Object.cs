@@ -83,7 +83,6 @@ namespace UnityEngine {
 			activeSelfValue = value;
 			if (was != activeInHierarchy) Host.ActiveChanged(this, !was);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type) {
 			var c = (Component)Activator.CreateInstance(type, true);
@@ -168,7 +167,6 @@ namespace UnityEngine {
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public bool active { get { return owner.active; } set { owner.active = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Collider collider { get { return owner.collider; } }
@@ -230,24 +228,13 @@ namespace UnityEngine {
 		internal float resumeAt;
 		internal int frame;
 		internal bool done;
-		internal string methodName;
 	}
 
 	public class MonoBehaviour : Behaviour {
-		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			MethodInfo m = Host.FindMethod(GetType(), methodName, value);
-			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { Host.Convert(value, m.GetParameters()[0].ParameterType) });
-			return Host.StartCoroutine(this, routine, methodName);
-		}
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
-
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
+		public void CancelInvoke() { Host.CancelInvoke(this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

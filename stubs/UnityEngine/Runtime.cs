@@ -111,10 +111,6 @@ namespace UnityEngine {
 		}
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public class GUIContent {
