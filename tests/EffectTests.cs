@@ -45,14 +45,9 @@ public class EffectTests : GameTest {
 	[Fact]
 	public void ScaleObjectGrowsToMaxScaleThenShrinksToMinScale() {
 		var pulse = Make("Cube").AddComponent<ScaleObject>();
-		float max = 0, min = 9;
-		for (int i = 0; i < 200; i++) {
-			Host.Frame();
-			max = Mathf.Max(max, pulse.transform.localScale.y);
-			min = Mathf.Min(min, pulse.transform.localScale.y);
-		}
-		Assert.InRange(max, 1.3f, 1.32f);
-		Assert.InRange(min, 0.08f, 0.1f);
+		Vector2 range = Sweep(() => pulse.transform.localScale.y, 200 * Host.FrameStep);
+		Assert.InRange(range.y, 1.3f, 1.32f);
+		Assert.InRange(range.x, 0.08f, 0.1f);
 		Assert.False(pulse.growSwitch);
 	}
 

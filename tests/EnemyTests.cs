@@ -36,14 +36,9 @@ public class EnemyTests : GameTest {
 	public void EnemyPatrolsAroundItsStart(Type type) {
 		Scene();
 		Component enemy = Spawn(type, "Enemy", new Vector3(10, 1, 0));
-		float min = 10, max = 10;
-		for (int i = 0; i < 240; i++) {
-			Host.Frame();
-			min = Mathf.Min(min, enemy.transform.position.x);
-			max = Mathf.Max(max, enemy.transform.position.x);
-		}
-		Assert.InRange(max, 12f, 12.2f);
-		Assert.InRange(min, 7.8f, 8f);
+		Vector2 range = Sweep(() => enemy.transform.position.x, 4f);
+		Assert.InRange(range.y, 12f, 12.2f);
+		Assert.InRange(range.x, 7.8f, 8f);
 		Assert.Null(GameObject.Find("bullet(Clone)"));
 	}
 

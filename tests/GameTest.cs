@@ -20,6 +20,13 @@ public abstract class GameTest {
 		return cam.GetComponent<FadeInOut>();
 	}
 
+	/// <summary>Plays frames for the given seconds; x is the lowest value read after a frame, y the highest.</summary>
+	protected static Vector2 Sweep(Func<float> read, float seconds) {
+		float min = float.MaxValue, max = float.MinValue;
+		for (int i = 0; i < seconds / Host.FrameStep; i++) { Host.Frame(); min = Math.Min(min, read()); max = Math.Max(max, read()); }
+		return new Vector2(min, max);
+	}
+
 	protected static void Tap(string button) { Host.Press(button); Host.Frame(); Host.Release(button); }
 	protected static void Tap(KeyCode key) { Host.PressKey(key); Host.Frame(); Host.ReleaseKey(key); }
 }

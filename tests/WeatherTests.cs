@@ -8,13 +8,6 @@ using Object = UnityEngine.Object;
 public class WeatherTests : GameTest {
 	static GameObject[] Named(string name) { return Object.FindObjectsOfType<Transform>().Where(t => t.name == name).Select(t => t.gameObject).ToArray(); }
 
-	/// <summary>Plays frames for the given seconds and returns the lowest and highest x the transform reached.</summary>
-	static Vector2 SweepX(Transform t, float seconds) {
-		float min = t.position.x, max = min;
-		for (int i = 0; i < seconds / Host.FrameStep; i++) { Host.Frame(); min = Math.Min(min, t.position.x); max = Math.Max(max, t.position.x); }
-		return new Vector2(min, max);
-	}
-
 	/// <summary>A Player that damage reaches (past the half second of safety after its spawn).</summary>
 	static Player DamageablePlayer() {
 		Player player = Level.Build().player;
@@ -155,7 +148,7 @@ public class WeatherTests : GameTest {
 		cloud.rigidbody.useGravity = false;
 		var move = cloud.AddComponent<RainMove>();
 		move.Speed = 2; move.travelDistance = 3;
-		Vector2 range = SweepX(cloud.transform, 8f);
+		Vector2 range = Sweep(() => cloud.transform.position.x, 8f);
 		Assert.InRange(range.x, -3.1f, -3f);
 		Assert.InRange(range.y, 3f, 3.1f);
 	}
@@ -170,7 +163,7 @@ public class WeatherTests : GameTest {
 		move.Cloud.position = new Vector3(1, 0, 0);
 		move.CloudDestination.position = new Vector3(2, 0, 0);
 		move.Speed = 5;
-		Vector2 range = SweepX(move.Cloud, 2.5f);
+		Vector2 range = Sweep(() => move.Cloud.position.x, 2.5f);
 		Assert.True(range == new Vector2(0, 2));
 		Assert.Null(move.Cloud.parent);
 	}
