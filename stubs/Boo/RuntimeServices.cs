@@ -225,7 +225,6 @@ namespace Boo.Lang.Runtime
                     case "op_Subtraction": r = a - b; break;
                     case "op_Multiply": r = a * b; break;
                     case "op_Division": r = a / b; break;
-                    case "op_Modulus": r = a % b; break;
                     default: return Compare(op, a.CompareTo(b), double.IsNaN(a) || double.IsNaN(b));
                 }
                 return isFloat ? (object)(float)r : r;
@@ -238,10 +237,6 @@ namespace Boo.Lang.Runtime
                 case "op_Subtraction": q = x - y; break;
                 case "op_Multiply": q = x * y; break;
                 case "op_Division": q = x / y; break;
-                case "op_Modulus": q = x % y; break;
-                case "op_BitwiseAnd": q = x & y; break;
-                case "op_BitwiseOr": q = x | y; break;
-                case "op_ExclusiveOr": q = x ^ y; break;
                 default: return Compare(op, x.CompareTo(y), false);
             }
             return isLong ? (object)q : (int)q;

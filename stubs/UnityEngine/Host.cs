@@ -49,7 +49,6 @@ namespace UnityEngine {
 		public static void Frame() { Frame(FrameStep); }
 		public static void Frame(float step) {
 			Time.Advance(step);
-			Input.NextFrame();
 			GUI.NextFrame();
 			foreach (Behaviour b in Live<Behaviour>()) if (!started.Contains(b) && awoken.Contains(b)) { started.Add(b); Call(b, "Start", null, true); }
 			fixedTime += Time.deltaTime;
@@ -110,7 +109,7 @@ namespace UnityEngine {
 				if (!go.destroyed && go.activeInHierarchy)
 					foreach (Component c in go.components.ToArray())
 						if (c is T t && !c.destroyed && (!(c is Behaviour b) || b.enabledValue)) list.Add(t);
-			return list.Where(c => !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabledValue)).ToList();
+			return list;
 		}
 		static bool Alive(Component c) { return !c.destroyed && c.gameObject.activeInHierarchy; }
 

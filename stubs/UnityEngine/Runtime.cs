@@ -29,7 +29,6 @@ namespace UnityEngine {
 		static readonly Dictionary<string, int> downFrame = new Dictionary<string, int>(), upFrame = new Dictionary<string, int>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static void Reset() { held.Clear(); downFrame.Clear(); upFrame.Clear(); axes.Clear(); }
-		internal static void NextFrame() { }
 		static void Set(string id, bool down) {
 			if (down == held.Contains(id)) return;
 			if (down) { held.Add(id); downFrame[id] = Time.frameCount + 1; }
