@@ -56,7 +56,7 @@ public class HintsDoorsTests : GameTest, IDisposable {
 	}
 
 	[Fact]
-	public void BalloonHintCShowsItsTextAndThePadIcon() {
+	public void BalloonHintCShowsItsTextAndThePadIconUntilThePlayerLeaves() {
 		var h = Add<BalloonHintC>("Hint", typeof(AudioSource));
 		h.message1 = Text("M1"); h.message2 = Text("M2"); h.Controls1 = Tex("Pad"); h.Controls2 = Tex("Keys");
 		h.messageText1 = "Burn!";
@@ -67,6 +67,10 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Assert.True(Shown("Pad"));
 		Assert.False(Shown("Keys"));
 		Assert.True(h.audio.isPlaying);
+		h.SendMessage("OnTriggerExit", P); Host.Frame();
+		Assert.False(Shown("M1") || Shown("M2") || Shown("Pad"));
+		Enter(h, P);
+		Assert.Single(Object.FindObjectsOfType<GUIText>(), t => t.text == "Burn!");
 	}
 
 	[Fact]

@@ -65,4 +65,16 @@ public class BalloonHintC : MonoBehaviour {
 		}	
 	}	
 	
+	void OnTriggerExit (Collider hit) 
+	{
+		if (hit.gameObject.name == "Player")
+		{
+			Destroy(Clone1);
+			Destroy(Clone2);
+			Destroy(Clone4);
+			Destroy(Clone5);
+			Destroy(hintClone);
+		}
+	}
+	
 }
