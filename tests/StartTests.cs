@@ -161,11 +161,15 @@ public class StartTests : GameTest {
 	}
 
 	[Fact]
-	public void MainMenuNewConfirmsNothingForAnUnknownLabel() {
+	public void MainMenuNewConfirmsNothingForAnUnknownLabelAndQuitQuits() {
 		Scenes();
-		MainMenuNew menu = MenuNew("Options");
+		MainMenuNew menu = MenuNew("Options", "Quit");
 		Assert.True(menu.ConfirmSelection());
 		Host.Run(2.1f);
 		Assert.Equal("", Application.loadedLevelName);
+		Assert.False(Host.QuitRequested);
+		Tap(KeyCode.DownArrow); Host.Frame();
+		Tap("Jump");
+		Assert.True(Host.QuitRequested);
 	}
 }

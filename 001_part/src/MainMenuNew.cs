@@ -260,6 +260,7 @@ public class MainMenuNew : MonoBehaviour {
 			unknown = false;
 		} else if (selection == "Quit") {
 			print("QUIT WAS SELECTED");
+			Application.Quit();
 			unknown = false;
 		} else {
 			unknown = true;
