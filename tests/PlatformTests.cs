@@ -205,8 +205,10 @@ public class PlatformTests : GameTest {
 		Assert.True(ice.collider.enabled);
 		Host.Run(0.15f);
 		Assert.False(ice.collider.enabled);
+		Host.Run(1.2f);
+		Assert.False(ice.collider.enabled);
 		trigger.SendMessage("OnTriggerExit", player.collider);
-		Host.Run(0.2f);
+		Host.Run(1.5f);
 		Assert.True(ice.collider.enabled);
 		Assert.False(trigger.audio.isPlaying);
 	}

@@ -213,8 +213,8 @@ namespace UnityEngine {
 				WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
 				bool ended = s.speed >= 0 ? s.time >= s.length : s.time <= 0;
 				if (!ended) continue;
-				if (mode == WrapMode.Loop || mode == WrapMode.PingPong) { if (s.length > 0) s.time = Mathf.Repeat(s.time, s.length); }
-				else if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0, s.length);
+				if (mode == WrapMode.Loop || mode == WrapMode.PingPong) continue;
+				if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0, s.length);
 				else { s.enabled = false; s.time = 0; }
 			}
 			if (queued.Count > 0 && !isPlaying) { string next = queued[0]; queued.RemoveAt(0); Play(next); }
