@@ -147,8 +147,11 @@ public class EnemyTests : GameTest {
 	[Fact]
 	public void SkeletonPlaysIdle() {
 		var skeleton = Make("Skeleton", typeof(Animation)).AddComponent<AI_Skeleton>();
+		GameObject bones = Level.Child(Make("Skeleton 2"), "Bones", typeof(Animation));
+		bones.transform.parent.gameObject.AddComponent<AI_Skeleton>();
 		Host.Frame();
 		Assert.True(skeleton.animation.IsPlaying("idle"));
+		Assert.True(bones.animation.IsPlaying("idle"));
 	}
 
 	static AI_Water_Boss1 Boss1() {

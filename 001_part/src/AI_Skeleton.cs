@@ -13,7 +13,7 @@ public class AI_Skeleton : MonoBehaviour
     public virtual void Start()
     {
         animationController = GetComponentInChildren(typeof(Animation)) as Animation;
-        animation.Play("idle");
+        animationController.Play("idle");
     
     }
 	
