@@ -471,7 +471,7 @@ public class HintsDoorsTests : GameTest, IDisposable {
 	[Fact]
 	public void StainGlassStartSpinLightsOnActivateYesAndWarpsThePlayer() {
 		TwirlEffect twirl = level.fade.gameObject.AddComponent<TwirlEffect>();
-		var s = Add<StainGlassStartSpin>("Portal", typeof(activateObject), typeof(Animation), typeof(AudioSource));
+		var s = Add<StainGlassStartSpin>("Portal", typeof(activateObject), typeof(Animation));
 		s.GetComponent<activateObject>().activate = false;
 		var balls = new Renderer[4];
 		for (int i = 0; i < 4; i++) (balls[i] = Level.Child(s.gameObject, "Lightning Ball " + (i + 1), typeof(LineRenderer)).renderer).enabled = false;

@@ -56,7 +56,7 @@ public class StainGlassStartSpin : MonoBehaviour {
 		var boolean1 = true;
 		if ( activateScript.activate == boolean1 ) {
 			objectAnimation.Play();
-			if ( !audio.isPlaying )
+			if ( !PortalSound.isPlaying )
 				PortalSound.Play();
 		}
 		else if ( !activateScript.activate ) {
