@@ -108,9 +108,11 @@ public class MenuTests : GameTest {
 	[InlineData(1, "Replay", 3)]
 	[InlineData(2, "Quit", 2)]
 	public void EndGameMenuContinueReplayAndQuit(int downs, string option, int scene) {
-		Burned(1, 1, 0, 0, false);
+		Level level = Burned(1, 1, 0, 0, false);
 		Assert.Equal(option, Option(option).guiText.text);
-		for (int i = 0; i < downs; i++) After(KeyCode.DownArrow);
+		Host.SetAxis("Vertical", 1); Host.Frame(); Host.SetAxis("Vertical", 0);
+		Assert.Equal(2, level.endGame.currentMenuSelection); // the stick pushed up wraps to the last
+		for (int i = 0; i <= downs; i++) After(KeyCode.DownArrow);
 		After(KeyCode.Return);
 		Assert.Equal(scene, Application.loadedLevel);
 		Assert.Equal(scene == 3 ? 2 : 1, loads);

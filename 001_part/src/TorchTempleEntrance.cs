@@ -90,10 +90,10 @@ IEnumerator OnTriggerStay(Collider hit){
 	}
     
 
-	// An entrance uses a vertical axis below -0.8 or "Move Up"; an exit uses the opposite pair.
+	// An entrance uses a vertical axis above 0.8 or "Move Up"; an exit uses the opposite pair.
 	if (entrance == true && hit.gameObject.name == "Player")
 	{
-		if(Input.GetAxis("Vertical") < -0.8f || Input.GetButton("Move Up"))
+		if(Input.GetAxis("Vertical") > 0.8f || Input.GetButton("Move Up"))
 
 			if(!soundplayed )
 		{
@@ -129,7 +129,7 @@ IEnumerator OnTriggerStay(Collider hit){
 	
 	if (entrance == false && hit.gameObject.name == "Player")
 	{
-		if(Input.GetAxis("Vertical") > 0.8f || Input.GetButton("Move Down"))
+		if(Input.GetAxis("Vertical") < -0.8f || Input.GetButton("Move Down"))
 		
 			if(!soundplayed )
 		{

@@ -506,9 +506,9 @@ public class script_endGameMenu : MonoBehaviour
 				
 				inputVertical = Input.GetAxis("Vertical");
 				
-				// Both the down arrow and a vertical axis above 0.8 move the selection to the next
+				// Both the down arrow and a vertical axis below -0.8 move the selection to the next
 				// index. The selection wraps at both ends.
-				if(Input.GetKey(KeyCode.DownArrow) || inputVertical > 0.8f) //Scroll down the menu
+				if(Input.GetKey(KeyCode.DownArrow) || inputVertical < -0.8f) //Scroll down the menu
 				{
 					if(currentMenuSelection < numberOfOptions-1)
 						currentMenuSelection++;
@@ -520,7 +520,7 @@ public class script_endGameMenu : MonoBehaviour
 					audio.PlayOneShot(changeSelectionSFX);
 					
 				}
-				else if(Input.GetKey(KeyCode.UpArrow) || inputVertical < -0.8f) //Scroll up the menu
+				else if(Input.GetKey(KeyCode.UpArrow) || inputVertical > 0.8f) //Scroll up the menu
 				{
 					if(currentMenuSelection > 0)
 						currentMenuSelection--;

@@ -248,7 +248,7 @@ public GUISkin skin;
         		v = Input.GetAxis ("Vertical");
 				h = Input.GetAxis ("Horizontal");
 
-				if (Input.GetKey (KeyCode.DownArrow) || v > 0.8f ) {
+				if (Input.GetKey (KeyCode.DownArrow) || v < -0.8f ) {
 					if (currentMenuSelection < (numberOfOptions - 1)) {
 						currentMenuSelection += 1;
 					}
@@ -258,7 +258,7 @@ public GUISkin skin;
 					inputDelay = 0.15f;
 					audio.PlayOneShot(changeSelectionSFX);
 				}
-				else if (Input.GetKey (KeyCode.UpArrow) || v < -0.8f ) {
+				else if (Input.GetKey (KeyCode.UpArrow) || v > 0.8f ) {
 					if (currentMenuSelection > 0) {
 						currentMenuSelection -= 1;
 					}
