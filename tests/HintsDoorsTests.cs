@@ -443,15 +443,15 @@ public class HintsDoorsTests : GameTest, IDisposable {
 
 	[Fact]
 	public void StainedGlassWallHidesThePiecesCollectedBefore() {
-		PlayerPrefs.SetInt(" - Wax =  ID = 323", 1);
-		Glass(0); Glass(1);
-		GameObject[] pieces = { Make("Piece 1", typeof(MeshRenderer)), Make("Piece 2", typeof(MeshRenderer)) };
+		PlayerPrefs.SetInt(" - Wax =  ID = 323", 1); PlayerPrefs.SetInt(" - Wax =  ID = 1237", 1);
+		Glass(0).name = "Glass 1"; Glass(1).name = "Glass 2"; Glass(2).name = "Glass 3"; // no piece for the third
+		GameObject[] pieces = { Make("Piece 2", typeof(MeshRenderer)), Make("Piece 1", typeof(MeshRenderer)) };
 		foreach (GameObject p in pieces) p.tag = "Glass Wall";
 		var wall = Add<StainedGlassWall>("Wall");
 		Host.Frame();
 		wall.SendMessage("OnBecameVisible");
-		Assert.False(pieces[0].renderer.enabled);
-		Assert.True(pieces[1].renderer.enabled);
+		Assert.False(pieces[1].renderer.enabled);
+		Assert.True(pieces[0].renderer.enabled);
 	}
 
 	[Fact]

@@ -10,6 +10,8 @@ public class StainedGlassWall : MonoBehaviour {
 		stainedGlasses = GameObject.FindGameObjectsWithTag( "Stained Glass Collect" );
 		glassPieces = GameObject.FindGameObjectsWithTag( "Glass Wall" );
 		stainedGlasses = GameObject.FindGameObjectsWithTag( "Stained Glass Collect" );
+		System.Array.Sort( stainedGlasses, ( a, b ) => string.CompareOrdinal( a.name, b.name ) );
+		System.Array.Sort( glassPieces, ( a, b ) => string.CompareOrdinal( a.name, b.name ) );
 	}
 
 	public virtual void OnBecameVisible(  ) {
@@ -17,9 +19,9 @@ public class StainedGlassWall : MonoBehaviour {
 	}
 
 	public virtual void checkGlass(  ) {
-		// Assumes the two tag searches return matching orders and lengths, so that piece i on the
-		// wall belongs to collectible i.
-		for ( var i = 0; i < stainedGlasses.Length; i++ ) {
+		// Both lists are in name order, so piece i on the wall belongs to collectible i whatever
+		// order the tag searches return; a collectible without a piece hides nothing.
+		for ( var i = 0; i < stainedGlasses.Length && i < glassPieces.Length; i++ ) {
 			if ( stainedGlasses[ i ].GetComponent<StainedGlassCollect>().collectedPreviously == 1 )
 				glassPieces[ i ].renderer.enabled = false;
 		}
