@@ -203,15 +203,14 @@ public class MainMenuNew : MonoBehaviour {
 			}
 			// The brightness branch depends on the description text being exactly "Brightness".
 			if (menuDescriptions[currentMenuSelection] == "Brightness") {
-				// A negative horizontal axis raises the brightness here, the opposite of the Move
-				// buttons' directions.
-				if (	Input.GetButton("Move Right") || horizontal <= -0.8f) {
+				// A positive horizontal axis raises the brightness, as "Move Right" does.
+				if (	Input.GetButton("Move Right") || horizontal >= 0.8f) {
 					if (brightness < brightnesshighest){
 						inputDelay = 0.1f;
 						brightness += 1;
 						audio.PlayOneShot(changeSelectionSFX);
 					}
-				} else if(	Input.GetButton("Move Left") || horizontal >= 0.8f) {
+				} else if(	Input.GetButton("Move Left") || horizontal <= -0.8f) {
 					if (brightness > 0){
 						inputDelay = 0.1f;
 						brightness -= 1;
