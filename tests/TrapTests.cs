@@ -414,7 +414,7 @@ public class TrapTests : GameTest {
 		spin.eyeR = Level.Child(platform, "Eye R", typeof(ParticleSystem)).transform;
 		Host.Frame();
 		trigger.SendMessage("OnTriggerEnter", player.collider);
-		trigger.SendMessage("OnTriggerExit");
+		trigger.SendMessage("OnTriggerExit", player.collider);
 		Host.Run(1f);
 		Assert.Equal(Vector3.zero, player.trapVelocity);
 		Host.Run(0.2f);
