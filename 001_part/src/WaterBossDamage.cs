@@ -35,19 +35,19 @@ public class WaterBossDamage : MonoBehaviour
             // A hit bursts particles at six times the stored speed for 0.2 s, then stops emission
             // until assignColor runs again.
             particleSystem.startSpeed = psEmitSpeedOriginal * 6;
+            bossIsHit = true;
             yield return new WaitForSeconds(0.2f);
             particleSystem.emissionRate = 0;
             particleSystem.startSpeed = psEmitSpeedOriginal;
-            bossIsHit = true;
         }
         else if (hit.gameObject.name == "Bullet(Clone)" && gameObject.renderer.material.color == Color.blue && !bossIsHit)
         {
             ((AI_Water_Boss1)boss.gameObject.GetComponent("AI_Water_Boss1")).bossHealth += 1;
             particleSystem.startSpeed = psEmitSpeedOriginal * 6;
+            bossIsHit = true;
             yield return new WaitForSeconds(0.2f);
             particleSystem.emissionRate = 0;
             particleSystem.startSpeed = psEmitSpeedOriginal;
-            bossIsHit = true;
         }
     }
 
