@@ -116,7 +116,8 @@ public GUISkin skin;
 
 		HandleInput();
 
-		if (Input.GetKey (KeyCode.F12)) {
+		if (Input.GetKeyDown (KeyCode.F12)) {
+			Time.timeScale = 1;
 			Application.LoadLevel (Application.loadedLevel + 1);
 		}
 	}
@@ -318,9 +319,7 @@ public GUISkin skin;
 			}
 			
 			menuOptions[currentMenuSelection].guiText.color = Whitecolor;
-			// Both axes use xScale, so the selected entry is drawn with a different aspect ratio
-			// than the unselected ones.
-			menuOptions[currentMenuSelection].transform.localScale = new Vector3(xScale * selectedScale, xScale * selectedScale, 1.0f);
+			menuOptions[currentMenuSelection].transform.localScale = new Vector3(xScale * selectedScale, yScale * selectedScale, 1.0f);
 			menuOptions[currentMenuSelection].transform.position = new Vector3(menuOptions[currentMenuSelection].transform.position.x, menuOptions[currentMenuSelection].transform.position.y, 1.5f);
 		}
 		return true;
