@@ -213,6 +213,7 @@ public class script_endGameMenu : MonoBehaviour
 		glassCollectedNumber.gameObject.active=false;
 		glassText.gameObject.active=false;
 		checkmarkGlass.gameObject.active=false;
+		glassCollectedBackground.gameObject.active=false;
 
 		idolsIcon.gameObject.active=false;
 		idolsNumber.gameObject.active=false;
@@ -557,9 +558,7 @@ public class script_endGameMenu : MonoBehaviour
 				
 				//hilight current selection
 				menuOptions[currentMenuSelection].guiText.color = Whitecolor;
-				// xScale is used for both axes, so the selected item is scaled differently from
-				// the others on y.
-				menuOptions[currentMenuSelection].transform.localScale = new Vector3(xScale * selectedScale, xScale * selectedScale, 1.0f);
+				menuOptions[currentMenuSelection].transform.localScale = new Vector3(xScale * selectedScale, yScale * selectedScale, 1.0f);
 				menuOptions[currentMenuSelection].transform.position = new Vector3(menuOptions[currentMenuSelection].transform.position.x, menuOptions[currentMenuSelection].transform.position.y, 21);
 			} //end else block of inputDelay checking
 			
