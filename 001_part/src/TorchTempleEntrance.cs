@@ -97,6 +97,7 @@ IEnumerator OnTriggerStay(Collider hit){
 
 			if(!soundplayed )
 		{
+			soundplayed = true;
 			
 			playerScript.GameOver=true;	
 			playerScript.CanDamage = false;
@@ -122,6 +123,7 @@ IEnumerator OnTriggerStay(Collider hit){
 			camScript.smoothTime = camSpeedTemp;	
 			playerScript.GameOver=false;
 			playerScript.CanDamage = true;
+			soundplayed = false;
 			
 		}
 		
@@ -133,6 +135,7 @@ IEnumerator OnTriggerStay(Collider hit){
 		
 			if(!soundplayed )
 		{
+			soundplayed = true;
 
 			
 			playerScript.GameOver=true;	
@@ -153,6 +156,7 @@ IEnumerator OnTriggerStay(Collider hit){
 			camScript.smoothTime = camSpeedTemp;	
 			playerScript.GameOver=false;
 			playerScript.CanDamage = true;
+			soundplayed = false;
 			
 		}
 					
