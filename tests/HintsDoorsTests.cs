@@ -195,8 +195,11 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Enter(t, Bullet());
 		Enter(t, P);
 		Assert.True(t.OpenChest);
-		Assert.Equal(1, TorchLightC.TorchesLit);
 		Assert.Equal(4f, t.lightOn.range);
+		Host.Run(0.8f);
+		Assert.Equal(Color.clear, t.tex.color);
+		Host.Run(2.5f);
+		Assert.Equal(1, TorchLightC.TorchesLit);
 		Assert.Equal(Color.grey, t.tex.color);
 		Assert.Equal(3, t.audio.oneShots.FindAll(c => c == t.TorchUI).Count);
 	}

@@ -29,7 +29,7 @@ public class TorchLightC : MonoBehaviour {
 		yield return new WaitForSeconds(seconds);
 	}
 	
-	void OnTriggerEnter(Collider hit)
+	IEnumerator OnTriggerEnter(Collider hit)
 	{
 		if(hit.gameObject.name == "Player" || hit.gameObject.name == "Bullet(Clone)")
 		{
@@ -53,16 +53,15 @@ public class TorchLightC : MonoBehaviour {
 				OpenChest=true;
 				tex.color = Color.grey;
 				audio.PlayOneShot(TorchUI, .7f);
-				// StartCoroutine returns at once, so these waits do not delay the color changes
-				// and only the last grey one shows.
-				StartCoroutine(Wait(.75f));
+				// Yielding each wait makes the icon blink grey three times, 0.75 s apart.
+				yield return StartCoroutine(Wait(.75f));
 				tex.color = Color.clear;
-				StartCoroutine(Wait(.75f));
+				yield return StartCoroutine(Wait(.75f));
 				tex.color = Color.grey;
 				audio.PlayOneShot(TorchUI, .7f);
-				StartCoroutine(Wait(.75f));
+				yield return StartCoroutine(Wait(.75f));
 				tex.color = Color.clear;
-				StartCoroutine(Wait(.75f));
+				yield return StartCoroutine(Wait(.75f));
 				tex.color = Color.grey;
 				audio.PlayOneShot(TorchUI, .7f);
 				TorchesLit++;
