@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>Issue "Menus, level start and level end": the prototype menu, score counter, world map, level intro and tools.</summary>
 public class LevelFlowTests : GameTest {
-	// script_baseMenu polls input in FixedUpdate, so these frames are one fixed step long.
+	// script_baseMenu fades in FixedUpdate, so these frames are one fixed step long.
 	static void Ticks(int n) { for (int i = 0; i < n; i++) Host.Frame(Time.fixedDeltaTime); }
 	static void TapTick(KeyCode key) { Host.PressKey(key); Ticks(1); Host.ReleaseKey(key); Ticks(1); }
 
@@ -16,8 +16,9 @@ public class LevelFlowTests : GameTest {
 		menu.backgroundTextureObject = Make("Background", typeof(GUITexture)).guiTexture;
 		menu.menuDescriptions = new[] { "Play", "Options", "Quit" };
 		Ticks(2);
-		TapTick(KeyCode.Return);
+		Host.PressKey(KeyCode.Return); Host.Frame(0.05f); Host.ReleaseKey(KeyCode.Return); Ticks(1); // 20 fps: two fixed steps
 		Assert.NotNull(GameObject.Find("GUITextObject(Clone): Options"));
+		Assert.False(menu.fadeOut);
 		Ticks(110);
 		Assert.False(menu.fadeIn);
 		Assert.False(menu.fadeOut);
@@ -34,6 +35,8 @@ public class LevelFlowTests : GameTest {
 		Ticks(60);
 		Assert.Null(GameObject.Find("GUITextObject(Clone): Options"));
 		Assert.Equal(0f, go.audio.volume);
+		TapTick(KeyCode.Return);
+		Assert.Equal(0.55f, GameObject.Find("GUITextObject(Clone): Options").transform.position.y, 4);
 	}
 
 	[Fact]

@@ -17,8 +17,8 @@ public class script_baseMenu : MonoBehaviour
 	private float selectedScale = 0.9f;
 	
 	/// <summary>
-	/// Counted down once per FixedUpdate, so 0.5 in steps of 0.05 locks input for 10 physics ticks
-	/// after each move.
+	/// Counted down once per Update, so 0.5 in steps of 0.05 locks input for 10 frames after each
+	/// move.
 	/// </summary>
 	private float inputDelay = 0.5f;
 	private float inputDelayStep = 0.05f;
@@ -93,8 +93,8 @@ public class script_baseMenu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Input is polled in FixedUpdate, so GetKeyDown can miss presses or repeat them, depending on
-	/// physics ticks per rendered frame.
+	/// The fades and the ambient light run at the physics rate; input is polled in Update, so each
+	/// key press is seen once.
 	/// </summary>
 	public void FixedUpdate()
 	{
@@ -110,7 +110,10 @@ public class script_baseMenu : MonoBehaviour
 
 		ambientColor = new Color(brightness/255, brightness/255, brightness/255, 255/255);
 		RenderSettings.ambientLight = ambientColor;
-
+	}
+	
+	void Update()
+	{
 		HandleInput();
 	}
 	
@@ -140,13 +143,12 @@ public class script_baseMenu : MonoBehaviour
 		
 		if(guiTextObject)
 		{
-			// The title keeps the fixed position and scale here, so menutTitleStartPosition and
-			// menuTitleScale are not used.
+			// The title takes its place and scale from menutTitleStartPosition and menuTitleScale.
 			menuTitleClone = Instantiate(guiTextObject, Vector3.zero, Quaternion.identity) as GameObject;
 			menuTitleClone.gameObject.name = "GUITextObject(Clone): menuTitleClone";
-			menuTitleClone.transform.position = new Vector3(0.5f, 0.85f, 1f);
+			menuTitleClone.transform.position = menutTitleStartPosition;
 			menuTitleClone.guiText.text = menuTitleString;
-			menuTitleClone.transform.localScale = new Vector3(0.12f, 0.2f, 0.1f);
+			menuTitleClone.transform.localScale = menuTitleScale;
 			menuTitleClone.guiText.color = menuTitleColor;
 			
 			menuTitleClone.SetActive(true);
@@ -166,6 +168,7 @@ public class script_baseMenu : MonoBehaviour
 		previousSelection = numberOfOptions - 1;
 		
 		menuOptions = new GameObject[numberOfOptions];
+		originalStartPosition = menuStartPosition;
 		
 		for(int i = 0; i < numberOfOptions; i++)
 		{
@@ -194,11 +197,11 @@ public class script_baseMenu : MonoBehaviour
 			Destroy(menuOption);
 		}
 		
-		Destroy(backgroundTextureObjectClone);
+		Destroy(backgroundTextureObjectClone.gameObject);
 		Destroy(menuTitleClone);
 		
-		// originalStartPosition is only set by UpdateMenuObjects, so until that runs this resets
-		// to Vector3.zero.
+		// CreateObjects kept the start position in originalStartPosition, so the next opening lays
+		// the options out from the same place.
 		menuStartPosition = originalStartPosition;
 		
 		currentMenuSelection = 0;
@@ -211,7 +214,7 @@ public class script_baseMenu : MonoBehaviour
 		
 	void HandleInput()
 	{
-		// Return opens the menu here; the opening tick skips the input below, so that press does
+		// Return opens the menu here; the opening frame skips the input below, so that press does
 		// not also confirm.
 		if(Input.GetKeyDown(KeyCode.Return) && !isActive)
 		{
@@ -243,13 +246,13 @@ public class script_baseMenu : MonoBehaviour
 						currentMenuSelection = 0;
 					}
 					
-					// Moves use a longer 0.5 lock, ten ticks, against the pause menu's 0.15.
+					// Moves use a longer 0.5 lock, ten frames, against the pause menu's 0.15.
 					inputDelay = 0.5f;
 					
 					audio.PlayOneShot(changeSelectionSFX);
 					
 				}
-				else if(Input.GetKeyUp(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow) || inputV < -joystickDeadZone)
+				else if(Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow) || inputV < -joystickDeadZone)
 				{
 					if(currentMenuSelection > 0)
 					{
@@ -266,7 +269,7 @@ public class script_baseMenu : MonoBehaviour
 				}
 				else if((inputH < -joystickDeadZone || inputH > joystickDeadZone))
 				{
-					// Adds the raw axis value, about 0.8 to 1 per tick, to brightness with no 0 to
+					// Adds the raw axis value, about 0.8 to 1 per frame, to brightness with no 0 to
 					// 60 clamp, unlike the slider.
 					brightness += inputH;
 					print ("HORIZONTAL MOVEMENT DETECTED!");
@@ -278,10 +281,6 @@ public class script_baseMenu : MonoBehaviour
 			if(Input.GetButtonDown("Shoot") || Input.GetKeyDown(KeyCode.Return))
 			{
 				audio.PlayOneShot(confirmSelectionSFX);
-				
-				// The selection is reset before confirming, so ConfirmSelection always sees case
-				// 0.
-				currentMenuSelection = 0;
 				
 				ConfirmSelection();
 			}
