@@ -157,7 +157,7 @@ public class mainMenuNEW : MonoBehaviour
 			Destroy(menuOption);
 		}
 		
-		Destroy(backgroundTextureObjectClone);
+		Destroy(backgroundTextureObjectClone.gameObject);
 		Destroy(debugTextClone);
 		Destroy(menuTitleClone);
 		Destroy(guiTextClone);
@@ -300,9 +300,8 @@ public class mainMenuNEW : MonoBehaviour
 			}
 			
 			menuOptions[currentMenuSelection].guiText.color = Whitecolor;
-			// The y scale uses xScale, so the highlighted entry is drawn slightly shorter than the
-			// others (0.05 against 0.06).
-			menuOptions[currentMenuSelection].transform.localScale = new Vector3(xScale * selectedScale, xScale * selectedScale, 1f);
+			// With selectedScale 1 the highlighted entry keeps the others' size (0.05 by 0.06).
+			menuOptions[currentMenuSelection].transform.localScale = new Vector3(xScale * selectedScale, yScale * selectedScale, 1f);
 			// Moving the highlight to z 1.5 from the usual 2 draws it in front of the other
 			// labels.
 			menuOptions[currentMenuSelection].transform.position = new Vector3(menuOptions[currentMenuSelection].transform.position.x, menuOptions[currentMenuSelection].transform.position.y, 1.5f);

@@ -127,7 +127,7 @@ public class script_mainMenu : MonoBehaviour
         foreach(GameObject menuOption in menuOptions){
         	Destroy(menuOption);
         }
-        Destroy(backgroundTextureObjectClone);
+        Destroy(backgroundTextureObjectClone.gameObject);
         Destroy(menuTitleClone);
         
         Destroy(guiTextClone);
@@ -215,9 +215,8 @@ public class script_mainMenu : MonoBehaviour
             		return true;
         	}
         	menuOptions[currentMenuSelection].guiText.color = Whitecolor;
-        	// Both axes use xScale, so with selectedScale 1 the highlighted item is 0.05 by 0.05
-        	// against 0.05 by 0.06 unselected.
-        	menuOptions[currentMenuSelection].transform.localScale = new Vector3 (xScale*selectedScale, xScale*selectedScale, 1.0f);
+        	// With selectedScale 1 the highlighted item keeps the 0.05 by 0.06 of the others.
+        	menuOptions[currentMenuSelection].transform.localScale = new Vector3 (xScale*selectedScale, yScale*selectedScale, 1.0f);
         	menuOptions[currentMenuSelection].transform.position = new Vector3 (menuOptions[currentMenuSelection].transform.position.x, menuOptions[currentMenuSelection].transform.position.y, 1.5f);
         } 
         return true;   
