@@ -103,13 +103,13 @@ public class HintTextDisplayC : MonoBehaviour {
 	/// </summary>
 	void OnTriggerExit () 
 	{
-		Destroy(Clone1);
-		Destroy(Clone1_1);
-		Destroy(Clone2);
-		Destroy(Clone3);
+		if (Clone1) Destroy(Clone1.gameObject);
+		if (Clone1_1) Destroy(Clone1_1.gameObject);
+		if (Clone2) Destroy(Clone2.gameObject);
+		if (Clone3) Destroy(Clone3.gameObject);
 		Destroy(Clone4);
 		Destroy(Clone5);
-		Destroy(hintClone);
+		if (hintClone) Destroy(hintClone.gameObject);
 
 	}
 }

@@ -59,7 +59,7 @@ public class MainMenu : MonoBehaviour {
 		void Update () 
 	{	
 		// Enter and Pause must be defined in the input manager, or GetButton throws.
-		if(Input.GetButton("Enter"))
+		if(Input.GetButtonDown("Enter"))
 		{
 			StartCoroutine(wait(2));
 			Screen.showCursor = false;

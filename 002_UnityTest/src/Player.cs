@@ -851,8 +851,8 @@ public class Player : MonoBehaviour {
 		} else if(lastInput == 0 && JumpedTimes == 1) {
 
 			//Play animation with higher max
-			animationController["Candle Jump R2"].speed = 1.75f;
-			animationController.Play("Candle Jump R2", PlayMode.StopAll);
+			animationController["Candle Jump L2"].speed = 1.75f;
+			animationController.Play("Candle Jump L2", PlayMode.StopAll);
 		}
 		
 		if(lastInput == 1 && JumpedTimes == 0){
@@ -861,8 +861,8 @@ public class Player : MonoBehaviour {
 		} else if(lastInput == 1 && JumpedTimes == 1) {
 
 			//Play animation with higher max
-			animationController["Candle Jump L2"].speed = 1.75f;
-			animationController.Play("Candle Jump L2", PlayMode.StopAll);
+			animationController["Candle Jump R2"].speed = 1.75f;
+			animationController.Play("Candle Jump R2", PlayMode.StopAll);
 		}
 		//Plays the sound of the player jumping and increments how many times the player has jumped.
 		CandleJump.Play();

@@ -78,8 +78,10 @@ public class script_pathController : MonoBehaviour {
 		
 		//Turn green
 		nodes[index].renderer.material.color = Color.green;
-		// Unlocking also sets the shared _target that SetAvatarTargetAndMove hands to the avatar.
+		// Unlocking also sets the shared _target that SetAvatarTargetAndMove hands to the avatar,
+		// and the index of the node the avatar is sent to.
 		_target = nodes[index];
+		currentIndex = index;
 		_avatar.GetComponent<script_avatarController>().SetTarget(_target);
 		_avatar.GetComponent<script_avatarController>()._currentState = script_avatarController.AVATAR_STATE.MOVING;
 	}
