@@ -144,7 +144,9 @@ public class MenuTests : GameTest {
 		Assert.Equal(0f, Time.timeScale);
 		After(KeyCode.UpArrow);
 		Assert.Equal(2, menu.currentMenuSelection);
-		After(KeyCode.DownArrow); After(KeyCode.DownArrow);
+		Host.Frames(25); Host.SetAxis("Vertical", 1); Host.Frame(); Host.SetAxis("Vertical", 0);
+		Assert.Equal(1, menu.currentMenuSelection); // the stick pushed up moves up
+		After(KeyCode.DownArrow); After(KeyCode.DownArrow); After(KeyCode.DownArrow);
 		Host.Slide(50); Host.Frames(2);
 		Assert.Equal(50f / 255, RenderSettings.ambientLight.r, 4);
 		After(KeyCode.UpArrow); After(KeyCode.Return);

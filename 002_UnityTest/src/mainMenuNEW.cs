@@ -211,7 +211,7 @@ public class mainMenuNEW : MonoBehaviour
 				inputV = Input.GetAxis("Vertical");
 				inputH = Input.GetAxis("Horizontal");
 				
-				if(Input.GetKeyDown(KeyCode.DownArrow) || inputV > 0.8f)
+				if(Input.GetKeyDown(KeyCode.DownArrow) || inputV < -0.8f)
 				{
 					if(currentMenuSelection < numberOfOptions - 1)
 					{
@@ -226,7 +226,7 @@ public class mainMenuNEW : MonoBehaviour
 					
 					audio.PlayOneShot(changeSelectionSFX);
 				}
-				else if(Input.GetKeyDown(KeyCode.UpArrow) || inputV < -0.8f)
+				else if(Input.GetKeyDown(KeyCode.UpArrow) || inputV > 0.8f)
 				{
 					if(currentMenuSelection > 0)
 					{

@@ -235,7 +235,7 @@ public class script_baseMenu : MonoBehaviour
 				float inputV = Input.GetAxis("Vertical");
 				float inputH = Input.GetAxis("Horizontal");
 				
-				if(Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.DownArrow) || inputV > joystickDeadZone)
+				if(Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.DownArrow) || inputV < -joystickDeadZone)
 				{
 					if(currentMenuSelection < numberOfOptions - 1)
 					{
@@ -252,7 +252,7 @@ public class script_baseMenu : MonoBehaviour
 					audio.PlayOneShot(changeSelectionSFX);
 					
 				}
-				else if(Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow) || inputV < -joystickDeadZone)
+				else if(Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow) || inputV > joystickDeadZone)
 				{
 					if(currentMenuSelection > 0)
 					{

@@ -170,7 +170,7 @@ public class script_mainMenu : MonoBehaviour
             	vertical = Input.GetAxis("Vertical");
             	horizontal = Input.GetAxis("Horizontal");
             	//if we are, what specific options are we trying to access
-            	if (Input.GetKeyDown(KeyCode.DownArrow) || vertical > 0.8f){
+            	if (Input.GetKeyDown(KeyCode.DownArrow) || vertical < -0.8f){
             	   	if(currentMenuSelection < numberOfOptions-1){
                 		currentMenuSelection += 1;
                 	}else  {
@@ -178,7 +178,7 @@ public class script_mainMenu : MonoBehaviour
                 	}
                 	inputDelay = 0.15f;
                     audio.PlayOneShot(changeSelectionSFX);
-            	}else if (Input.GetKeyDown(KeyCode.UpArrow) || vertical < -0.8f){
+            	}else if (Input.GetKeyDown(KeyCode.UpArrow) || vertical > 0.8f){
                 	if(currentMenuSelection > 0 ){
                 		currentMenuSelection -= 1;
                 	}else {
