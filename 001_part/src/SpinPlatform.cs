@@ -46,14 +46,16 @@ public class SpinPlatform : MonoBehaviour {
 		yield break;
 	}
 
-	public virtual IEnumerator OnTriggerExit( Collider hit ) {if ( hit.gameObject.name == "Player" ) {
-		platformSpun = false;
-		playerStillOn = false;
-		// Keeps playerStillOn false a little past timer + 0.3, so a player who stepped off before
-		// the fling is not thrown.
-		yield return new WaitForSeconds( ( timer + 0.31f ) );
-		playerStillOn = true;
-	}}
+	public virtual IEnumerator OnTriggerExit( Collider hit ) {
+		if ( hit.gameObject.name == "Player" ) {
+			platformSpun = false;
+			playerStillOn = false;
+			// Keeps playerStillOn false a little past timer + 0.3, so a player who stepped off before
+			// the fling is not thrown.
+			yield return new WaitForSeconds( ( timer + 0.31f ) );
+			playerStillOn = true;
+		}
+	}
 
 	public Transform eyeR;
 	public Transform eyeL;
