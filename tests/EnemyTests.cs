@@ -269,6 +269,8 @@ public class EnemyTests : GameTest {
 		Host.Run(1.8f);
 		Assert.True(boss.fightText.activeSelf);
 		Assert.Equal("Boss Is Dead!", boss.fightText.GetComponent<TextMesh>().text);
+		Assert.Equal(0, Sweep(() => boss.particleSystem.startSpeed, 5f).y);
+		Assert.Equal(0, Sweep(() => boss.fightText.activeSelf || GUI.Drawn.Contains("scrollbar") ? 1 : 0, 10f).y);
 	}
 
 	[Theory]

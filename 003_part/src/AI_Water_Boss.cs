@@ -99,7 +99,9 @@ public class AI_Water_Boss : MonoBehaviour {
 		bossHealth = bossHealthOriginal;
 		ps.emissionRate = 0;
 		fightStart = false;
-		
+		// Hidden and held as at Start until the next entry begins a full stage.
+		bossIsDead = true;
+		stageTime = stageTimeTemp;
 		
 	}
 	
@@ -124,7 +126,6 @@ public class AI_Water_Boss : MonoBehaviour {
 		
 		if (fightStart == true)
 		{
-			bossIsDead = false;
 		stageTime -= Time.deltaTime;
 	
 		if (stageTime > 0 && !bossIsDead)
@@ -216,6 +217,7 @@ public class AI_Water_Boss : MonoBehaviour {
 
 			fightText.gameObject.active = false;
 			fightStart = true;
+			bossIsDead = false;
 		}
 		
 		
@@ -230,7 +232,7 @@ public class AI_Water_Boss : MonoBehaviour {
 				
 				// Aims 13 to 16 units above the player with up to one unit of horizontal spread,
 				// so shots fall in an arc.
-				shot.rigidbody.velocity = (new Vector3(player.transform.position.x + Random.Range(-1, 1), player.transform.position.y + Random.Range(13, 16),player.transform.position.z) - this.transform.position).normalized*(bulletSpeed + Random.Range(-2, 2));
+				shot.rigidbody.velocity = (new Vector3(player.transform.position.x + Random.Range(-1f, 1f), player.transform.position.y + Random.Range(13f, 16f),player.transform.position.z) - this.transform.position).normalized*(bulletSpeed + Random.Range(-2f, 2f));
 
 			hasShot = true;
 			audio.pitch = Random.Range(.4f, .6f);
@@ -300,7 +302,8 @@ public class AI_Water_Boss : MonoBehaviour {
 	public virtual IEnumerator bossDeath()
 	{
 	
-
+		// Set first so Update starts no second death, stage or rest while this one runs.
+		bossIsDead = true;
 		bossHealth = 0;
 		roarSound.Play();
 		ps.emissionRate = psStartRate;
@@ -343,10 +346,6 @@ public class AI_Water_Boss : MonoBehaviour {
 			
 			yield return new WaitForSeconds (5);
 			fightText.gameObject.active = false;
-			
-		// Set only at the end, but Update sets bossIsDead false each frame while fightStart is
-		// true.
-		bossIsDead = true;
 	}
 	
 	
