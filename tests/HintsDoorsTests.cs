@@ -100,6 +100,9 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Assert.Single(AudioSource.ClipsPlayedAtPoint);
 		Exit(h); Host.Frame();
 		Assert.False(Shown("M1") || Shown("C1"));
+		h.message1 = null; h.message2 = Text("M2");
+		Stay(h, P); Stay(h, P); Exit(h); Host.Frame();
+		Assert.False(Shown("M2") || Shown("C1"));
 	}
 
 	[Fact]

@@ -28,9 +28,9 @@ public class HintTextDisplay : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider hit)
     {
-        // Clone1 being null is the guard against spawning copies every physics frame while the
-        // player stays inside.
-        if( hit.gameObject.name == "Player" && RuntimeServices.EqualityOperator(Clone1, null) ) {
+        // No copy being shown is the guard against spawning copies every physics frame while the
+        // player stays inside; any message or control may be left unassigned.
+        if( hit.gameObject.name == "Player" && RuntimeServices.EqualityOperator(Clone1, null) && RuntimeServices.EqualityOperator(Clone2, null) && RuntimeServices.EqualityOperator(Clone3, null) && RuntimeServices.EqualityOperator(Clone4, null) ) {
             if( message1 != null ) {
                 Clone1 = ((GUIText) Object.Instantiate(message1));
             }
