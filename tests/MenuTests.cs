@@ -181,12 +181,16 @@ public class MenuTests : GameTest {
 	public void IngameMenuNewButtonsResumeSetBrightnessAndLeave(System.Type type, string button, int scene) {
 		Level level = Scenes();
 		dynamic menu = Menu(type, level);
+		AudioSource music = menu.audio; music.volume = 0.8f;
 		TapUp("Pause");
 		Assert.True(menu.paused);
 		Assert.Equal(0f, Time.timeScale);
 		Host.Click("Continue"); Host.Frame();
 		Assert.False(menu.paused);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.8f, music.volume);
+		TapUp("Pause"); TapUp("Pause");
+		Assert.Equal(0.8f, music.volume);
 		TapUp("Pause");
 		Host.Slide(50); Host.Frames(2);
 		Assert.Equal(50f / 255, RenderSettings.ambientLight.r, 4);

@@ -66,6 +66,7 @@ public class IngameMenuNEW : MonoBehaviour
 			if (GUI.Button (new Rect (270,150,100,25), "Continue")){
 				paused = false;
 				Time.timeScale = 1;
+				audio.volume = curVolume;
 				Destroy(uiClone);
 			}
 			
@@ -105,7 +106,8 @@ public class IngameMenuNEW : MonoBehaviour
 			//show pause menu		
 				Time.timeScale = 0;
 				paused = true;
-				// Volume is lowered on pause but not restored by either unpause path here.
+				// Lowered on pause; both unpause paths restore the volume kept here.
+				curVolume = audio.volume;
 				audio.volume = 0.1f;
 				
 				uiClone = GameObject.Instantiate(uiBackground) as GUITexture;
@@ -113,6 +115,7 @@ public class IngameMenuNEW : MonoBehaviour
 			}else{
 				paused = false;
 				Time.timeScale = 1;
+				audio.volume = curVolume;
 				Destroy(uiClone);
 
 			}				

@@ -65,6 +65,7 @@ public class IngameMenuNEW2 : MonoBehaviour
 			if (GUI.Button (new Rect (270,150,100,25), "Continue")){
 				paused = false;
 				Time.timeScale = 1;
+				audio.volume = curVolume;
 				Destroy(uiClone);
 			}
 			
@@ -104,6 +105,8 @@ public class IngameMenuNEW2 : MonoBehaviour
 			//show pause menu		
 				Time.timeScale = 0;
 				paused = true;
+				// Lowered on pause; both unpause paths restore the volume kept here.
+				curVolume = audio.volume;
 				audio.volume = 0.1f;
 				
 				uiClone = GameObject.Instantiate(uiBackground) as GUITexture;
@@ -111,6 +114,7 @@ public class IngameMenuNEW2 : MonoBehaviour
 			}else{
 				paused = false;
 				Time.timeScale = 1;
+				audio.volume = curVolume;
 				Destroy(uiClone);
 
 			}				
