@@ -207,7 +207,7 @@ public class HintsDoorsTests : GameTest, IDisposable {
 	[Fact]
 	public void OpenDoorKnocksUntilTheThreeTorchesAreLit() {
 		TorchLightC[] torches = Torches();
-		var door = Add<OpenDoor>("Door", typeof(AudioSource));
+		var door = Add<OpenDoor>("Door", typeof(AudioSource), typeof(Animation));
 		door.doorLocked = new AudioClip();
 		Host.Frame();
 		Enter(door, P);
@@ -217,6 +217,7 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Enter(door, P); Enter(door, P);
 		Host.Run(0.3f);
 		Assert.Equal(2, door.audio.oneShots.Count);
+		Assert.True(door.animation.IsPlaying("in-open-slowly"));
 	}
 
 	[Fact]
@@ -225,6 +226,8 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		var door = Add<OpenDoorTemple>("Temple Door", typeof(Animation));
 		door.MapMessageBefore1 = Text("Before"); door.DoorOpen = new AudioClip();
 		Host.Frame();
+		Enter(door, Bullet());
+		Assert.False(Shown("Before"));
 		Enter(door, P);
 		Assert.True(Shown("Before"));
 		Assert.False(door.animation.isPlaying);
@@ -233,6 +236,8 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Enter(door, P);
 		Assert.True(door.animation.IsPlaying("in-open-slowly"));
 		Assert.Contains(door.DoorOpen, AudioSource.ClipsPlayedAtPoint);
+		Exit(door); Host.Frame(); Enter(door, P);
+		Assert.False(Shown("Before"));
 	}
 
 	[Fact]

@@ -42,7 +42,10 @@ public class OpenDoor : MonoBehaviour {
 	
 	public IEnumerator OnTriggerEnter (Collider hit) {
 		if(hit.gameObject.name == "Player" && !doorOpened && 			torch1Script.OpenChest == true && torch2Script.OpenChest == true && 			torch3Script.OpenChest == true)
+		{
+			animation.Play("in-open-slowly");
 			doorOpened = true;
+		}
 		
 		else if(hit.gameObject.name == "Player" && !Clone1 && !doorOpened)
 		{

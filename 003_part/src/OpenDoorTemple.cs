@@ -28,12 +28,11 @@ public class OpenDoorTemple : MonoBehaviour {
 		if(hit.gameObject.name == "Player" && doorOpened == false && 			((TorchLightC)torch1.GetComponent (typeof (TorchLightC))).OpenChest == true && 			((TorchLightC)torch2.GetComponent (typeof (TorchLightC))).OpenChest == true && 			((TorchLightC)torch3.GetComponent (typeof (TorchLightC))).OpenChest == true)
 		{
 			animation.Play("in-open-slowly");
-			// The clip plays at the world origin, not at the door.
-			AudioSource.PlayClipAtPoint(DoorOpen, new Vector3(0,0,0), 0.5f);
+			AudioSource.PlayClipAtPoint(DoorOpen, transform.position, 0.5f);
 			doorOpened = true;
 		}
 		
-		else if( Clone1 == null)
+		else if(hit.gameObject.name == "Player" && doorOpened == false && Clone1 == null)
 		{
 			if (MapMessageBefore1 != null)
 				Clone1 = (GUIText)Instantiate(MapMessageBefore1);
