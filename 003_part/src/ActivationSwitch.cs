@@ -145,10 +145,10 @@ public class ActivationSwitch : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same timing as turnOff, but it never sets buttonPressed, so another press while it runs can
-	/// start a second sequence.
+	/// Same timing as turnOff.
 	/// </summary>
 	public virtual IEnumerator turnOn() {
+		buttonPressed = true;
 		hint.renderer.enabled = false;
 		this.audio.PlayOneShot(activeSound);
 		lightColor.startColor = Color.green;
