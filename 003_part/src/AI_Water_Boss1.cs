@@ -132,7 +132,8 @@ public class AI_Water_Boss1 : MonoBehaviour {
 	
 	public virtual IEnumerator restartFight()
 	{
-		bossIsDead = false;
+		// Held dead as at Start until the next entry's intro clears it.
+		bossIsDead = true;
 		bossResting = false;
 		bossHealth = bossHealthOriginal;
 		fightStart = false;
