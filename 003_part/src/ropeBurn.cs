@@ -82,9 +82,10 @@ public class ropeBurn : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs for any collider leaving, not only the player, and clears every hint.
+	/// Runs for the player leaving and clears every hint.
 	/// </summary>
-	public virtual void OnTriggerExit () {
+	public virtual void OnTriggerExit (Collider hit) {
+		if (hit.gameObject.name != "Player") return;
 		playerInTrigger = false;
 		messageDisplayed = false;
 		buttonPressed = false;
