@@ -75,7 +75,8 @@ public class BabyCandleLight : MonoBehaviour {
 			StartCoroutine(lightCandle());
 	}
 
-	public virtual void OnTriggerExit() {
+	public virtual void OnTriggerExit(Collider hit) {
+		if (hit.gameObject.name != "Player") return;
 		playerInTrigger = false;
 		hint.renderer.enabled = false;
 	}
@@ -87,7 +88,7 @@ public class BabyCandleLight : MonoBehaviour {
 		TorchStartPS.Play();
 		TorchShiny.Stop();
 		RuntimeServices.SetProperty(miniMapIcon, "enabled", false);
-		AudioSource.PlayClipAtPoint(TorchStart, new Vector3(0, 0, 0), 0.3f);
+		AudioSource.PlayClipAtPoint(TorchStart, transform.position, 0.3f);
 		UIsoundplayed = true;
 		babyCandleUIIcon.animation.Play();
 		AudioSource.PlayClipAtPoint(TorchUI, new Vector3(0, 0, 0), 0.4f);
