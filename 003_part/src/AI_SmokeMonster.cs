@@ -24,7 +24,7 @@ public class AI_SmokeMonster : MonoBehaviour {
 			if (hit.gameObject.name == "Player" && !runaway)
 			{
 				runaway = true;
-				AudioSource.PlayClipAtPoint(monsterSound, new Vector3(0, 0, 0), .3f);
+				AudioSource.PlayClipAtPoint(monsterSound, transform.position, .3f);
 				
 			}
 	

@@ -111,7 +111,7 @@ public class ChestOpenClose : MonoBehaviour
 			animation.Play("open");
 
 			//Play the chest open sound.
-			AudioSource.PlayClipAtPoint (ChestOpen, new Vector3 (0, 0, 0), 0.5f);
+			AudioSource.PlayClipAtPoint (ChestOpen, transform.position, 0.5f);
 
 			//Play the open particle system.
 			OpenParticle.Play();
