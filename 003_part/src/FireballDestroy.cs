@@ -8,7 +8,7 @@ public class FireballDestroy : MonoBehaviour{
 	public void Start(){
 		ps = GetComponent(typeof(ParticleSystem)) as ParticleSystem;
 		audio.volume = 0;
-		audio.pitch = Random.Range(1, 2);
+		audio.pitch = Random.Range(1f, 2f);
 		halo = (Behaviour) GetComponent("Halo");
 	}
 	public void Update(){

@@ -24,9 +24,8 @@ public class flagAnimation : MonoBehaviour
         int index = 1;
         while (index < 4)
         {
-            // Lerp clamps t to 0..1, so t of 1 to 3 all give the target's position. Only the
-            // random offset moves these points.
-            Vector3 a = Vector3.Lerp(((Component)this).transform.position, targetObject.transform.position, (float)index);
+            // Points 1 to 3 sit at quarter steps along the line, each moved by a random offset.
+            Vector3 a = Vector3.Lerp(((Component)this).transform.position, targetObject.transform.position, (float)index / 4f);
             a.x = a.x + Random.Range(-0.2f, 0.2f);
             a.y = a.y + Random.Range(-1f, 1f);
             lineRenderer.SetPosition(index, a);
