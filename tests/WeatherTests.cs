@@ -27,6 +27,9 @@ public class WeatherTests : GameTest {
 		GameObject lava = Level.Child(root, "Lava Surface", typeof(AudioSource), typeof(BoxCollider), typeof(activateObject));
 		var move = lava.AddComponent<LavaMove>();
 		move.Speed = 2; move.door = door; move.doorDestination = doorEnd.transform; move.object1 = platform; move.reset = false;
+		GameObject bare = Make("Bare Lava");
+		Level.Child(bare, "Destination").transform.position = Vector3.up;
+		Level.Child(bare, "Lava Surface", typeof(activateObject)).AddComponent<LavaMove>();
 		Host.Frame();
 		lava.SendMessage("OnTriggerEnter", player.collider);
 		Host.Run(3f);
@@ -36,6 +39,9 @@ public class WeatherTests : GameTest {
 		Assert.True(platform.GetComponent<activateObject>().activate);
 		player.DamageAmount(999, false);
 		Host.Run(3f);
+		Assert.InRange(root.transform.position.y, 2.9f, 3.1f);
+		Assert.InRange(door.transform.position.y, 0.9f, 1.1f);
+		Host.Run(3.1f);
 		Assert.True(root.transform.position == Vector3.zero);
 		Assert.True(door.transform.position == new Vector3(10, 0, 0));
 		Assert.False(platform.GetComponent<activateObject>().activate);

@@ -26,6 +26,7 @@ public class LavaMove : MonoBehaviour
 	private Vector3 doorOrigin;
 	private bool playerIsDead = false;
 	private bool audioPlayed = false;
+	private bool resetting = false;
 	private activateObject activateScript;
 	
 	void Start ()
@@ -41,7 +42,8 @@ public class LavaMove : MonoBehaviour
 			doorOrigin = door.transform.position;
 		// The markers are unparented so they stay put while the parent moves.
 		DestinationSpot.parent = null;
-		doorDestination.parent = null;
+		if (doorDestination != null)
+			doorDestination.parent = null;
 		
 		
 		if (object1 != null)
@@ -80,10 +82,10 @@ public class LavaMove : MonoBehaviour
 			playerIsDead = true;
 		}
 		
-		// This is checked every frame while the condition holds, so new reset coroutines start
-		// each frame until the lava leaves the destination.
-		if (playerIsDead == true || (transform.parent.position == DestinationSpot.position && reset == true))
+		// resetting holds until the lava is back, so one reset runs at a time.
+		if (!resetting && (playerIsDead == true || (transform.parent.position == DestinationSpot.position && reset == true)))
 		{
+			resetting = true;
 			StartCoroutine(resetPosition());
 			if (door!= null)
 			{
@@ -109,6 +111,8 @@ public class LavaMove : MonoBehaviour
 	IEnumerator resetPosition()
 	{
 		yield return new WaitForSeconds(1);
+		// The rise stops here, so Update no longer pushes the lava and door back up.
+		startMoving = false;
 		while (transform.parent.position != OriginSpot)
 		{
 			// The return trip uses half the rising speed.
@@ -117,6 +121,7 @@ public class LavaMove : MonoBehaviour
 		}
 		
 		startMoving = false;
+		resetting = false;
 	}
 	
 	IEnumerator resetDoorPosition()
