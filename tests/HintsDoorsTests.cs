@@ -315,7 +315,9 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Assert.Equal(new Vector3(0, -3, 0), door.position);
 		Assert.True(dc.audio.isPlaying && dust.isPlaying);
 		level.player.DamageAmount(100, true);
-		Host.Run(3f);
+		Host.Run(2f);
+		Assert.InRange(door.position.y, -2.1f, -1.9f);
+		Host.Run(2.1f);
 		Assert.True(door.position == Vector3.zero);
 	}
 

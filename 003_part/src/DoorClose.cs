@@ -45,12 +45,13 @@ public class DoorClose : UnityEngine.MonoBehaviour
 					}
 				}
 			}
-			// A coroutine starts on every frame the player is dead, so several resets can run at
-			// once.
-			if (true.Equals(UnityScript.Lang.UnityRuntimeServices.GetProperty(playerScript, "bIsDead")))
+			// One reset starts per death: playerIsDead holds until the player is back.
+			bool dead = true.Equals(UnityScript.Lang.UnityRuntimeServices.GetProperty(playerScript, "bIsDead"));
+			if (dead && !playerIsDead)
 			{
 				StartCoroutine(resetDoorPosition());
 			}
+			playerIsDead = dead;
 		}
 		// The particle fires once on arrival, and resetting clears particlePlayed.
 		if ((door.transform.position == doorDestination.position) && (!particlePlayed))
