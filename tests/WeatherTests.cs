@@ -96,6 +96,8 @@ public class WeatherTests : GameTest {
 		Assert.True(cloud.transform.position + new Vector3(0, 0.5f, 0.25f) == drop.transform.position);
 		Assert.True(drop.collider.enabled);
 		Assert.True(cloud.audio.isPlaying);
+		Host.Run(0.1f);
+		Assert.True(drop.transform.position.y < cloud.transform.position.y);
 	}
 
 	[Fact]

@@ -58,8 +58,9 @@ public class Rain : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, cloudDestination.position, cloudSpeed / 100); // cloud you want the rain prefab to rest in
 
         // rainDestination is local while the reset in Pause sets world position; both must agree
-        // for the drop to land on its target.
-        if (tj.localPosition == rainDestination) // when you reach the intended destination, go to the Pause function
+        // for the drop to land on its target. Pause keeps the drop's collider off while it runs,
+        // so one Pause runs at a time.
+        if (tj.localPosition == rainDestination && tj.transform.collider.enabled) // when you reach the intended destination, go to the Pause function
             StartCoroutine(Pause()); 
 
         tj.localPosition = Vector3.MoveTowards(tj.localPosition, rainDestination, rainSpeed / 100); // this is how fast it will travel to i guess you could call it that
