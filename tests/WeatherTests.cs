@@ -225,6 +225,10 @@ public class WeatherTests : GameTest {
 		Assert.False(fireball.particleSystem.isPlaying || fireball.collider.enabled || fireball.light.enabled);
 		float health = player.healthCur;
 		zone.SendMessage("OnTriggerEnter", player.collider);
+		Host.Frame();
+		zone.SendMessage("OnTriggerExit", player.collider);
+		zone.SendMessage("OnTriggerEnter", player.collider);
+		zone.SendMessage("OnTriggerExit", fireball.collider);
 		Host.Run(1f);
 		Assert.InRange(health - player.healthCur, 10.9f, 11.1f);
 		zone.SendMessage("OnTriggerExit", player.collider);

@@ -40,17 +40,18 @@ public class WindDamageJS : MonoBehaviour
 			((Collider)((Component)hit).collider).enabled = false;
 			((Component)hit).light.enabled = false;
 		}
-		if ((Object)((Component)hit).gameObject != (Object)player || dealtDamage)
+		if ((Object)((Component)hit).gameObject != (Object)player)
 			return;
 		inTrigger = true;
 	}
 
 	/// <summary>
-	/// Any collider leaving clears inTrigger, not only the player.
+	/// Only the player leaving clears inTrigger.
 	/// </summary>
-	public virtual void OnTriggerExit()
+	public virtual void OnTriggerExit(Collider hit)
 	{
-		inTrigger = false;
+		if ((Object)((Component)hit).gameObject == (Object)player)
+			inTrigger = false;
 	}
 
 	public virtual IEnumerator damagePlayer()
