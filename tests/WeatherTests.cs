@@ -246,6 +246,8 @@ public class WeatherTests : GameTest {
 		Vector3 at = player.transform.position;
 		wind.transform.position += new Vector3(3, 0, 0);
 		Assert.True(at + new Vector3(3, 0, 0) == player.transform.position);
+		wind.SendMessage("OnTriggerExit", Make("Leaf", typeof(BoxCollider)).collider);
+		Assert.Same(wind.transform, player.transform.parent);
 		wind.SendMessage("OnTriggerExit", player.collider);
 		Assert.Null(player.transform.parent);
 	}

@@ -18,6 +18,8 @@ public class WindPush : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
+        if (((Component)other).gameObject.name != "Player")
+            return;
         ((Component)this).transform.DetachChildren();
         Debug.Log((object)"Player detached!");
     }
