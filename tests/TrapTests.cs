@@ -376,6 +376,7 @@ public class TrapTests : GameTest {
 		Host.Frame();
 		shot.SendMessage("OnCollisionEnter", new Collision(Make("Wall", typeof(BoxCollider)).collider));
 		Assert.Equal(1, Count("Sparks(Clone)"));
+		Assert.False(shot.collider.enabled);
 		Host.Run(1.5f);
 		Assert.False(shot && shot.activeInHierarchy);
 	}

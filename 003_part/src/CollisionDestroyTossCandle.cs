@@ -71,10 +71,12 @@ public class CollisionDestroyTossCandle : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The collider stays on, so every later collision spawns the particles and tossCandle again.
+	/// The collider goes off on the first hit, as in CollisionDestroy, so tossCandle spawns once.
 	/// </summary>
 	public virtual void OnCollisionEnter ()
 	{
+		gameObject.collider.enabled = false;
+
 		if (destroyParticle != null)	
 		{
 			GameObject newParticle1 = (GameObject)Instantiate(destroyParticle, 
