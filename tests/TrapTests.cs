@@ -230,12 +230,17 @@ public class TrapTests : GameTest {
 		Host.Frame();
 		Assert.False(fire.fireDamage.activeSelf);
 		burn.SendMessage("OnTriggerEnter", bullet.collider);
-		Host.Run(0.7f);
+		Host.Run(6f);
 		Assert.True(fire.fire.isPlaying && fire.fireLight.enabled && fire.fireDamage.activeSelf);
 		burn.SendMessage("OnTriggerEnter", water.collider);
 		Host.Run(0.5f);
 		Assert.False(fire.fireLight.enabled || fire.fireDamage.activeSelf);
 		Assert.Equal(0, fire.fire.emissionRate);
+		burn.SendMessage("OnTriggerEnter", bullet.collider);
+		Host.Run(5f);
+		burn.SendMessage("OnTriggerEnter", water.collider);
+		Host.Run(0.5f);
+		Assert.True(crate.renderer.enabled);
 		burn.SendMessage("OnTriggerEnter", bullet.collider);
 		Host.Run(9f);
 		Assert.True(crate == null);

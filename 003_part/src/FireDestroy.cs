@@ -174,8 +174,10 @@ public class FireDestroy : MonoBehaviour {
 			fireLight.enabled = false;
 			fireDamage.transform.active = false;
 			
-			// A put-out object gets its full health back, so relighting it starts the burn again.
+			// A put-out object gets its full health and timer back, so relighting it starts the
+			// burn again.
 			objectHealth = objectHealthOriginal;
+			timer = 10f;
 			preventDamage = false;
 		}
 	}
