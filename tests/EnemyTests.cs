@@ -397,5 +397,7 @@ public class EnemyTests : GameTest {
 		light.SendMessage("OnTriggerExit", level.player.collider);
 		Host.Run(1.1f);
 		Assert.False(light.object1.GetComponent<activateObject>().activate);
+		Spawn<LighthouseSpotlight>("Lighthouse Light 2", Vector3.zero).object1 = null;
+		Host.Frame();
 	}
 }

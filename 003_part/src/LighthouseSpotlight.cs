@@ -30,7 +30,8 @@ public class LighthouseSpotlight : MonoBehaviour {
 		
 		player = GameObject.Find("Player");
 		playerScript = player.GetComponent("Player");
-		objectScript = object1.GetComponent("activateObject");
+		if(object1 != null)
+			objectScript = object1.GetComponent("activateObject");
 		
 		//for use changing the texture on the light cone mesh.
 		originalTexture = transform.renderer.material.mainTexture;
