@@ -261,6 +261,9 @@ public class PlatformTests : GameTest {
 		Assert.True(move.transform.position.y > 0);
 		Assert.True(level.player.DamageParticleSystem.isPlaying);
 		Assert.Equal(new[] { stick.CandleBurn }, basket.audio.oneShots);
+		Host.Release("Burn");
+		Host.Run(1f);
+		Assert.True(move.animation["Balloon Pulse"].time > 0.3f);
 	}
 
 	[Fact]

@@ -89,9 +89,10 @@ public class BalloonStick : MonoBehaviour
         //the Balloon animation will start playing the "Balloon Pulse" animation again.
         if(balloonScript.velocity.y <= 0 && transform.parent.animation["Balloon Pulse"].normalizedTime >= 0)
         {   
-            // Rewinding to 0 before Play makes the pulse start over from its first frame each
-            // physics step while the balloon is not rising.
-            transform.parent.animation["Balloon Pulse"].normalizedTime = 0;
+            // Rewinding to 0 only after the reversed clip makes the pulse start over from its
+            // first frame once the balloon stops rising, then play on.
+            if(transform.parent.animation["Balloon Pulse"].speed < 0)
+                transform.parent.animation["Balloon Pulse"].normalizedTime = 0;
             transform.parent.animation.Play("Balloon Pulse");
             transform.parent.animation["Balloon Pulse"].speed = 1;
             // The 0.1 second crossfade blends out of the reversed clip that the rising branch may
