@@ -142,8 +142,8 @@ public class BalloonCall : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Starts fading after 2 s at 0.5 per frame, half the rise rate, so after a full cycle the
-	/// light may not return to its starting intensity.
+	/// Starts fading after 2 s at 1 per frame, the rise rate, so after a full cycle the light
+	/// returns to its starting intensity.
 	/// </summary>
 	public virtual IEnumerator LightOff() {
 		yield return new WaitForSeconds(2);
@@ -151,7 +151,7 @@ public class BalloonCall : MonoBehaviour {
 		
 		while (t < 1.0f) {
 			t += Time.deltaTime;
-			fireLight.intensity = fireLight.intensity - 0.5f;
+			fireLight.intensity = fireLight.intensity - 1;
 			yield return null;
 		}
 	}
