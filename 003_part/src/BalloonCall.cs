@@ -142,8 +142,8 @@ public class BalloonCall : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Starts fading after 2 s at 1 per frame, the rise rate, so after a full cycle the light
-	/// returns to its starting intensity.
+	/// Starts fading after 2 s at 1 per frame, the rise rate, so at a steady frame rate the light
+	/// returns to its starting intensity after a full cycle.
 	/// </summary>
 	public virtual IEnumerator LightOff() {
 		yield return new WaitForSeconds(2);
