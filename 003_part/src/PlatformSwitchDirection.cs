@@ -21,7 +21,7 @@ public class PlatformSwitchDirection : MonoBehaviour
 
     /// <summary>
     /// Returning IEnumerator makes Unity run this as a coroutine. The platform stops for Pause
-    /// seconds, then its original speed is flipped, e.g. (2,0) becomes (-2,0).
+    /// seconds, then the speed it had is flipped, e.g. (2,0) becomes (-2,0).
     /// </summary>
     public IEnumerator OnTriggerEnter(Collider hit)
     {
@@ -29,9 +29,10 @@ public class PlatformSwitchDirection : MonoBehaviour
         {
             if (platform.Speed.x > 0 || platform.Speed.y > 0)
             {
+                Vector2 speedBefore = platform.Speed;
                 platform.Speed = new Vector2(0,0);
                 yield return new WaitForSeconds(platform.Pause);
-                platform.Speed = -platformSpeedOriginal;
+                platform.Speed = -speedBefore;
                 // Ends here so the second check never sees the just-flipped negative speed and
                 // pauses again.
                 yield break;
@@ -44,9 +45,10 @@ public class PlatformSwitchDirection : MonoBehaviour
             // ignored.
             if (platform.Speed.x < 0 || platform.Speed.y < 0)
             {
+                Vector2 speedBefore = platform.Speed;
                 platform.Speed = new Vector2(0, 0);
                 yield return new WaitForSeconds(platform.Pause);
-                platform.Speed = platformSpeedOriginal;
+                platform.Speed = -speedBefore;
             }
         }
     }
