@@ -322,6 +322,15 @@ public class HintsDoorsTests : GameTest, IDisposable {
 	}
 
 	[Fact]
+	public void BoReturnsToItsStartWhenSwitchedOff() {
+		var b = Add<bo>("Bo");
+		Host.Frame();
+		b.transform.position = new Vector3(3, 0, 0);
+		b.gameObject.SetActive(false);
+		Assert.Equal(Vector3.zero, b.transform.position);
+	}
+
+	[Fact]
 	public void TorchLightPlacesItsOutsideFlameByItsNameAndHidesTheHintOnExit() {
 		Make("Torch Platform Green").transform.position = new Vector3(3, 2, 0);
 		Make("TorchOn2", typeof(GUITexture)); Make("lantern2"); Make("Lantern Light 2");

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns itself back on each frame it is found inactive and returns to the spot it started from.
+/// Returns to the spot it started from when it is turned off. Unity updates no inactive object,
+/// so Update never finds it off to turn it back on; OnDisable does the return.
 /// </summary>
 [System.Serializable]
 public class bo : MonoBehaviour
@@ -35,5 +36,11 @@ public class bo : MonoBehaviour
 			// The position saved in Start replaces wherever the object was when turned off.
 			transform.position = startPosition;
 		}
+	}
+	
+	// Called as the object is turned off, which Update never sees.
+	public virtual void OnDisable () 
+	{
+		transform.position = startPosition;
 	}
 }
