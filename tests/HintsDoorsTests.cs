@@ -326,8 +326,19 @@ public class HintsDoorsTests : GameTest, IDisposable {
 		Assert.Equal(new Vector3(0, -3, 0), door.position);
 		Assert.True(dc.audio.isPlaying && dust.isPlaying);
 		level.player.DamageAmount(100, true);
-		Host.Run(3f);
+		Host.Run(2f);
+		Assert.InRange(door.position.y, -2.1f, -1.9f);
+		Host.Run(2.1f);
 		Assert.True(door.position == Vector3.zero);
+	}
+
+	[Fact]
+	public void BoReturnsToItsStartWhenSwitchedOff() {
+		var b = Add<bo>("Bo");
+		Host.Frame();
+		b.transform.position = new Vector3(3, 0, 0);
+		b.gameObject.SetActive(false);
+		Assert.Equal(Vector3.zero, b.transform.position);
 	}
 
 	[Fact]

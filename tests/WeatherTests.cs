@@ -27,6 +27,9 @@ public class WeatherTests : GameTest {
 		GameObject lava = Level.Child(root, "Lava Surface", typeof(AudioSource), typeof(BoxCollider), typeof(activateObject));
 		var move = lava.AddComponent<LavaMove>();
 		move.Speed = 2; move.door = door; move.doorDestination = doorEnd.transform; move.object1 = platform; move.reset = false;
+		GameObject bare = Make("Bare Lava");
+		Level.Child(bare, "Destination").transform.position = Vector3.up;
+		Level.Child(bare, "Lava Surface", typeof(activateObject)).AddComponent<LavaMove>();
 		Host.Frame();
 		lava.SendMessage("OnTriggerEnter", player.collider);
 		Host.Run(3f);
@@ -36,6 +39,9 @@ public class WeatherTests : GameTest {
 		Assert.True(platform.GetComponent<activateObject>().activate);
 		player.DamageAmount(999, false);
 		Host.Run(3f);
+		Assert.InRange(root.transform.position.y, 2.9f, 3.1f);
+		Assert.InRange(door.transform.position.y, 0.9f, 1.1f);
+		Host.Run(3.1f);
 		Assert.True(root.transform.position == Vector3.zero);
 		Assert.True(door.transform.position == new Vector3(10, 0, 0));
 		Assert.False(platform.GetComponent<activateObject>().activate);
@@ -90,6 +96,8 @@ public class WeatherTests : GameTest {
 		Assert.True(cloud.transform.position + new Vector3(0, 0.5f, 0.25f) == drop.transform.position);
 		Assert.True(drop.collider.enabled);
 		Assert.True(cloud.audio.isPlaying);
+		Host.Run(0.1f);
+		Assert.True(drop.transform.position.y < cloud.transform.position.y);
 	}
 
 	[Fact]
@@ -217,6 +225,10 @@ public class WeatherTests : GameTest {
 		Assert.False(fireball.particleSystem.isPlaying || fireball.collider.enabled || fireball.light.enabled);
 		float health = player.healthCur;
 		zone.SendMessage("OnTriggerEnter", player.collider);
+		Host.Frame();
+		zone.SendMessage("OnTriggerExit", player.collider);
+		zone.SendMessage("OnTriggerEnter", player.collider);
+		zone.SendMessage("OnTriggerExit", fireball.collider);
 		Host.Run(1f);
 		Assert.InRange(health - player.healthCur, 10.9f, 11.1f);
 		zone.SendMessage("OnTriggerExit", player.collider);
@@ -234,6 +246,8 @@ public class WeatherTests : GameTest {
 		Vector3 at = player.transform.position;
 		wind.transform.position += new Vector3(3, 0, 0);
 		Assert.True(at + new Vector3(3, 0, 0) == player.transform.position);
+		wind.SendMessage("OnTriggerExit", Make("Leaf", typeof(BoxCollider)).collider);
+		Assert.Same(wind.transform, player.transform.parent);
 		wind.SendMessage("OnTriggerExit", player.collider);
 		Assert.Null(player.transform.parent);
 	}
