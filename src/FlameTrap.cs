@@ -43,10 +43,9 @@ public class FlameTrap : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
-        var isOn = true;
         // TimeOff above zero runs the timed cycle; zero hands control to activateScript; a
         // negative value matches neither branch, so Update does nothing.
-        if (TimeOff > 0 && flameOff == isOn)
+        if (TimeOff > 0 && flameOff == true)
             StartCoroutine(TurnFireOn());
         else if (TimeOff == 0)
         {
@@ -57,7 +56,7 @@ public class FlameTrap : MonoBehaviour
                 transform.collider.enabled = false;
                 particleSystem.emissionRate = 0;
             }
-            if (activateScript.activate == isOn && smoke.particleSystem.emissionRate == 0)
+            if (activateScript.activate == true && smoke.particleSystem.emissionRate == 0)
             {
                 smoke.particleSystem.emissionRate = 8;
                 transform.collider.enabled = true;

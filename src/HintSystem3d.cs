@@ -47,32 +47,31 @@ public class HintSystem3d : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag1 = true;
-		if (playerInTrigger == flag1) 
+		if (playerInTrigger == true) 
 		{
-			if (Input.GetButton("Burn") && XButton == flag1) 
+			if (Input.GetButton("Burn") && XButton == true) 
 			{
-				buttonPressed = flag1;
+				buttonPressed = true;
 				renderer.enabled = false;
 				// Turning off loop lets the particle effect finish its current cycle instead of
 				// stopping at once.
 				transform.FindChild("Hint Particle").particleSystem.loop = false;
 			}
-			else if (Input.GetButton("Push") && YButton == flag1) 
+			else if (Input.GetButton("Push") && YButton == true) 
 			{
-				buttonPressed = flag1;
+				buttonPressed = true;
 				renderer.enabled = false;
 				transform.FindChild("Hint Particle").particleSystem.loop = false;
 			}
-			else if (Input.GetButton("Shoot") && BButton == flag1) 
+			else if (Input.GetButton("Shoot") && BButton == true) 
 			{
-				buttonPressed = flag1;
+				buttonPressed = true;
 				renderer.enabled = false;
 				transform.FindChild("Hint Particle").particleSystem.loop = false;
 			}
-			else if (Input.GetButton("Jump") && AButton == flag1) 
+			else if (Input.GetButton("Jump") && AButton == true) 
 			{
-				buttonPressed = flag1;
+				buttonPressed = true;
 				renderer.enabled = false;
 				transform.FindChild("Hint Particle").particleSystem.loop = false;
 			}

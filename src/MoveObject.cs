@@ -21,10 +21,9 @@ public class MoveObject : MonoBehaviour {
 		DestinationSpot.parent = null;
 	}
 	public virtual void Update() {
-		bool isActive = true;
 		// The two checks are exclusive, so each frame moves toward exactly one spot at Speed units
 		// per second.
-		if (activateScript.activate == isActive) {
+		if (activateScript.activate == true) {
 			transform.position = Vector3.MoveTowards(transform.position, DestinationSpot.position, Speed * Time.deltaTime);
 		}
 		if (!activateScript.activate) {

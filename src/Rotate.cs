@@ -5,7 +5,6 @@ public class Rotate : MonoBehaviour {
 	}
 	public virtual void Update() {
 		// Spins 10, 20 and 30 degrees per second about x, y and z, independent of frame rate.
-		Vector3 vector = new Vector3(10,20,30) * Time.deltaTime;
-		transform.Rotate(vector);
+		transform.Rotate(new Vector3(10,20,30) * Time.deltaTime);
 	}
 }

@@ -38,9 +38,9 @@ public class StainGlassStartSpin : MonoBehaviour {
 		activateScript = transform.GetComponent<activateObject>();
 		objectAnimation = transform.GetComponent<Animation>();
 		objectAnimation.Stop();
-		var camera1 = GameObject.FindWithTag( "MainCamera" ).camera;
-		camFadeScript = camera1.GetComponent( "FadeInOut" );
-		camTwirlScript = camera1.GetComponent<TwirlEffect>();
+		var mainCamera = GameObject.FindWithTag( "MainCamera" ).camera;
+		camFadeScript = mainCamera.GetComponent( "FadeInOut" );
+		camTwirlScript = mainCamera.GetComponent<TwirlEffect>();
 		// Unparented so the lightning balls stay where they are when this object animates.
 		lightningBall1.parent = null;
 		lightningBall2.parent = null;
@@ -53,8 +53,7 @@ public class StainGlassStartSpin : MonoBehaviour {
 	/// activateNo set.
 	/// </summary>
 	public virtual void Update(  ) {
-		var boolean1 = true;
-		if ( activateScript.activate == boolean1 ) {
+		if ( activateScript.activate == true ) {
 			objectAnimation.Play();
 			if ( !PortalSound.isPlaying )
 				PortalSound.Play();
@@ -65,10 +64,10 @@ public class StainGlassStartSpin : MonoBehaviour {
 		}
 	}
 
-	public virtual IEnumerator OnTriggerEnter( Collider hit ) {var boolean1 = true;
+	public virtual IEnumerator OnTriggerEnter( Collider hit ) {
 		// playerEnterTrigger blocks re-entry while a teleport is running; GameOver and CanDamage
 		// are held for about two seconds, until the sequence ends.
-		if ( ( hit.name == "Player" ) && activateScript.activate == boolean1 && !playerEnterTrigger ) {
+		if ( ( hit.name == "Player" ) && activateScript.activate == true && !playerEnterTrigger ) {
 			playerEnterTrigger = true;
 			playerScript.GameOver = true;
 			playerScript.CanDamage = false;

@@ -14,8 +14,8 @@ public class StainedGlassGet : MonoBehaviour {
 	/// Uses OnTriggerStay, so a player already inside when the glass becomes active still picks it
 	/// up; stainedGlassFound limits it to one pickup.
 	/// </summary>
-	public virtual void OnTriggerStay( Collider hit ) {var boolean1 = true;
-		if ( hit.gameObject.name == "Player" && !stainedGlassFound && glassObject.transform.active == boolean1 ) {
+	public virtual void OnTriggerStay( Collider hit ) {
+		if ( hit.gameObject.name == "Player" && !stainedGlassFound && glassObject.transform.active == true ) {
 			audio.Play();
 			stainedGlassFound = true;
 			destroyPartical.Play();

@@ -7,7 +7,6 @@ public class StainedGlassWall : MonoBehaviour {
 	StainedGlassCollect stainedGlassesScript;
 
 	public virtual void Start(  ) {
-		stainedGlasses = GameObject.FindGameObjectsWithTag( "Stained Glass Collect" );
 		glassPieces = GameObject.FindGameObjectsWithTag( "Glass Wall" );
 		stainedGlasses = GameObject.FindGameObjectsWithTag( "Stained Glass Collect" );
 		System.Array.Sort( stainedGlasses, ( a, b ) => string.CompareOrdinal( a.name, b.name ) );

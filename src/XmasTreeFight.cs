@@ -69,7 +69,6 @@ public class XmasTreeFight : MonoBehaviour
 
 	public void OnGUI ()
 	{
-		bool yes = true;
 		GUI.skin = customSkin;
 		
 		// The GUI is laid out for 640 x 400 and scaled to the screen; on 1280 x 800 the scale is 2
@@ -84,7 +83,7 @@ public class XmasTreeFight : MonoBehaviour
 		{
 			// titleDisplay exists only after restartFight has run, and fightHasStarted is true
 			// only from that point.
-			if (fightHasStarted == yes)
+			if (fightHasStarted == true)
 			{
 				GUI.HorizontalScrollbar(new Rect (270, 350, 100,50), 0, presentsCollected, 0, presentsNeeded);
 				titleDisplay.SetActive(true);
