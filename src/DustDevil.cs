@@ -9,7 +9,7 @@ public class DustDevil : MonoBehaviour
     public int travelDistance;
     public int damageAmount;
     private GameObject player;
-    private int numberrange;
+    private int knockbackSide;
     private Vector3 startingPosition;
     private Vector2 velocity;
     private Vector2 originalVelocity;
@@ -54,32 +54,29 @@ public class DustDevil : MonoBehaviour
         if (hit.gameObject.name == "Player")
         {
             // Integer Random.Range gives 0 or 1, so left and right knockback are equally likely.
-            numberrange = Random.Range(0, 2);
-            if (numberrange == 1)
+            knockbackSide = Random.Range(0, 2);
+            if (knockbackSide == 1)
             {
-                int value = 15;
-                Component tempVar = player.GetComponent("Player");
+                Component playerComponent = player.GetComponent("Player");
                 // trapVelocity is a value type: it is read as a copy, changed, then written back
                 // by PropagateValueTypeChanges, or the change is lost.
-                object trapVelocity = UnityScript.Lang.UnityRuntimeServices.GetProperty(tempVar, "trapVelocity");
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(trapVelocity, "x", value);
-                UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(tempVar, "trapVelocity", trapVelocity)});
+                object trapVelocity = UnityScript.Lang.UnityRuntimeServices.GetProperty(playerComponent, "trapVelocity");
+                Boo.Lang.Runtime.RuntimeServices.SetProperty(trapVelocity, "x", 15);
+                UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(playerComponent, "trapVelocity", trapVelocity)});
             }
             else
             {
-                int value = -15;
-                Component tempVar2 = player.GetComponent("Player");
-                object trapVelocity = UnityScript.Lang.UnityRuntimeServices.GetProperty(tempVar2, "trapVelocity");
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(trapVelocity, "x", value);
-                UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(tempVar2, "trapVelocity", trapVelocity)});
+                Component playerComponent = player.GetComponent("Player");
+                object trapVelocity = UnityScript.Lang.UnityRuntimeServices.GetProperty(playerComponent, "trapVelocity");
+                Boo.Lang.Runtime.RuntimeServices.SetProperty(trapVelocity, "x", -15);
+                UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(playerComponent, "trapVelocity", trapVelocity)});
             }
             {
                 // Upward knockback of 15 is applied on every hit.
-                int value = 15;
-                Component tempVar3 = player.GetComponent("Player");
-                object trapVelocity = UnityScript.Lang.UnityRuntimeServices.GetProperty(tempVar3, "trapVelocity");
-                Boo.Lang.Runtime.RuntimeServices.SetProperty(trapVelocity, "y", value);
-                UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(tempVar3, "trapVelocity", trapVelocity)});
+                Component playerComponent = player.GetComponent("Player");
+                object trapVelocity = UnityScript.Lang.UnityRuntimeServices.GetProperty(playerComponent, "trapVelocity");
+                Boo.Lang.Runtime.RuntimeServices.SetProperty(trapVelocity, "y", 15);
+                UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] {new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(playerComponent, "trapVelocity", trapVelocity)});
             }
             // Damage goes to the player found in Start, not to the hit collider.
             UnityScript.Lang.UnityRuntimeServices.Invoke(player.GetComponent("Player"), "DamageAmount", new object[] {damageAmount, false}, typeof(MonoBehaviour));

@@ -5,7 +5,7 @@ public class RainMove : MonoBehaviour {
 	public float Speed;
 	public int travelDistance;
 	GameObject player;
-	int numberrange;
+	int knockbackSide;
 	Vector3 startingPosition;
 	Vector2 velocity;
 	Vector2 originalVelocity;

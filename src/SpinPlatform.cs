@@ -5,7 +5,7 @@ using System.Collections;
 public class SpinPlatform : MonoBehaviour {
 	public float timer = 0.5f;
 	GameObject player;
-	int numberrange;
+	int knockbackSide;
 	bool playerStillOn = true;
 	bool platformSpun;
 	Player playerScript;
@@ -30,9 +30,9 @@ public class SpinPlatform : MonoBehaviour {
 				yield return new WaitForSeconds( 0.3f );
 				// Random.Range with int bounds excludes the upper bound, so this is 0 or 1, an
 				// even left or right chance.
-				numberrange = Random.Range( 0, 2 );
+				knockbackSide = Random.Range( 0, 2 );
 				if ( playerStillOn == true ) {
-					if ( numberrange == 1 )
+					if ( knockbackSide == 1 )
 						playerScript.trapVelocity.x = 15;
 					else
 						playerScript.trapVelocity.x = -15;

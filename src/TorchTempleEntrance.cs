@@ -21,7 +21,7 @@ public GUITexture hintBackground;
 public bool entrance = true;
 
 
-private bool soundplayed;
+private bool moveInProgress;
 private GUITexture hintClone;
 
 private Camera MainCamera;
@@ -39,7 +39,7 @@ private CameraAttributes camScript;
 
 void Start(){
 
-	soundplayed = false;
+	moveInProgress = false;
 	MainCamera = GameObject.FindWithTag("MainCamera").camera;
 	GameObject player =  GameObject.Find ("Player");
 	playerScript = player.GetComponent<Player>();
@@ -95,9 +95,9 @@ IEnumerator OnTriggerStay(Collider hit){
 	{
 		if(Input.GetAxis("Vertical") > 0.8f || Input.GetButton("Move Up"))
 
-			if(!soundplayed )
+			if(!moveInProgress )
 		{
-			soundplayed = true;
+			moveInProgress = true;
 			
 			playerScript.GameOver=true;	
 			playerScript.CanDamage = false;
@@ -123,7 +123,7 @@ IEnumerator OnTriggerStay(Collider hit){
 			camScript.smoothTime = camSpeedTemp;	
 			playerScript.GameOver=false;
 			playerScript.CanDamage = true;
-			soundplayed = false;
+			moveInProgress = false;
 			
 		}
 		
@@ -133,9 +133,9 @@ IEnumerator OnTriggerStay(Collider hit){
 	{
 		if(Input.GetAxis("Vertical") < -0.8f || Input.GetButton("Move Down"))
 		
-			if(!soundplayed )
+			if(!moveInProgress )
 		{
-			soundplayed = true;
+			moveInProgress = true;
 
 			
 			playerScript.GameOver=true;	
@@ -156,7 +156,7 @@ IEnumerator OnTriggerStay(Collider hit){
 			camScript.smoothTime = camSpeedTemp;	
 			playerScript.GameOver=false;
 			playerScript.CanDamage = true;
-			soundplayed = false;
+			moveInProgress = false;
 			
 		}
 					

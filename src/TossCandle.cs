@@ -6,7 +6,7 @@ public class TossCandle : MonoBehaviour{
 
 private GameObject player;
 private Player playerScript;
-private int numberrange;
+private int knockbackSide;
 
 IEnumerator Start(){
 
@@ -23,9 +23,9 @@ void OnTriggerEnter(Collider hit){
 	
 		
 			// The integer max is exclusive, so this is 0 or 1: an even left or right knock.
-			numberrange=Random.Range(0,2);
+			knockbackSide=Random.Range(0,2);
 			
-			if( numberrange == 1){
+			if( knockbackSide == 1){
 			
 			playerScript.trapVelocity.x=15;
 			}

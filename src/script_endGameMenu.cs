@@ -102,11 +102,11 @@ public class script_endGameMenu : MonoBehaviour
 
 	private GameObject player;
 	private float health;
-	private int LivesLeft;
+	private int livesUsed;
 	private int LitTorches;
 	private int glassCollected;
 	private System.Object mapfound;
-	private int MapValue;
+	private int mapScore;
 
 	public GUITexture uiBackground;
 	private GUITexture uiClone;
@@ -223,7 +223,7 @@ public class script_endGameMenu : MonoBehaviour
 		checkmarkIdols.gameObject.active=false;
 	}
 	
-	private Boolean candlelit = false;
+	private Boolean playerAtCandle = false;
 	
 	public virtual void Update ()
 	{
@@ -234,7 +234,7 @@ public class script_endGameMenu : MonoBehaviour
 			HandleInput();
 		
 		} // end if gameOver==true
-		if(candlelit == true && playerScript.GameOver == false){
+		if(playerAtCandle == true && playerScript.GameOver == false){
 			
 			if (Input.GetButtonDown("Burn")) StartCoroutine(lightCandle());
 		}
@@ -268,16 +268,16 @@ public class script_endGameMenu : MonoBehaviour
 		// start this coroutine a second time.
 		playerScript.GameOver = true;
 
-		this.LivesLeft = Convert.ToInt32(playerScript.PlayerLives);
+		this.livesUsed = Convert.ToInt32(playerScript.PlayerLives);
 		
 		this.LitTorches = BabyCandleLight.babyCandlesLit;
 		this.glassCollected = StainedGlassCollect.glassCollected;
 		this.mapfound = ChestOpenClose.MapFound;
 
 		// mapfound is a boxed object, so it is compared with object.Equals. If it holds neither
-		// true nor false, MapValue keeps its previous value.
-		if(object.Equals(mapfound, true)) MapValue = mapValue;
-		if(object.Equals(mapfound, false)) MapValue = 0;
+		// true nor false, mapScore keeps its previous value.
+		if(object.Equals(mapfound, true)) mapScore = mapValue;
+		if(object.Equals(mapfound, false)) mapScore = 0;
 
 		// The music is faded in three 0.1 steps over 0.3 seconds, then stopped outright whatever
 		// volume is left.
@@ -310,7 +310,7 @@ public class script_endGameMenu : MonoBehaviour
 		// + 10*2000 + 25*1000 + 15000 = 67500, which earns three stars. Health is a float, so the
 		// division is not integer division. With 0 lives and 0 health the first term is (9/4)*5000
 		// = 11250. The int cast truncates the total.
-		GameScore = (int)( (9 / (3 + (LivesLeft + (1 - health))) ) * livesValue + LitTorches*torchValue + glassCollected*glassValue + MapValue );
+		GameScore = (int)( (9 / (3 + (livesUsed + (1 - health))) ) * livesValue + LitTorches*torchValue + glassCollected*glassValue + mapScore );
 
 		uiClone = (GUITexture)UnityEngine.Object.Instantiate(uiBackground, new Vector3(0.5f, 0.5f, -30), Quaternion.identity);
 		hintClone = (GUITexture)UnityEngine.Object.Instantiate(hintBackground, new Vector3(0.5f, 0.66f, -25), Quaternion.identity);
@@ -340,7 +340,7 @@ public class script_endGameMenu : MonoBehaviour
 		UnityEngine.Object.Instantiate(starUnchecked, new Vector3(0.75f, 0.77f, -20), Quaternion.identity);
 
 		UnityEngine.Object.Instantiate(ScoreLabel);
-		LivesDisplay.text = LivesLeft.ToString();
+		LivesDisplay.text = livesUsed.ToString();
 		UnityEngine.Object.Instantiate(LivesLabel);
 		UnityEngine.Object.Instantiate(LivesDisplay);
 		TorchDisplay.text = LitTorches.ToString() + " / 10";
@@ -379,7 +379,7 @@ public class script_endGameMenu : MonoBehaviour
 		if(GameScore >= PlayerPrefs.GetInt(Application.loadedLevelName + " - Score = "))
 		{
 			PlayerPrefs.SetInt(Application.loadedLevelName + " - Score = ", GameScore);
-			PlayerPrefs.SetInt(Application.loadedLevelName + " - Deaths = ", LivesLeft);
+			PlayerPrefs.SetInt(Application.loadedLevelName + " - Deaths = ", livesUsed);
 			PlayerPrefs.SetInt(Application.loadedLevelName + " - Idols = ", LitTorches);
 			// The text is set before the display is cloned again below, so the new clone shows the
 			// new best score.
@@ -412,13 +412,13 @@ public class script_endGameMenu : MonoBehaviour
 	{
 		// The gameOver check stops the candle from being armed again once the level is finished.
 		if(hit.gameObject.name == "Player" && gameOver == false)
-			candlelit = true;
+			playerAtCandle = true;
 	}
 
 	public virtual void OnTriggerExit ( Collider hit  )
 	{
 		if(hit.gameObject.name == "Player")
-			candlelit = false;
+			playerAtCandle = false;
 	}
 	
 	public virtual void CreateObjects ()
@@ -572,7 +572,7 @@ public class script_endGameMenu : MonoBehaviour
 	
 	public virtual Boolean ConfirmSelection ()
 	{
-		Boolean val=false;
+		Boolean unknown=false;
 		
 		
 		string menutext;
@@ -617,12 +617,12 @@ public class script_endGameMenu : MonoBehaviour
 			
 		// Text that matches no case does nothing and returns true, and the menu stays open.
 		default:
-			val=true;
+			unknown=true;
 			break;
 			
 		} //end switch block for menu option confirmation
 		
-		return val;
+		return unknown;
 		
 	}
 

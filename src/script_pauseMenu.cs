@@ -98,7 +98,7 @@ public GUISkin skin;
 		gameOverScript = GameObject.Find ("Candle End Game");
 		// Read once here, so pausing stays blocked only if the game was already over when this
 		// object started.
-		levelComplete = (bool)((script_endGameMenu)gameOverScript.GetComponent ("script_endGameMenu")).gameOver;
+		levelComplete = ((script_endGameMenu)gameOverScript.GetComponent ("script_endGameMenu")).gameOver;
 		playerScript = GameObject.Find("Player");	
 		curVolume = AudioListener.volume;
 		audio.Play ();
@@ -186,8 +186,8 @@ public GUISkin skin;
 			menuOptions[i].guiText.color = Graycolor; // Set Color of Menu Option
 			menuOptions[i].SetActive(true); // Set Active State of Menu Option
 
-			xPos += xOffset; // Increment xOffset
-			yPos -= yOffset; // Decrement yOffset (going down vertically on page for next menu option
+			xPos += xOffset; // Move xPos by xOffset
+			yPos -= yOffset; // Move yPos down by yOffset for the next menu option
 		}
 
 
@@ -363,7 +363,6 @@ public GUISkin skin;
 	}
 	
 	public virtual void OnGUI () {
-		bool isPaused = true;
 		GUI.skin = skin;
 		
 		// Scales GUI coordinates from a 640x400 layout, e.g. at 1280x800 everything is drawn at
@@ -375,7 +374,7 @@ public GUISkin skin;
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 
 
-		if (paused == isPaused && menuDescriptions[currentMenuSelection] == "Brightness") {
+		if (paused == true && menuDescriptions[currentMenuSelection] == "Brightness") {
 
 			// The slider is drawn every GUI pass while Brightness is selected and its value is
 			// saved straight away, so any change is kept across scenes.
