@@ -59,7 +59,7 @@ public class BalloonHintC : MonoBehaviour {
 			{
 				// GUITexture positions are in viewport units: horizontally centred, a fifth of the
 				// way up.
-				hintClone = Instantiate(hintBackground, new Vector3 (0.5f, 0.2f, 0.0f), Quaternion.identity) as GUITexture as GUITexture;;               
+				hintClone = Instantiate(hintBackground, new Vector3 (0.5f, 0.2f, 0.0f), Quaternion.identity) as GUITexture;               
 	  			hintClone.transform.localScale = new Vector3 (0.35f, 0.15f, 1.0f);
 			}
 		}	

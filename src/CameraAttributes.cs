@@ -11,7 +11,7 @@ public class CameraAttributes : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// This needs an object named Player when the scene starts, or this line throws.
-		target = (Transform) GameObject.Find("Player").transform;
+		target = GameObject.Find("Player").transform;
 		
 	}
 	

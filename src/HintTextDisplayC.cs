@@ -35,7 +35,7 @@ public class HintTextDisplayC : MonoBehaviour {
 	void Start () 
 	{
 		player = GameObject.Find("Player");
-		playerScript = (Player) player.GetComponent<Player>();
+		playerScript = player.GetComponent<Player>();
 		
 		// Clone1_1 shows the same first line as Clone1.
 		messageText1_1 = messageText1;
@@ -90,7 +90,7 @@ public class HintTextDisplayC : MonoBehaviour {
 			{
 				// Position and scale come from the inspector; the default position is centred near
 				// the bottom.
-				hintClone = Instantiate(hintBackground, new Vector3 (hintBackgroundPos.x, hintBackgroundPos.y, hintBackgroundPos.z), Quaternion.identity) as GUITexture as GUITexture;               
+				hintClone = Instantiate(hintBackground, new Vector3 (hintBackgroundPos.x, hintBackgroundPos.y, hintBackgroundPos.z), Quaternion.identity) as GUITexture;               
 	  			hintClone.transform.localScale = new Vector3 (hintBackgroundSize.x, hintBackgroundSize.y, hintBackgroundSize.z);
 			}
 		}	

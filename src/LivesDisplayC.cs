@@ -11,21 +11,21 @@ public class LivesDisplayC : MonoBehaviour {
 	bool soundplayed = false;
 	bool UIsoundplayed = false;
 	
-	int livestemp;
+	int lives;
 	
 	void Update () 
 	{
 
 		// Reads lives every frame from the Player on this same object.
-		livestemp = ((Player) GetComponent<Player>()).PlayerLives;
+		lives = GetComponent<Player>().PlayerLives;
 		
 		// Icons are only cleared here and never restored.
-		if (livestemp == 2)
+		if (lives == 2)
 		{
 			Life1.color = Color.clear;
 		}
 	
-		if (livestemp == 1)
+		if (lives == 1)
 		{
 			Life2.color = Color.clear;
 		}

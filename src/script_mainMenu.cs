@@ -165,10 +165,8 @@ public class script_mainMenu : MonoBehaviour
             if (inputDelay > 0){
             	inputDelay -= inputTimer;  
         	}else{
-            	float vertical = 0;
-            	float horizontal = 0;
-            	vertical = Input.GetAxis("Vertical");
-            	horizontal = Input.GetAxis("Horizontal");
+            	float vertical = Input.GetAxis("Vertical");
+            	float horizontal = Input.GetAxis("Horizontal");
             	//if we are, what specific options are we trying to access
             	if (Input.GetKeyDown(KeyCode.DownArrow) || vertical < -0.8f){
             	   	if(currentMenuSelection < numberOfOptions-1){
@@ -223,15 +221,15 @@ public class script_mainMenu : MonoBehaviour
     }   
     //	this function carries out the currently selected menu option
     bool ConfirmSelection(){
-    	string curMenuSelection;
+    	string selectedOption;
         // A destroyed Unity object tests false, in which case Continue is used.
         if (menuOptions[currentMenuSelection]){
-            curMenuSelection = menuOptions[currentMenuSelection].guiText.text;
+            selectedOption = menuOptions[currentMenuSelection].guiText.text;
         }else{
             //in the case that the menuOptions wasn't instantiated
-            curMenuSelection = "Continue";
+            selectedOption = "Continue";
         }
-    	switch (curMenuSelection){
+    	switch (selectedOption){
     		case "Continue":
     			print ("CONTINUE WAS SELECTED");
                 CleanupObjects();

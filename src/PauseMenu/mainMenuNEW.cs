@@ -205,11 +205,8 @@ public class mainMenuNEW : MonoBehaviour
 			}
 			else
 			{
-				float inputV = 0f;
-				float inputH = 0f;
-				
-				inputV = Input.GetAxis("Vertical");
-				inputH = Input.GetAxis("Horizontal");
+				float inputV = Input.GetAxis("Vertical");
+				float inputH = Input.GetAxis("Horizontal");
 				
 				if(Input.GetKeyDown(KeyCode.DownArrow) || inputV < -0.8f)
 				{
