@@ -18,9 +18,9 @@ public class ChestOpenCloseC : MonoBehaviour {
 	public GameObject MyTorch1;
 	public GameObject MyTorch2;
 	public GameObject MyTorch3;
-	TorchLightC Torch1Lit;
-	TorchLightC Torch2Lit;
-	TorchLightC Torch3Lit;
+	TorchLightC torch1Script;
+	TorchLightC torch2Script;
+	TorchLightC torch3Script;
 	public ParticleSystem OpenParticle;
 	/// <summary>
 	/// This is static, so every chest shares it; Start resets it so a reloaded scene can open
@@ -41,14 +41,11 @@ public class ChestOpenCloseC : MonoBehaviour {
 	
 	MapFound = false;
 	// The torches are found once here; the trigger reads whether they are lit when the player enters.
-	GameObject Torch1 = GameObject.Find("torch1");
-	Torch1Lit = Torch1.GetComponent<TorchLightC>();
+	torch1Script = GameObject.Find("torch1").GetComponent<TorchLightC>();
 	
-	GameObject Torch2 = GameObject.Find("torch2");
-	Torch2Lit = Torch2.GetComponent<TorchLightC>();
+	torch2Script = GameObject.Find("torch2").GetComponent<TorchLightC>();
 	
-	GameObject Torch3 = GameObject.Find("torch3");
-	Torch3Lit = Torch3.GetComponent<TorchLightC>();
+	torch3Script = GameObject.Find("torch3").GetComponent<TorchLightC>();
 	}
 	
 	/// <summary>
@@ -58,7 +55,7 @@ public class ChestOpenCloseC : MonoBehaviour {
 	IEnumerator OnTriggerEnter (Collider hit) 
 	{
 	
-		if (hit.gameObject.name == "Player" && MapFound == false && Torch1Lit.OpenChest == true && Torch2Lit.OpenChest == true && Torch3Lit.OpenChest == true)
+		if (hit.gameObject.name == "Player" && MapFound == false && torch1Script.OpenChest == true && torch2Script.OpenChest == true && torch3Script.OpenChest == true)
 		{	
 			// This is set before the first yield so re-entering during the flashing does not start
 			// it again.

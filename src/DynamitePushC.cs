@@ -9,7 +9,7 @@ public class DynamitePushC : MonoBehaviour {
 	private GameObject playerScript;
 	float seconds;
 
-	private float speedtemp;
+	private float pushSpeed;
 
 	private Transform left;
 	private Transform right;
@@ -20,19 +20,19 @@ public class DynamitePushC : MonoBehaviour {
 		script = transform.parent.GetComponent<TNTBlast>();
 		
 		// Launch speed is 60% of the blast Speed: Speed 10 gives 6 on both x and y.
-		speedtemp = script.Speed - script.Speed / 2.5f;
+		pushSpeed = script.Speed - script.Speed / 2.5f;
 	}
 
 	void OnTriggerEnter(Collider other){
 		if (other.name == "Player" && transform.name == "Blast Right") {
 			// Assigns rather than adds, so a second blast replaces the push; Player decays it each
 			// frame.
-			other.GetComponent<Player>().trapVelocity.x = speedtemp;
-			other.GetComponent<Player>().trapVelocity.y = speedtemp;
+			other.GetComponent<Player>().trapVelocity.x = pushSpeed;
+			other.GetComponent<Player>().trapVelocity.y = pushSpeed;
 		}
 		if (other.name == "Player" && transform.name == "Blast Left") {
-			other.GetComponent<Player>().trapVelocity.x = -speedtemp;
-			other.GetComponent<Player>().trapVelocity.y = speedtemp;
+			other.GetComponent<Player>().trapVelocity.x = -pushSpeed;
+			other.GetComponent<Player>().trapVelocity.y = pushSpeed;
 		}
 	}
 }

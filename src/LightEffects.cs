@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LightEffects : MonoBehaviour
 {
-	float rangeOriginal = 0f;
+	float rangeBase = 0f;
 	public float rangeBurnMod = 0f;
 	public float rangeBurnMin = 0f;
 	
@@ -37,7 +37,7 @@ public class LightEffects : MonoBehaviour
 	public void Initialize()
 	{
 		// The base range starts at the not-burning size.
-		rangeOriginal = rangeBurnMin;
+		rangeBase = rangeBurnMin;
 	
 		rangeModCurRangeMod = Random.Range(0f, rangeModMax);
 		rangeModCurTime = rangeModDuration;
@@ -58,14 +58,14 @@ public class LightEffects : MonoBehaviour
 			if(burnCurTime > 0)
 			{
 				if(bIsBurning)
-					rangeOriginal = Mathf.Lerp(rangeBurnMin, rangeBurnMod * rangeBurnMin, (burnAdjustTime - burnCurTime)/burnAdjustTime);
+					rangeBase = Mathf.Lerp(rangeBurnMin, rangeBurnMod * rangeBurnMin, (burnAdjustTime - burnCurTime)/burnAdjustTime);
 				else
-					rangeOriginal = Mathf.Lerp(rangeBurnMin, rangeBurnMod * rangeBurnMin, 1-(burnAdjustTime - burnCurTime)/burnAdjustTime);
+					rangeBase = Mathf.Lerp(rangeBurnMin, rangeBurnMod * rangeBurnMin, 1-(burnAdjustTime - burnCurTime)/burnAdjustTime);
 			}
 			else
 			{
 				burnCurTime = 0;
-				rangeOriginal = bIsBurning ? rangeBurnMod * rangeBurnMin : rangeBurnMin;
+				rangeBase = bIsBurning ? rangeBurnMod * rangeBurnMin : rangeBurnMin;
 			}
 		}
 		
@@ -76,20 +76,20 @@ public class LightEffects : MonoBehaviour
 		{
 			Reset();
 		}
-		float last;
+		float flicker;
 		if(rangeModCurDirection > 0)
 		{
 			// Flicker ramps from 0 up to the cycle's random depth, and the next cycle ramps back
 			// down.
-			last = Mathf.Lerp(0f, rangeModCurRangeMod, (rangeModDuration - rangeModCurTime)/rangeModDuration);
+			flicker = Mathf.Lerp(0f, rangeModCurRangeMod, (rangeModDuration - rangeModCurTime)/rangeModDuration);
 		}
 		else
 		{
-			last = Mathf.Lerp(0f, rangeModCurRangeMod, 1-(rangeModDuration - rangeModCurTime)/rangeModDuration);
+			flicker = Mathf.Lerp(0f, rangeModCurRangeMod, 1-(rangeModDuration - rangeModCurTime)/rangeModDuration);
 		}
-		// This equals rangeOriginal - last/2, so flicker only shrinks the light, e.g. base 11 with
-		// last 4 gives 9.
-		light.range = rangeOriginal - last + last/2;
+		// This equals rangeBase - flicker/2, so flicker only shrinks the light, e.g. base 11 with
+		// flicker 4 gives 9.
+		light.range = rangeBase - flicker + flicker/2;
         
 		// Damage Effects
 		if(damageCurTime > 0)

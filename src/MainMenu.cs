@@ -6,7 +6,7 @@ public class MainMenu : MonoBehaviour {
 		/// <summary>
 		/// Fades the camera and mutes the music, then loads scene index 1 after the delay.
 		/// </summary>
-		private IEnumerator wait(float seconds)
+		private IEnumerator fadeOutAndLoadLevel(float seconds)
 	{
 		// SendMessage needs a fadeOut method on a script on the camera, or Unity reports an error.
 		MainCamera.SendMessage("fadeOut");
@@ -51,7 +51,7 @@ public class MainMenu : MonoBehaviour {
 		}
 		else
 		{
-			StartCoroutine(wait(2));
+			StartCoroutine(fadeOutAndLoadLevel(2));
 			Screen.showCursor = false;
 		}
 	}
@@ -61,7 +61,7 @@ public class MainMenu : MonoBehaviour {
 		// Enter and Pause must be defined in the input manager, or GetButton throws.
 		if(Input.GetButtonDown("Enter"))
 		{
-			StartCoroutine(wait(2));
+			StartCoroutine(fadeOutAndLoadLevel(2));
 			Screen.showCursor = false;
 		}
 		if(Input.GetButton("Pause"))

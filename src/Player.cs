@@ -71,7 +71,7 @@ public class Player : MonoBehaviour {
 
     //Player Stats
     private bool bIsBurning;
-    private bool scaredFaceTurnFinished = false;
+    private bool scaredFaceTurnRunning = false;
     private Vector3 innerMeshInitialScale;
     public float curScale;
     private float rotateLiquidAmount;
@@ -240,7 +240,7 @@ public class Player : MonoBehaviour {
 
             // Restarts the flame particles a quarter second after they are stopped, giving a brief
             // flicker-out.
-            StartCoroutine(Wait(.25f));
+            StartCoroutine(RestartFlameAfter(.25f));
 
             //Start flicker for flame
             flameScript.isDamaged = true;
@@ -280,7 +280,7 @@ public class Player : MonoBehaviour {
 
             flameParticleSystem.Stop();
 
-            StartCoroutine(Wait(.25f));
+            StartCoroutine(RestartFlameAfter(.25f));
 
             //Start flicker for flame
             flameScript.isDamaged = true;
@@ -308,8 +308,8 @@ public class Player : MonoBehaviour {
     /// exit at once until the running one finishes.
     /// </summary>
     IEnumerator scaredFaceTurn(float seconds) {
-        if (!scaredFaceTurnFinished){
-            scaredFaceTurnFinished = true;
+        if (!scaredFaceTurnRunning){
+            scaredFaceTurnRunning = true;
 
             yield return new WaitForSeconds(UnityEngine.Random.Range(seconds, seconds + 1.0f));
             candleFace.transform.localEulerAngles = new Vector3(0, -290, 0);
@@ -317,11 +317,11 @@ public class Player : MonoBehaviour {
             yield return new WaitForSeconds(UnityEngine.Random.Range(seconds, seconds + 1.0f));
             candleFace.transform.localEulerAngles = new Vector3(0, 290, 0);
 
-            scaredFaceTurnFinished = false;
+            scaredFaceTurnRunning = false;
         }
     }
 
-    IEnumerator Wait(float seconds) {
+    IEnumerator RestartFlameAfter(float seconds) {
         yield return new WaitForSeconds(seconds);
         flameParticleSystem.Play();
     }
@@ -410,7 +410,7 @@ public class Player : MonoBehaviour {
             // gravePlaced keeps this block, which runs every dead frame, from spawning more than
             // one grave per death.
             if (!gravePlaced) {
-                GameObject newStone = Instantiate(graveStone, new Vector3(transform.position.x, transform.position.y + .5f, transform.position.z + .25f), transform.rotation) as GameObject;
+                Instantiate(graveStone, new Vector3(transform.position.x, transform.position.y + .5f, transform.position.z + .25f), transform.rotation);
                 gravePlaced = true;
             }
 
@@ -543,14 +543,14 @@ public class Player : MonoBehaviour {
     /// </summary>
     void MoveUpdate()
     {
-	//Set the initial value of the accelererator to 0.
-	Vector3 pos = Vector3.zero;
-	float tempy = 0;
+	//Start this frame's movement at zero.
+	Vector3 movement = Vector3.zero;
+	float inputAcceleration = 0;
 	//Movement Code
 	//If the left arrow key or the 'A' key is pressed, accelerate to the left.
 	//If the right arrow key or the 'D' key is pressed, accelerate to the right.
 	if (Input.GetButton("Move Left") && !this.GameOver &&!this.CanMove) {
-		tempy = -acceleration;
+		inputAcceleration = -acceleration;
 		lastInput = 0;
 		keyboardInput = true;
 		candleFace.transform.localEulerAngles = new Vector3(0, -290, 0);
@@ -558,7 +558,7 @@ public class Player : MonoBehaviour {
 		timeLeftBeforeAutoScare = 5;
 	}
 	else if (Input.GetButton("Move Right") && !this.GameOver &&!this.CanMove) {
-		tempy = acceleration;		
+		inputAcceleration = acceleration;		
 		lastInput = 1;
 		keyboardInput = true;
 		candleFace.transform.localEulerAngles = new Vector3(0, 290, 0);
@@ -574,7 +574,7 @@ public class Player : MonoBehaviour {
 			acceleration = 0;
 		}
 
-		tempy = -acceleration;
+		inputAcceleration = -acceleration;
 		lastInput = 0;
 		keyboardInput = false;
 		candleFace.transform.localEulerAngles = new Vector3(0, -290, 0);
@@ -588,7 +588,7 @@ public class Player : MonoBehaviour {
 			acceleration = 0;
 		}
 
-		tempy = acceleration;
+		inputAcceleration = acceleration;
 		lastInput = 1;
 		keyboardInput = false;
 		candleFace.transform.localEulerAngles = new Vector3(0, 290, 0);
@@ -601,14 +601,14 @@ public class Player : MonoBehaviour {
 		velocity.x *= dampeningOnIce;
 
 	//Apply dampening to x velocity to bring player's speed to 0 when player stops moving	
-	if(tempy == 0){
+	if(inputAcceleration == 0){
 		if(this.character.isGrounded)
 			velocity.x *= dampeningOnGround;
 		else
 			velocity.x *= dampeningInAir;
 	} else { //Else, apply the acceleration to the player's velocity, and to the position
 	
-		velocity.x += tempy * Time.deltaTime;
+		velocity.x += inputAcceleration * Time.deltaTime;
 
 		if(velocity.x > maxSpeed)
 			velocity.x = maxSpeed;
@@ -687,14 +687,14 @@ public class Player : MonoBehaviour {
 	}
 
 	// Trap velocity adds on top of input velocity, so a blast can push the candle past maxSpeed.
-	pos += velocity + trapVelocity;
+	movement += velocity + trapVelocity;
 	//Apply directional acceleration
-	pos *= Time.deltaTime;
+	movement *= Time.deltaTime;
 
 	//Logs the last frame's Y position
 	prevFrameYmovement = transform.position.y;
 	//Moves the player by the specified velocity
-	character.Move(pos);
+	character.Move(movement);
 	//Calculates the y distance the player has moved this frame
 	prevFrameYmovement -= transform.position.y;
 	prevFrameYmovement *= -1;
@@ -950,10 +950,10 @@ public class Player : MonoBehaviour {
 	prevFrameYmovement = 0;
 
 	//Resets all base trap objects
-	BaseTrap[] returnedObjects = FindObjectsOfType(typeof(BaseTrap)) as BaseTrap[];
+	BaseTrap[] traps = FindObjectsOfType(typeof(BaseTrap)) as BaseTrap[];
 
-	for(int i = 0; i < returnedObjects.Length; i++)
-		returnedObjects[i].Reset();
+	for(int i = 0; i < traps.Length; i++)
+		traps[i].Reset();
 
 	deathPauseTimeCur = deathPauseTime;
 

@@ -51,27 +51,27 @@ public class script_pathNode : MonoBehaviour {
 	/// </summary>
 	public void StoreNodeInformation()
 	{
-		string tempString = "NODEID:"+_ID;
-		PlayerPrefs.SetInt(tempString,_ID);
-		PlayerPrefs.SetString(tempString+":ISACTIVE",isActive.ToString());
-		PlayerPrefs.SetString(tempString+":ISUNLOCKED",isUnlocked.ToString());
+		string keyString = "NODEID:"+_ID;
+		PlayerPrefs.SetInt(keyString,_ID);
+		PlayerPrefs.SetString(keyString+":ISACTIVE",isActive.ToString());
+		PlayerPrefs.SetString(keyString+":ISUNLOCKED",isUnlocked.ToString());
 	}
 
 	public void LoadNodeInformation()
 	{
 		string keyString = "NODEID:"+_ID;
-		string tempString;
+		string storedFlag;
 
 		// Keeps the current _ID when no value is stored under this key.
 		_ID = PlayerPrefs.GetInt(keyString, _ID);
 
-		tempString = PlayerPrefs.GetString(keyString+":ISACTIVE");
+		storedFlag = PlayerPrefs.GetString(keyString+":ISACTIVE");
 		// A missing or unparsable string sets the flag to false, because TryParse writes false on
 		// failure.
-		bool.TryParse(tempString, out isActive);
+		bool.TryParse(storedFlag, out isActive);
 
-		tempString = PlayerPrefs.GetString(keyString+":ISUNLOCKED");
-		bool.TryParse(tempString, out isUnlocked);
+		storedFlag = PlayerPrefs.GetString(keyString+":ISUNLOCKED");
+		bool.TryParse(storedFlag, out isUnlocked);
 	}
 
 	public void ResetNode()
