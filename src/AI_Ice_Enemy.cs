@@ -128,7 +128,7 @@ public class AI_Ice_Enemy : MonoBehaviour {
 	{
 		if (!iceEnemyIsDead)
 		{
-			GameObject clone = Instantiate (destroyParticle, new Vector3(this.transform.position.x,this.transform.position.y, this.transform.position.z), this.transform.rotation) as GameObject;
+			Instantiate (destroyParticle, new Vector3(this.transform.position.x,this.transform.position.y, this.transform.position.z), this.transform.rotation);
 			
 			iceEnemyIsDead = true;
 		}

@@ -253,7 +253,7 @@ public class AI_Water_Boss1 : MonoBehaviour {
 					{
 					
 					GameObject shotRight = (GameObject)Instantiate(bullet, rightHand.transform.position, transform.rotation);
-					// The aim point is 0 to 6 units left and 7 to 10 units above the boss, so
+					// The aim point is 1 to 6 units left and 7 to 10 units above the boss, so
 					// shots arc upward; integer Random.Range excludes the upper bound, giving
 					// speed bulletSpeed-1 or bulletSpeed.
 					shotRight.rigidbody.velocity = (new Vector3(transform.position.x + Random.Range(-6,0),transform.position.y+ Random.Range(7,11),transform.position.z-1) - transform.position).normalized * (bulletSpeed + Random.Range(-1,1));
@@ -343,7 +343,7 @@ public class AI_Water_Boss1 : MonoBehaviour {
 		
 		((CameraShake)MainCamera.GetComponent("CameraShake")).Shake();
 		
-		GameObject explode = (GameObject)Instantiate(bossDeathExplosion,   new Vector3(transform.position.x,transform.position.y+2,transform.position.z), transform.rotation);
+		Instantiate(bossDeathExplosion,   new Vector3(transform.position.x,transform.position.y+2,transform.position.z), transform.rotation);
 		
 		Destroy(spoutClone1);
 		

@@ -54,7 +54,7 @@
 			// Velocity is reapplied every frame, so physics pushes cannot change the patrol speed.
 			rigidbody.velocity = velocity;
 			
-			float travelTraveled = Vector3.Distance(transform.position, startingPosition);				
+			float distanceTraveled = Vector3.Distance(transform.position, startingPosition);				
 				
 			// Fires only at a player ahead in the direction of travel, within fireRange.
 			if (Physics.Raycast(transform.position, Vector3.right, out hit,fireRange) && hit.collider.gameObject.name == "Player" && velocity.x > 0)
@@ -68,13 +68,13 @@
 				
 			// Switch makes the turn happen once per trip past travelDistance; it clears once the
 			// enemy is back inside that range.
-			if(travelTraveled > travelDistance && !Switch)
+			if(distanceTraveled > travelDistance && !Switch)
 			{
 				
 				Switch = true;
 				velocity.x = velocity.x * -1;
 				originalVelocity.x = velocity.x;
-			}else if(travelTraveled < travelDistance && Switch)
+			}else if(distanceTraveled < travelDistance && Switch)
 			{
 				Switch = false;
 			}

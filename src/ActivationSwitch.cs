@@ -49,11 +49,10 @@ public class ActivationSwitch : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		bool triggerActive = true;
 		
 		// GetButtonDown fires once per press, and buttonPressed blocks a second press until the
 		// player leaves the trigger.
-		if (playerInTrigger == triggerActive && Input.GetButtonDown("Burn") && !buttonPressed) {
+		if (playerInTrigger == true && Input.GetButtonDown("Burn") && !buttonPressed) {
 			// The property comes back untyped, so it is compared against true and false
 			// separately; any other value starts neither coroutine.
 			if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(objectScript, "activate"), true)) {

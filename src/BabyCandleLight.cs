@@ -49,9 +49,8 @@ public class BabyCandleLight : MonoBehaviour {
 	}
 
 	public virtual void Update() {
-		bool triggerActive = true;
 		
-		if (playerInTrigger == triggerActive && Input.GetButtonDown("Burn") && !buttonPressed) {
+		if (playerInTrigger == true && Input.GetButtonDown("Burn") && !buttonPressed) {
 			StartCoroutine(lightCandle());
 		}
 	}

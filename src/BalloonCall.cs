@@ -31,7 +31,7 @@ public class BalloonCall : MonoBehaviour {
 	private GameObject balloon;
 	private GameObject player;
 	private bool playerDead;
-	private BalloonMove currentSpawnPt;
+	private BalloonMove balloonScript;
 	private Light fireLight;
 	private bool balloonInRange;
 	private Collider[] Colliders;
@@ -52,7 +52,7 @@ public class BalloonCall : MonoBehaviour {
 		lantern = transform.FindChild("lantern");
 		lanternLight = lantern.transform.FindChild("Point light").light;
 		playerScript = player.GetComponent("Player");
-		currentSpawnPt = (BalloonMove)balloon.GetComponent(typeof(BalloonMove));
+		balloonScript = (BalloonMove)balloon.GetComponent(typeof(BalloonMove));
 		fireLight = (Light)fire.GetComponent(typeof(Light));
 		spawnPoint = transform.FindChild("SpawnPoint");
 	}
@@ -105,7 +105,7 @@ public class BalloonCall : MonoBehaviour {
 			// spawn point straight away.
 			balloon.transform.position = spawnPoint.transform.position;
 			balloon.transform.collider.enabled = false;
-			currentSpawnPt.spawnPoint = spawnPoint;
+			balloonScript.spawnPoint = spawnPoint;
 			yield return new WaitForSeconds(1);
 			balloon.transform.collider.enabled = true;
 			lantern.renderer.material.mainTexture = lanternUnlitTexture;

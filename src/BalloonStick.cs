@@ -78,11 +78,8 @@ public class BalloonStick : MonoBehaviour
     public virtual void FixedUpdate()
     {
 
-        //Constant boolean variable
-        bool yes = true;
-
         //If the player press and hold a specific key, it will trigger balloonUp() function.
-        if(Input.GetButton("Burn") && playerEnterTrigger == yes)
+        if(Input.GetButton("Burn") && playerEnterTrigger == true)
             balloonUp();  
         
         //If the velocity in Y-axis is not greater than 0 AND the Balloon animation's normalized time is not negative,
@@ -147,12 +144,10 @@ public class BalloonStick : MonoBehaviour
     //Also player get deatached from the Balloon.
     public virtual void OnTriggerExit(Collider other)
     {
-        //Constant boolean variable has the value of TRUE.
-        bool yes = true;
 
         // The playerEnterTrigger check pairs each exit with an earlier enter, so a stray exit
         // never resets CanMove or the camera.
-        if(other.gameObject.name == "Player" && playerEnterTrigger == yes)
+        if(other.gameObject.name == "Player" && playerEnterTrigger == true)
         {
             //Variable of playerEnterTrigger will be set to false.
             playerEnterTrigger = false;

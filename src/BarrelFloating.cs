@@ -31,14 +31,12 @@ public class BarrelFloating : MonoBehaviour
     //This script make the gameObject to float and bounce in a specific area, in this case in water.
     public virtual void Update()
     {
-        //Constant variable boolean that allow to move the gameObject
-        bool flotar = true;
 
         //Temporary velocity used to change the rigidbody's Y-axis velocity
         Vector3 barrelVelocity;
 
-        //Conditional, if the player is in the trigger and the boolean it's true
-        if(inTrigger == flotar)
+        //Conditional, if the player is in the trigger
+        if(inTrigger == true)
         {   
             //When the barrel is touched by the player character, the playerCollided will set to TRUE.
             playerCollided = true;

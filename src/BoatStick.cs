@@ -61,11 +61,9 @@ public class BoatStick : MonoBehaviour
     //FixedUpdate it's the same as Update but is more reliable to control Physics functions
     public virtual void FixedUpdate()
     {   
-        //Constant boolean variable
-        bool yes = true;
 
         //Conditional if the player character is in the boat and the key it's pressed, then boatFoward function will activate.
-        if(Input.GetButton("Burn") && playerEnterTrigger == yes && goFoward == yes)
+        if(Input.GetButton("Burn") && playerEnterTrigger == true && goFoward == true)
         {
             //Start the coroutine that pushes the boat forward.
             StartCoroutine(boatFoward());
@@ -147,11 +145,9 @@ public class BoatStick : MonoBehaviour
     //OnTriggerExit it's the opposite of OnTriggerEnter, in this case unattached the player from the boat and let the state to default.
     public virtual void OnTriggerExit(Collider other)
     {   
-        //Constant boolean variable.
-        bool yes = true;
 
         // Pairs with the enter check, so only an exit after a real boarding restores FOV_Max.
-        if(other.gameObject.name == "Player" && playerEnterTrigger == yes)
+        if(other.gameObject.name == "Player" && playerEnterTrigger == true)
         {   
             //Player character off the boat, trigger for the boat will be off and it wont be atached to the boat anymore.
             playerEnterTrigger = false;

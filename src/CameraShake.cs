@@ -68,11 +68,9 @@ public class CameraShake : MonoBehaviour
     //Shake() function starts the shake effect.
     public virtual void Shake()
     {   
-        //Constant boolean variable
-        bool yes = true;
         
         //Conditional, if shakeDone are true
-        if(shakeDone == yes)
+        if(shakeDone == true)
         {   
             //Camera position and roation origin values  are  the same as the position of the camera and the the rotation of it.
             originPosition = transform.position;

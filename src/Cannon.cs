@@ -58,14 +58,12 @@ public class Cannon : MonoBehaviour
 	//Update() function, called once per frame
 	public virtual void Update () 
 	{	
-		//Constant boolean variable 
-		bool turnOn = true;
 
 		//Decrement fireRate by the time of the last frame
 		fireRate -= Time.deltaTime;
 		
 		//Conditional, if activateScript is equal to true and fire rate is not greater than 0
-		if(activateScript.activate == turnOn && !(fireRate > 0))
+		if(activateScript.activate == true && !(fireRate > 0))
 		{
 	        //Execute shooting action.
 			Shoot();
@@ -82,29 +80,27 @@ public class Cannon : MonoBehaviour
     //Shoot function, everytime it gets trigger the cannon shoot one bullet.
 	public virtual void Shoot () 
 	{
-		//Constant boolean variable
-		bool hasArc = true;
         
         //Float variable to measure the space between the player and the cannon, this allow to shoot the bullet
-		float fireRange_Temp = Vector3.Distance(transform.position, player.transform.position);
+		float playerDistance = Vector3.Distance(transform.position, player.transform.position);
 
         //Conditional, if the Real-time distance of the player to the gameObject are not greater than fire Range, meaning if the player
         //it is close to the gameObject
-		if(!(fireRange_Temp > fireRange))
+		if(!(playerDistance > fireRange))
 		{	
             //Instantiate (create) a bullet placed a little above
             //the Cannon
-			var bul = (GameObject)Instantiate(bullet, new Vector3(transform.position.x, 
+			var shot = (GameObject)Instantiate(bullet, new Vector3(transform.position.x, 
 				transform.position.y  + 0.75f, transform.position.z), Quaternion.identity);
             
-            //Conditional, if the boolean hasArc has the values of true use a random firing angle.
-			if (arc == hasArc)
-				bul.rigidbody.velocity = (new Vector3(transform.position.x + Random.Range(-firingAngle,firingAngle), 
+            //Conditional, if arc is true use a random firing angle.
+			if (arc == true)
+				shot.rigidbody.velocity = (new Vector3(transform.position.x + Random.Range(-firingAngle,firingAngle), 
 					transform.position.y + Random.Range(13,16) , transform.position.z) - transform.position).normalized * (bulletSpeed + Random.Range(-2,2));
 			
             //Else no arc
             else
-				bul.rigidbody.velocity = (new Vector3(transform.position.x + firingAngle, 
+				shot.rigidbody.velocity = (new Vector3(transform.position.x + firingAngle, 
 					transform.position.y + Random.Range(13,16) , transform.position.z) - transform.position).normalized * (bulletSpeed + Random.Range(-2,2));
 			
             //Conditional, if the audio exists and is not playing, play it with a random pitch

@@ -11,9 +11,6 @@ public class ChestOpenClose : MonoBehaviour
 	//Declare the audio clip to use when a character closes the chest.
 	public AudioClip ChestClose;
 
-    /// <summary>
-    /// MapFound is static, so every chest in the scene shares the same state.
-    /// </summary>
     public AudioClip MapUI;
 
 	//Declare a public accessible variable.
@@ -45,7 +42,7 @@ public class ChestOpenClose : MonoBehaviour
 
     private GUITexture hintClone;
 
-    //Declare a static variable so that the state can persist between scene changes.
+    // Static, so every chest in the scene shares the same state.
     public static bool MapFound;
 
     //Declare a variable for the gameObject when the idols are unlock and light up.
@@ -68,12 +65,9 @@ public class ChestOpenClose : MonoBehaviour
     //This is called when the specified collider interacts with this chest trigger.
     public virtual IEnumerator OnTriggerEnter(Collider hit)
     {
-		//Declare local variables.
-		bool goOpen = true;
-
 
         // Runs before the first-find check, so on a later visit the player sees messages 3 and 4.
-        if(hit.gameObject.name == "Player" && MapFound == goOpen && idolsLit.guiTexture.enabled)
+        if(hit.gameObject.name == "Player" && MapFound == true && idolsLit.guiTexture.enabled)
         {   
             // Earlier clones in these fields are overwritten without being destroyed, so only the
             // latest are removed on exit.

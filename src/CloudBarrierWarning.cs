@@ -4,7 +4,7 @@ using System.Collections;
 [System.Serializable]
 public class CloudBarrierWarning : MonoBehaviour {
 	
-	float nextSpawn;
+	float nextFlash;
 	Color cloudOriginalColor;
 	
 	// Use this for initialization
@@ -16,12 +16,12 @@ public class CloudBarrierWarning : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 		
-		// nextSpawn starts at 0, so the first flash runs on the first frame.
-		if(Time.time >= nextSpawn)
+		// nextFlash starts at 0, so the first flash runs on the first frame.
+		if(Time.time >= nextFlash)
 		{
 			StartCoroutine(changeColor());
 			// The integer Random.Range gives 2, 3 or 4 seconds between flash starts.
-			nextSpawn = Time.time + Random.Range(2,5);
+			nextFlash = Time.time + Random.Range(2,5);
 		}
 	}
 	

@@ -32,23 +32,22 @@ public class CollisionDestroy : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool levitar = true;
 
 		//Conditional statement to destroy the object when collided
 		if (ps)
 		{
 			// After a collision the object waits until the remaining particles are gone before it
 			// is destroyed.
-			if (!ps.IsAlive() && destroyIt == levitar)
+			if (!ps.IsAlive() && destroyIt == true)
 				Destroy (gameObject);
 
 			// ps.loop doubles as a flag: a collision sets it false, so the timeout cannot fire
 			// twice.
-			if (Time.time >= destroyTime && ps.loop == levitar)
+			if (Time.time >= destroyTime && ps.loop == true)
 			{
 				if (destroyParticle != null)
 				{
-					GameObject newParticle = (GameObject)Instantiate(destroyParticle, 
+					Instantiate(destroyParticle, 
 					                                              new Vector3(transform.position.x, 
 					                                              			transform.position.y , 
 					                                              			transform.position.z - 0.25f), 
@@ -83,7 +82,7 @@ public class CollisionDestroy : MonoBehaviour
 
 		if (destroyParticle != null)
 		{
-			GameObject newParticle = (GameObject)Instantiate(destroyParticle, 
+			Instantiate(destroyParticle, 
 			                                              new Vector3(transform.position.x, 
 			                                                          transform.position.y , 
 			                                                          transform.position.z - 0.25f), 

@@ -34,21 +34,19 @@ public class CollisionDestroyTossCandle : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update ()
 	{
-		bool levitar = true;
-		
 
 		//Conditional statement to destroy the object when collided
 		if (ps)
 		{
-			if (!ps.IsAlive() && destroyIt == levitar)
+			if (!ps.IsAlive() && destroyIt == true)
 				Destroy (gameObject);
 
 			// A collision clears ps.loop, so the timeout path is skipped after a hit.
-			if (Time.time >= destroyTime && ps.loop == levitar)
+			if (Time.time >= destroyTime && ps.loop == true)
 			{
 				if (destroyParticle != null)
 				{
-					GameObject newParticle = (GameObject)Instantiate(destroyParticle, 
+					Instantiate(destroyParticle, 
 					                                              new Vector3(transform.position.x, 
 					                                              			transform.position.y , 
 					                                              			transform.position.z - 0.25f), 
@@ -79,7 +77,7 @@ public class CollisionDestroyTossCandle : MonoBehaviour
 
 		if (destroyParticle != null)	
 		{
-			GameObject newParticle1 = (GameObject)Instantiate(destroyParticle, 
+			Instantiate(destroyParticle, 
 			                                              new Vector3(transform.position.x, 
 			                                                          transform.position.y , 
 			                                                          transform.position.z - 0.25f), 
@@ -89,7 +87,7 @@ public class CollisionDestroyTossCandle : MonoBehaviour
 
 		if (tossCandle != null)
 		{
-			GameObject newParticle2 = (GameObject)Instantiate(tossCandle, transform.position, Quaternion.identity);
+			Instantiate(tossCandle, transform.position, Quaternion.identity);
 		}
 
 		if(audio != null)

@@ -16,7 +16,6 @@ public class Counter : UnityEngine.MonoBehaviour
 	}
 	public virtual void FixedUpdate()
 	{
-		bool booleanTrue = true;
 		{
 			// The end-game script is read by property name at run time, so a renamed property
 			// silently leaves the counter hidden.
@@ -29,7 +28,7 @@ public class Counter : UnityEngine.MonoBehaviour
 		}
 		// Score climbs by the elapsed game time each physics step, or 100 times that while Enter
 		// is held, e.g. at 30 s Enter adds 3000 per step.
-		if (((gameover == booleanTrue) && (!stopUpdate)) && (Score < System.Convert.ToDouble(GetEndGameValue("GameScore"))))
+		if (((gameover == true) && (!stopUpdate)) && (Score < System.Convert.ToDouble(GetEndGameValue("GameScore"))))
 		{
 			if (UnityEngine.Input.GetButton("Enter"))
 			{
@@ -42,7 +41,7 @@ public class Counter : UnityEngine.MonoBehaviour
 			UnityEngine.AudioSource.PlayClipAtPoint(points, new UnityEngine.Vector3(0, 0, 0), 0.025f);
 		}
 		// Overshoot is clamped to the exact final score, and stopUpdate then freezes counting.
-		if (((gameover == booleanTrue) && (Score >= System.Convert.ToDouble(GetEndGameValue("GameScore")))))
+		if (((gameover == true) && (Score >= System.Convert.ToDouble(GetEndGameValue("GameScore")))))
 		{
 			Score = (int)System.Convert.ToDouble(GetEndGameValue("GameScore"));
 			stopUpdate = true;

@@ -24,9 +24,8 @@ public class DoorClose : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		bool booleanTrue = true;
 		{
-			if (startMoving == booleanTrue)
+			if (startMoving == true)
 			{
 				// The door moves at 10 units per second once the player has entered the trigger.
 				door.transform.position = UnityEngine.Vector3.MoveTowards(door.transform.position, doorDestination.position, (10 * UnityEngine.Time.deltaTime));
@@ -64,11 +63,10 @@ public class DoorClose : UnityEngine.MonoBehaviour
 	}
 	public virtual void OnTriggerEnter(UnityEngine.Collider hit)
 	{
-		bool booleanTrue = true;
 		{
 			if (hit.transform.tag == "Player")
 			{
-				startMoving = booleanTrue;
+				startMoving = true;
 			}
 		}
 	}

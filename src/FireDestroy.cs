@@ -39,7 +39,6 @@ public class FireDestroy : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		bool test=true;
 		player=GameObject.Find("Player");
 		playerScript=player.GetComponent("Player");
 		// The damage area stays off until a hit has lit the object and the random delay has
@@ -49,7 +48,7 @@ public class FireDestroy : MonoBehaviour {
 		
 		objectHealthOriginal = objectHealth;
 		
-		if (spawnShard==test)
+		if (spawnShard==true)
 			transform.parent.renderer.material.mainTexture=spawnItemTexture;
 	}
 	

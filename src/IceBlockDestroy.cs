@@ -43,7 +43,7 @@ public class IceBlockDestroy : MonoBehaviour
         // Checked on every collision, so only a bullet hit that lowers the count to zero destroys
         // the block.
         if( timesHit == 0 ) {
-            GameObject iceParticleClone = ((GameObject) Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity));
+            Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
             Destroy(gameObject);
         }
     }

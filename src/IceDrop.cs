@@ -23,10 +23,9 @@ public class IceDrop : MonoBehaviour
 
     public virtual IEnumerator OnTriggerEnter(Collider hit)
     {
-        var zz = true;
         // Integer Random.Range excludes the upper bound, so this is 0 or 1: a 50% chance to drop.
         dropChance = Random.Range(0, 2);
-        if( (hit.gameObject.name == "Player") && (dropChance == 1) && (objectActive == zz) ) {
+        if( (hit.gameObject.name == "Player") && (dropChance == 1) && (objectActive == true) ) {
             // Icicles spawn 0.5 below the trigger at x offsets of +0.4, 0 and -0.4.
             iceDropClone = ((GameObject) Instantiate(iceDrop, new Vector3((transform.position.x + 0.4f), (transform.position.y - 0.5f), transform.position.z), transform.rotation));
             Vector3 firstScale = iceDropClone.transform.localScale;

@@ -42,7 +42,7 @@ public class IceFreezeBreak : MonoBehaviour
             // CanMove false and CanJump true undo the values IceFreezeCandle sets when freezing.
             RuntimeServices.SetProperty(playerScript, "CanMove", false);
             RuntimeServices.SetProperty(playerScript, "CanJump", true);
-            GameObject iceParticleClone = ((GameObject) Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation));
+            Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
             Destroy(gameObject);
         }
     }
@@ -50,10 +50,10 @@ public class IceFreezeBreak : MonoBehaviour
     public virtual IEnumerator breakTimer()
     {
         timerStarted = true;
-        yield return new WaitForSeconds((float) 5);
+        yield return new WaitForSeconds(5);
         RuntimeServices.SetProperty(playerScript, "CanMove", false);
         RuntimeServices.SetProperty(playerScript, "CanJump", true);
-        GameObject destroyParticleClone = ((GameObject) Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation));
+        Instantiate(destroyParticle, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation);
         Destroy(gameObject);
     }
 }

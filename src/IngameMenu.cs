@@ -199,7 +199,6 @@ public class IngameMenu : MonoBehaviour
 	}
 	
 	void OnGUI(){
-		bool continueOn = true;
 		// Maps the 640x400 layout to the current screen; at 1280x800 the scale is 2 on both axes.
 		scale.x = Screen.width/originalWidth;
 		scale.y = Screen.height/originalHeight;
@@ -207,7 +206,7 @@ public class IngameMenu : MonoBehaviour
 		var svMat = GUI.matrix; 
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		
-		if (paused == continueOn)
+		if (paused == true)
 			brightness = (int)GUI.HorizontalSlider(new Rect(270,230,100,25), brightness, 0, 60);
 		
 		// The saved matrix is restored so other OnGUI code draws unscaled.

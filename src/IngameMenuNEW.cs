@@ -43,7 +43,6 @@ public class IngameMenuNEW : MonoBehaviour
 	}
 	
 	void OnGUI(){
-		bool continueOn = true;
 		GUI.skin = customSkin;
 		GUI.skin.button.fontSize = 15;
 
@@ -54,14 +53,14 @@ public class IngameMenuNEW : MonoBehaviour
 		GUI.SetNextControlName("Continue");
 		// Drawn every frame, paused or not, before the scale matrix is set, so it stays at
 		// unscaled pixel coordinates.
-		bool clicker = GUI.Button (new Rect (270,150,100,25), xboxButton);
+		GUI.Button (new Rect (270,150,100,25), xboxButton);
 		
 		var svMat = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		
 		// Controls exist only while paused; OnGUI runs several times per frame, so the held Move
 		// keys step brightness more than once per frame.
-		if (paused == continueOn){
+		if (paused == true){
 			
 			if (GUI.Button (new Rect (270,150,100,25), "Continue")){
 				paused = false;

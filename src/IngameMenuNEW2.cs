@@ -43,7 +43,6 @@ public class IngameMenuNEW2 : MonoBehaviour
 	}
 	
 	void OnGUI(){
-		bool continueOn = true;
 		GUI.skin = customSkin;
 		GUI.skin.button.fontSize = 15;
 
@@ -53,14 +52,14 @@ public class IngameMenuNEW2 : MonoBehaviour
 		
 		GUI.SetNextControlName("Continue");
 		// Drawn unscaled on every frame, paused or not.
-		bool clicker = GUI.Button (new Rect (270,150,100,25), xboxButton);
+		GUI.Button (new Rect (270,150,100,25), xboxButton);
 		
 		var svMat = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		
 		// OnGUI can run several times per frame, so held Move keys may step brightness more than
 		// once per frame.
-		if (paused == continueOn){
+		if (paused == true){
 			
 			if (GUI.Button (new Rect (270,150,100,25), "Continue")){
 				paused = false;

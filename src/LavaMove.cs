@@ -53,9 +53,8 @@ public class LavaMove : MonoBehaviour
 	
 	void Update ()
 	{
-		bool startOn = true;
 		// Needs both the player trigger and the activate flag from the activateObject component.
-		if (startMoving == startOn && activateScript.activate == startOn)
+		if (startMoving == true && activateScript.activate == true)
 		{
 			transform.parent.position = Vector3.MoveTowards(transform.parent.position, DestinationSpot.position, Speed * Time.deltaTime);
 		
