@@ -28,7 +28,6 @@ public class LightChange : MonoBehaviour
 	{
 		if(hit.gameObject.name== "Player")
 		{
-			bool onOff = true;
 				playerLight.light.color = areaColor;
 		}
 	}
@@ -37,7 +36,6 @@ public class LightChange : MonoBehaviour
 	{
 		if(hit.gameObject.name== "Player")
 		{
-			bool onOff = false;
 			playerLight.light.color = playerLightOriginal;
 		}
 	}

@@ -20,15 +20,15 @@ using UnityEngine;
          // Points 1 to 3 sit at quarter steps along the line, each shifted up to 0.4 units in x
          // and y; the renderer needs at least five positions.
          for (; i < 4; i++) {
-             // Get the distance from us to the target
-             Vector3 startPos = Vector3.Lerp(transform.position, targetObject.transform.position, i / 4f);
+             // Get the point i quarters of the way to the target
+             Vector3 point = Vector3.Lerp(transform.position, targetObject.transform.position, i / 4f);
  
              // Configure line movement to make the line more erratic
-             startPos.x += UnityEngine.Random.Range(-0.4f, 0.4f);
-             startPos.y += UnityEngine.Random.Range(-0.4f, 0.4f);
+             point.x += UnityEngine.Random.Range(-0.4f, 0.4f);
+             point.y += UnityEngine.Random.Range(-0.4f, 0.4f);
  			
              // Set the new position in the LineRenderer
-             lineRenderer.SetPosition(i, startPos);
+             lineRenderer.SetPosition(i, point);
          }
  
          // Set the final position - we do this outside the loop, to avoid an unnecessary calculation

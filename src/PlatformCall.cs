@@ -22,7 +22,7 @@ public class PlatformCall : MonoBehaviour
     private GUITexture hintClone;
 
     private bool buttonPressed; // candle active
-    private bool playerInTrigger; // variable for the new hintTrigger code
+    private bool playerInTrigger; // true while the player is inside the trigger
 
     private Transform hint;
 
@@ -36,11 +36,9 @@ public class PlatformCall : MonoBehaviour
 
     public void Update()
     {
-        bool enabled = true;
-
         // The call box's own object name picks the direction: "Call Box 1" sets Switch true, "Call
         // Box 2" sets it false, and any other name does nothing.
-        if (playerInTrigger == enabled && Input.GetButton("Burn") && !buttonPressed )  // if platform hasn't been activated yet
+        if (playerInTrigger == true && Input.GetButton("Burn") && !buttonPressed )  // if platform hasn't been activated yet
             if (transform.name == "Call Box 1")
                 StartCoroutine(platSwitch(true));
             else if (transform.name == "Call Box 2")

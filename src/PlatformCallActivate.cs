@@ -49,11 +49,9 @@ public class PlatformCallActivate : MonoBehaviour
 
     public void Update()
     {
-        bool enabled = true;
-
         // The hint is refreshed every frame while the player is inside, so a change of input
         // device swaps the texture live.
-        if (inTrigger == enabled && !buttonPressed)
+        if (inTrigger == true && !buttonPressed)
         {
             hint.renderer.enabled = true;
 
@@ -65,7 +63,7 @@ public class PlatformCallActivate : MonoBehaviour
 
         // buttonPressed is never cleared here, so a call box activates its platform once; after
         // that neither the hint nor Burn does anything.
-        if (inTrigger == enabled && Input.GetButton("Burn") && !buttonPressed) 
+        if (inTrigger == true && Input.GetButton("Burn") && !buttonPressed) 
         {
             buttonPressed = true;
             hint.renderer.enabled = false;

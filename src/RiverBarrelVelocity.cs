@@ -21,21 +21,21 @@ public class RiverBarrelVelocity : MonoBehaviour
         {
             if (transform.parent.rigidbody.velocity.x > 0)
             {
-                float Multiply = transform.parent.rigidbody.velocity.x + 0.1f;
+                float pushSpeed = transform.parent.rigidbody.velocity.x + 0.1f;
 
                 dynamic player = other.GetComponent("Player");
                 Vector3 trapVelocity = player.trapVelocity;
-                trapVelocity.x = Multiply;
+                trapVelocity.x = pushSpeed;
                 player.trapVelocity = trapVelocity;
             }
 
             else
             {
-                float Multiply = transform.parent.rigidbody.velocity.x - 0.1f;
+                float pushSpeed = transform.parent.rigidbody.velocity.x - 0.1f;
 
                 dynamic player = other.GetComponent("Player");
                 Vector3 trapVelocity = player.trapVelocity;
-                trapVelocity.x = Multiply;
+                trapVelocity.x = pushSpeed;
                 player.trapVelocity = trapVelocity;
             }
         }

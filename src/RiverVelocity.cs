@@ -13,10 +13,8 @@ public class RiverVelocity : MonoBehaviour
     {
         if (other.name == "Barrel River(Clone)" || other.name == "Barrel River" || other.name == "Barrel River Explode(Clone)" || other.name == "Barrel River Explode CREDITS")
         {
-            float Velocity = riverSpeed;
-            
             Vector3 barrelVelocity = other.transform.rigidbody.velocity;
-            barrelVelocity.x = Velocity;
+            barrelVelocity.x = riverSpeed;
             other.transform.rigidbody.velocity = barrelVelocity;
         }
     }

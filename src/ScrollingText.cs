@@ -22,10 +22,10 @@ public class ScrollingText : MonoBehaviour
 		GUIText tc = (GUIText)this.GetComponent(typeof(GUIText));
 		string creds = "Remember...Light is life";
 		// The candle starts dark with no flame and lights to range 16 after two seconds.
-		this.candleLight.range = (float)0;
+		this.candleLight.range = 0;
 		this.candleFlame.enableEmission = false;
-		yield return new WaitForSeconds((float)2);
-		this.candleLight.range = (float)16;
+		yield return new WaitForSeconds(2);
+		this.candleLight.range = 16;
 		this.candleFlame.enableEmission = true;
 		creds += "In a time not so long ago\n";
 		creds += "agaga";

@@ -58,9 +58,9 @@ public class SmokeMonsterFight1 : MonoBehaviour
 	public SmokeMonsterFight1()
 	{
 		this.ObjectDistance = 10;
-		this.physicsTimer = (float)8;
+		this.physicsTimer = 8;
 		this.chargeMove = true;
-		this.bobSpeed = (float)1;
+		this.bobSpeed = 1;
 		this.amplitude = 0.5f;
 	}
 
@@ -78,14 +78,13 @@ public class SmokeMonsterFight1 : MonoBehaviour
 		// with it.
 		this.DestinationSpot.parent = null;
 		this.chargeSpot.parent = null;
-		this.particleSystem.emissionRate = (float)0;
+		this.particleSystem.emissionRate = 0;
 	}
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// The coroutine sets sequenceStarted first, so the per-frame check starts it only once.
-		if (this.destroyStuff == flag && !this.sequenceStarted)
+		if (this.destroyStuff == true && !this.sequenceStarted)
 		{
 			this.StartCoroutine(this.beginSequence());
 		}
@@ -102,9 +101,9 @@ public class SmokeMonsterFight1 : MonoBehaviour
 		}
 		// During a charge this runs after the move toward DestinationSpot, at double speed, in the
 		// same frame.
-		if (this.chargeMove == flag && this.charge == flag && !this.scram)
+		if (this.chargeMove == true && this.charge == true && !this.scram)
 		{
-			this.transform.position = Vector3.MoveTowards(this.transform.position, this.chargeSpot.position, this.Speed * (float)2 * Time.deltaTime);
+			this.transform.position = Vector3.MoveTowards(this.transform.position, this.chargeSpot.position, this.Speed * 2 * Time.deltaTime);
 		}
 	}
 
@@ -118,29 +117,28 @@ public class SmokeMonsterFight1 : MonoBehaviour
 
 	public virtual IEnumerator beginSequence()
 	{
-		bool flag = true;
 		this.sequenceStarted = true;
 		// Both flags are held until restored after the flee.
 		RuntimeServices.SetProperty(this.playerScript, "GameOver", true);
 		RuntimeServices.SetProperty(this.playerScript, "CanDamage", false);
 		// The camera follows the monster until it is switched back to the player.
 		RuntimeServices.SetProperty(this.MainCamera.GetComponent("CameraAttributes"), "target", this.transform);
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		for (int i = 0; i < 6; i++)
 		{
 			yield return new WaitForSeconds(0.05f);
 			// The light range grows from 0 to 5 over about 0.3 seconds.
 			this.light.range = (float)i;
 		}
-		this.particleSystem.emissionRate = (float)25;
+		this.particleSystem.emissionRate = 25;
 		this.audio.PlayOneShot(this.smokeAppear);
 		yield return new WaitForSeconds(0.5f);
 		this.player.transform.FindChild("Candle Character").animation.Play("Candle Scare R");
 		// With chargeMove false there is no shake, brick loosening, shout or charge, only the
 		// flee.
-		if (this.chargeMove == flag)
+		if (this.chargeMove == true)
 		{
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 			this.monsterSound.Play();
 			this.camScript.Shake();
 			foreach (GameObject brick in this.brickWithPhysics)
@@ -154,29 +152,29 @@ public class SmokeMonsterFight1 : MonoBehaviour
 					brick.rigidbody.isKinematic = false;
 				}
 			}
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			// The shout spawns 2 units above, moves along x at shoutSpeed, and is destroyed after
 			// one second.
-			GameObject shoutClone = (GameObject)Instantiate(this.shout, new Vector3(this.transform.position.x, this.transform.position.y + (float)2, this.transform.position.z), this.transform.rotation);
+			GameObject shoutClone = (GameObject)Instantiate(this.shout, new Vector3(this.transform.position.x, this.transform.position.y + 2, this.transform.position.z), this.transform.rotation);
 			Vector3 velocity = shoutClone.rigidbody.velocity;
 			velocity.x = this.shoutSpeed;
 			shoutClone.rigidbody.velocity = velocity;
 			this.charge = true;
 			this.debrisSound.Play();
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			Destroy(shoutClone);
 		}
 		yield return new WaitForSeconds(0.5f);
 		this.scram = true;
 		this.runawaySound.Play();
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		RuntimeServices.SetProperty(this.MainCamera.GetComponent("CameraAttributes"), "target", this.player.transform);
 		RuntimeServices.SetProperty(this.playerScript, "GameOver", false);
 		RuntimeServices.SetProperty(this.playerScript, "CanDamage", true);
-		if (this.chargeMove == flag)
+		if (this.chargeMove == true)
 		{
 			this.timeUpSound.Play();
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 			foreach (GameObject brick in this.brickWithPhysics)
 			{
 				brick.rigidbody.useGravity = true;

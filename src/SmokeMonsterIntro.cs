@@ -37,72 +37,69 @@ public class SmokeMonsterIntro : MonoBehaviour{
 	private object playerScript;
 	private CameraShake camScript;
 	public virtual  void  Start (){
-		face = ((GameObject)(((Component)(((Component)this).transform.FindChild("Face"))).gameObject));
+		face = transform.FindChild("Face").gameObject;
 		player = GameObject.Find("Player");
-		playerScript = ((object)player.GetComponent("Player"));
-		MainCamera = (((GameObject)GameObject.FindWithTag("MainCamera")).camera);
-		camScript = (((CameraShake)(((Component)MainCamera).GetComponent("CameraShake"))));
+		playerScript = player.GetComponent("Player");
+		MainCamera = GameObject.FindWithTag("MainCamera").camera;
+		camScript = (CameraShake)MainCamera.GetComponent("CameraShake");
 		brickWithPhysics = GameObject.FindGameObjectsWithTag("ObjectPhysics");
-		DestinationSpot = ((Transform)(((Component)this).transform.FindChild("Destination")));
-		chargeSpot = ((Transform)(((Component)this).transform.FindChild("Charge Spot")));
-		monsterOriginalPos = ((Component)this).transform.position;
+		DestinationSpot = transform.FindChild("Destination");
+		chargeSpot = transform.FindChild("Charge Spot");
+		monsterOriginalPos = transform.position;
 		// Detached so these targets stay put in the world; as children they would move with the
 		// monster and MoveTowards would never reach them.
 		DestinationSpot.parent = null;
 		chargeSpot.parent = null;
-		((Component)this).particleSystem.emissionRate = 0;
+		particleSystem.emissionRate = 0;
 		face.transform.localEulerAngles = new Vector3(0, (- 330), 0);
 	}
 	public virtual  void  Update (){
-		var  _0 = true;
 		// beginSequence sets sequenceStarted before its first yield, so only one sequence ever
 		// starts despite Update polling every frame.
-		if (destroyStuff == _0 && ! sequenceStarted)StartCoroutine_Auto((IEnumerator)(beginSequence()));
+		if (destroyStuff == true && ! sequenceStarted)StartCoroutine_Auto(beginSequence());
 		if (! scram && ! charge){
 			// Bobs between original y - 0.5 and + 0.5, one cycle every 2π (about 6.3) seconds at
 			// bobSpeed 1.
-			var  a = amplitude * Mathf.Sin (bobSpeed * Time.time) + monsterOriginalPos.y;
-			var  b = ((Component)this).transform.position;
-			float  d;
-			b.y = (d = a);
-			Vector3  g;
-			((Component)this).transform.position = (g = b);
+			var  bobY = amplitude * Mathf.Sin (bobSpeed * Time.time) + monsterOriginalPos.y;
+			var  position = transform.position;
+			position.y = bobY;
+			transform.position = position;
 		}
-		else ((Component)this).transform.position = Vector3.MoveTowards (((Component)this).transform.position, DestinationSpot.position, Speed * Time.deltaTime);
+		else transform.position = Vector3.MoveTowards (transform.position, DestinationSpot.position, Speed * Time.deltaTime);
 		// While charging, the move toward DestinationSpot above also runs in the same frame; this
 		// step is twice that size, toward chargeSpot.
-		if (chargeMove == _0 && charge == _0 && ! scram)((Component)this).transform.position = Vector3.MoveTowards (((Component)this).transform.position, chargeSpot.position, Speed * 2 * Time.deltaTime);
+		if (chargeMove == true && charge == true && ! scram)transform.position = Vector3.MoveTowards (transform.position, chargeSpot.position, Speed * 2 * Time.deltaTime);
 	}
 	public virtual  void  OnTriggerEnter (Collider hit){
-		if (((GameObject)(((Component)hit).gameObject)).name == "Player")destroyStuff = true;
+		if (hit.gameObject.name == "Player")destroyStuff = true;
 	}
 	public virtual  IEnumerator beginSequence (){
 		sequenceStarted = true;
 		// These flags hold the player still and unhurt for the scare; they are restored just
 		// before the bricks drop.
-		RuntimeServices.SetProperty(playerScript, "GameOver", (object)true);
-		RuntimeServices.SetProperty(playerScript, "CanDamage", (object)false);
-		RuntimeServices.SetProperty(playerScript, "CanJump", (object)false);
-		RuntimeServices.SetProperty((object)((Component)MainCamera).GetComponent("CameraAttributes"), "target", (object)((Component)this).transform);
+		RuntimeServices.SetProperty(playerScript, "GameOver", true);
+		RuntimeServices.SetProperty(playerScript, "CanDamage", false);
+		RuntimeServices.SetProperty(playerScript, "CanJump", false);
+		RuntimeServices.SetProperty(MainCamera.GetComponent("CameraAttributes"), "target", transform);
 		yield return new WaitForSeconds(0.5f);
 		// Light range climbs 0 to 9 in 10 steps of 0.05 s, about half a second.
 		for (int lightStep = 0; lightStep < 10; lightStep++){
 			yield return new WaitForSeconds(0.05f);
-			((Component)this).light.range = (float)lightStep;
+			light.range = (float)lightStep;
 		}
-		((Component)this).particleSystem.emissionRate = 25;
-		((Component)this).audio.PlayOneShot(smokeAppear);
+		particleSystem.emissionRate = 25;
+		audio.PlayOneShot(smokeAppear);
 		yield return new WaitForSeconds(0.5f);
-		UnityRuntimeServices.Invoke((object)UnityRuntimeServices.GetProperty(playerScript, "CandleHit"), "Play", new object[0], typeof(MonoBehaviour));
-		UnityRuntimeServices.Invoke((object)UnityRuntimeServices.GetProperty(playerScript, "DamageParticleSystem"), "Play", new object[0], typeof(MonoBehaviour));
-		((Component)player.transform.FindChild("Candle Character")).animation.Play("Candle Scare R");
-		RuntimeServices.SetProperty(playerScript, "candleScared", (object)true);
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(playerScript, "CandleHit"), "Play", new object[0], typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(playerScript, "DamageParticleSystem"), "Play", new object[0], typeof(MonoBehaviour));
+		player.transform.FindChild("Candle Character").animation.Play("Candle Scare R");
+		RuntimeServices.SetProperty(playerScript, "candleScared", true);
 		if (chargeMove){
 			yield return new WaitForSeconds(1f);
 			monsterSound.Play();
 			camScript.Shake();
 			foreach (GameObject brick in brickWithPhysics){
-				float distance = (((Component)this).transform.position - brick.transform.position).magnitude;
+				float distance = (transform.position - brick.transform.position).magnitude;
 				// Only bricks strictly closer than ObjectDistance float free; these same bricks
 				// stay in brickWithPhysics and get gravity later.
 				if (! (distance >= ObjectDistance)){
@@ -112,7 +109,7 @@ public class SmokeMonsterIntro : MonoBehaviour{
 				}
 			}
 			yield return new WaitForSeconds(1f);
-			GameObject shoutInstance = (GameObject)UnityEngine.Object.Instantiate(shout, new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y + 2, ((Component)this).transform.position.z), ((Component)this).transform.rotation);
+			GameObject shoutInstance = (GameObject)UnityEngine.Object.Instantiate(shout, new Vector3(transform.position.x, transform.position.y + 2, transform.position.z), transform.rotation);
 			// velocity is a struct copy, so it is edited and written back.
 			Vector3 shoutVelocity = shoutInstance.rigidbody.velocity;
 			shoutVelocity.x = shoutSpeed;
@@ -121,11 +118,11 @@ public class SmokeMonsterIntro : MonoBehaviour{
 			debrisSound.Play();
 			// trapVelocity is a value type: each component is set on a copy and pushed back,
 			// leaving the player with x = -12, y = 10.
-			object trapVelocity = (object)UnityRuntimeServices.GetProperty(playerScript, "trapVelocity");
-			RuntimeServices.SetProperty(trapVelocity, "x", (object)(-12));
+			object trapVelocity = UnityRuntimeServices.GetProperty(playerScript, "trapVelocity");
+			RuntimeServices.SetProperty(trapVelocity, "x", -12);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(playerScript, "trapVelocity", trapVelocity)});
-			trapVelocity = (object)UnityRuntimeServices.GetProperty(playerScript, "trapVelocity");
-			RuntimeServices.SetProperty(trapVelocity, "y", (object)10);
+			trapVelocity = UnityRuntimeServices.GetProperty(playerScript, "trapVelocity");
+			RuntimeServices.SetProperty(trapVelocity, "y", 10);
 			UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(playerScript, "trapVelocity", trapVelocity)});
 			yield return new WaitForSeconds(0.5f);
 			UnityEngine.Object.Destroy(shoutInstance);
@@ -136,10 +133,10 @@ public class SmokeMonsterIntro : MonoBehaviour{
 		scram = true;
 		runawaySound.Play();
 		yield return new WaitForSeconds(2f);
-		RuntimeServices.SetProperty((object)((Component)MainCamera).GetComponent("CameraAttributes"), "target", (object)player.transform);
-		RuntimeServices.SetProperty(playerScript, "GameOver", (object)false);
-		RuntimeServices.SetProperty(playerScript, "CanDamage", (object)true);
-		RuntimeServices.SetProperty(playerScript, "CanJump", (object)true);
+		RuntimeServices.SetProperty(MainCamera.GetComponent("CameraAttributes"), "target", player.transform);
+		RuntimeServices.SetProperty(playerScript, "GameOver", false);
+		RuntimeServices.SetProperty(playerScript, "CanDamage", true);
+		RuntimeServices.SetProperty(playerScript, "CanJump", true);
 		if (chargeMove){
 			yield return new WaitForSeconds(0.5f);
 			foreach (GameObject brick in brickWithPhysics){
@@ -155,7 +152,7 @@ public class SmokeMonsterIntro : MonoBehaviour{
 			}
 		}
 		yield return new WaitForSeconds(3f);
-		RuntimeServices.SetProperty(playerScript, "candleScared", (object)false);
+		RuntimeServices.SetProperty(playerScript, "candleScared", false);
 	}
 	public virtual  void  Main (){
 	}

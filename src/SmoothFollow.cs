@@ -21,8 +21,7 @@ public class SmoothFollow : MonoBehaviour
     public void Start()
     {
         // An object named "lantern2" must exist at Start, or reading .transform throws.
-        Transform newTarget = GameObject.Find("lantern2").transform; // or something because the transform doesnt exist otherwise
-        target = newTarget; // the camera until the end of the script
+        target = GameObject.Find("lantern2").transform; // or something because the transform doesnt exist otherwise
     }
 
 
@@ -52,12 +51,10 @@ public class SmoothFollow : MonoBehaviour
         transform.position -= currentRotation * Vector3.forward * distance; // transform position = (currentRotation(what y angle the target is) = water = (0pos, 45(targeting), 0pos) * vector3.(forward in the mathematical sense (Vector3) * 10 position (0,45,0) = (0,0,45)
 
         // Set the height of the camera
-        float currentHeight2;
-        currentHeight2 = currentHeight;
         // position is a struct copy, so the damped height is written back through a whole Vector3.
-        Vector3 wantedHeight2 = transform.position;
-        wantedHeight2.y = currentHeight2;
-        Vector3 Position = transform.position = wantedHeight2;
+        Vector3 position = transform.position;
+        position.y = currentHeight;
+        transform.position = position;
 
         // The camera aims at the target only after its final position is set.
         transform.LookAt(target); // assigns the rotation of the present gameObject to "look at" transform toward target

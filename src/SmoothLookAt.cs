@@ -12,20 +12,20 @@ public class SmoothLookAt : MonoBehaviour
 
 	public SmoothLookAt()
 	{
-		damping = (float)6;
+		damping = 6;
 		smooth = true;
 	}
 
 	public virtual void LateUpdate()
 	{
-		if ((UnityEngine.Object)target)
+		if (target)
 		{
 			if (smooth)
 			{
-				Quaternion rhs = Quaternion.LookRotation(target.position - transform.position);
+				Quaternion targetRotation = Quaternion.LookRotation(target.position - transform.position);
 				// Each frame turns a fraction of the remaining angle. At 60 fps with damping 6,
 				// that fraction is 0.1.
-				transform.rotation = Quaternion.Slerp(transform.rotation, rhs, Time.deltaTime * damping);
+				transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * damping);
 			}
 			else
 			{
@@ -37,7 +37,7 @@ public class SmoothLookAt : MonoBehaviour
 	public virtual void Start()
 	{
 		// Frozen so physics cannot rotate the object against the look rotation.
-		if ((UnityEngine.Object)rigidbody)
+		if (rigidbody)
 		{
 			rigidbody.freezeRotation = true;
 		}

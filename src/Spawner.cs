@@ -17,17 +17,17 @@ public class Spawner : MonoBehaviour{
 	private float nextSpawn;
 	public virtual  void  Update (){
 		if (! (Time.time < nextSpawn)){
-			Quaternion a;
-			if (radomizeRotation)a = Quaternion.Euler(UnityEngine.Random.Range(- 15, 15), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(- 10, 10));
-			else a = Quaternion.Euler(0, 0, 0);
+			Quaternion spawnRotation;
+			if (radomizeRotation)spawnRotation = Quaternion.Euler(UnityEngine.Random.Range(- 15, 15), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(- 10, 10));
+			else spawnRotation = Quaternion.Euler(0, 0, 0);
 			// Integer Range gives 0..99, so a setting of 25 picks object2 for 26 of 100 values;
 			// with object2 unset, object1 always spawns.
 			percentageSpawn = UnityEngine.Random.Range(0, 100);
 			if (! (percentageSpawn > percentageObject2_Spawns) && (UnityEngine.Object)object2 != (UnityEngine.Object)null){
-				GameObject b = ((GameObject)(((System.Object)(UnityEngine.Object.Instantiate(object2, spawnPoint.position, a)))));
+				UnityEngine.Object.Instantiate(object2, spawnPoint.position, spawnRotation);
 			}
 			else{
-				GameObject d = ((GameObject)(((System.Object)(UnityEngine.Object.Instantiate(object1, spawnPoint.position, a)))));
+				UnityEngine.Object.Instantiate(object1, spawnPoint.position, spawnRotation);
 			}
 			// The delay lies between spawnTimer / timerVariance and spawnTimer; e.g. 1 and 2 give
 			// 0.5 to 1 s, and variance 1 gives a fixed delay.
@@ -37,7 +37,7 @@ public class Spawner : MonoBehaviour{
 	public virtual  void  OnTriggerEnter (Collider hit){
 		// Matches by the "(Clone)" name Instantiate gives, so matching copies from any source are
 		// removed.
-		if (((GameObject)(((Component)hit).gameObject)).name == (((GameObject)object1).name + "(Clone)") || ((UnityEngine.Object)object2 != (UnityEngine.Object)null && ((GameObject)(((Component)hit).gameObject)).name == (((GameObject)object2).name + "(Clone)")))UnityEngine.Object.Destroy(((Component)hit).gameObject);
+		if (hit.gameObject.name == object1.name + "(Clone)" || (object2 != null && hit.gameObject.name == object2.name + "(Clone)"))UnityEngine.Object.Destroy(hit.gameObject);
 	}
 	public virtual  void  Main (){
 	}

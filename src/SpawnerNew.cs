@@ -20,17 +20,17 @@ public class SpawnerNew : MonoBehaviour{
 		// Counts down from the Inspector value, so the first spawn waits one full interval.
 		spawnRate -= Time.deltaTime;
 		if (! (spawnRate > 0)){
-			Quaternion a;
-			if (randomizeRotation)a = Quaternion.Euler(UnityEngine.Random.Range(- 15, 15), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(- 10, 10));
-			else a = Quaternion.Euler(0, 0, 0);
+			Quaternion spawnRotation;
+			if (randomizeRotation)spawnRotation = Quaternion.Euler(UnityEngine.Random.Range(- 15, 15), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(- 10, 10));
+			else spawnRotation = Quaternion.Euler(0, 0, 0);
 			// Integer Range gives 0..99, so 25 means 26 of 100 values pick object2; with object2
 			// unset, object1 always spawns.
 			percentageSpawn = UnityEngine.Random.Range(0, 100);
 			if (! (percentageSpawn > percentageObject2_Spawns) && (UnityEngine.Object)object2 != (UnityEngine.Object)null){
-				GameObject b = ((GameObject)(((System.Object)(UnityEngine.Object.Instantiate(object2, spawnPoint.position, a)))));
+				UnityEngine.Object.Instantiate(object2, spawnPoint.position, spawnRotation);
 			}
 			else{
-				GameObject d = ((GameObject)(((System.Object)(UnityEngine.Object.Instantiate(object1, spawnPoint.position, a)))));
+				UnityEngine.Object.Instantiate(object1, spawnPoint.position, spawnRotation);
 			}
 			// The next delay is the base plus 0 to timerVariance; e.g. 1 and 1 give 1 to 2 s. Any
 			// overshoot below zero is dropped, not carried over.
@@ -40,7 +40,7 @@ public class SpawnerNew : MonoBehaviour{
 	public virtual  void  OnTriggerEnter (Collider hit){
 		// Matches by the "(Clone)" name Instantiate gives, so matching copies from any source are
 		// removed.
-		if (((GameObject)(((Component)hit).gameObject)).name == (((GameObject)object1).name + "(Clone)") || ((UnityEngine.Object)object2 != (UnityEngine.Object)null && ((GameObject)(((Component)hit).gameObject)).name == (((GameObject)object2).name + "(Clone)")))UnityEngine.Object.Destroy(((Component)hit).gameObject);
+		if (hit.gameObject.name == object1.name + "(Clone)" || (object2 != null && hit.gameObject.name == object2.name + "(Clone)"))UnityEngine.Object.Destroy(hit.gameObject);
 	}
 	public virtual  void  Main (){
 	}

@@ -89,7 +89,7 @@ public class TorchLight : MonoBehaviour
 		player = GameObject.Find( "Player" );
 		playerScript = player.GetComponent( "Player" );
 		if (transform.name == "torch1") {
-			tex = ( GameObject.Find( "TorchOn1" ) as GameObject ).guiTexture;
+			tex = GameObject.Find( "TorchOn1" ).guiTexture;
 			lantern = GameObject.Find( "lantern1" );
 			lanternLight = GameObject.Find( "Lantern Light 1" );
 			// Places the outside flame half a unit above the matching platform, e.g. a platform at
@@ -97,13 +97,13 @@ public class TorchLight : MonoBehaviour
 			TorchParticleOutside.transform.position = new Vector3( ( torch1OutsideLocation.transform.position.x ), ( torch1OutsideLocation.transform.position.y + 0.5f ), ( torch1OutsideLocation.transform.position.z ) );
 		}
 		else if (transform.name == "torch2") {
-			tex = ( GameObject.Find( "TorchOn2" ) as GameObject ).guiTexture;
+			tex = GameObject.Find( "TorchOn2" ).guiTexture;
 			lantern = GameObject.Find( "lantern2" );
 			lanternLight = GameObject.Find( "Lantern Light 2" );
 			TorchParticleOutside.transform.position = new Vector3( ( torch2OutsideLocation.transform.position.x ), ( torch2OutsideLocation.transform.position.y + 0.5f ), ( torch2OutsideLocation.transform.position.z ) );
 		}
 		else if (transform.name == "torch3") {
-			tex = ( GameObject.Find( "TorchOn3" ) as GameObject ).guiTexture;
+			tex = GameObject.Find( "TorchOn3" ).guiTexture;
 			lantern = GameObject.Find( "lantern3" );
 			lanternLight = GameObject.Find( "Lantern Light 3" );
 			TorchParticleOutside.transform.position = new Vector3( ( torch3OutsideLocation.transform.position.x ), ( torch3OutsideLocation.transform.position.y + 0.5f ), ( torch3OutsideLocation.transform.position.z ) );

@@ -65,9 +65,7 @@ public class TorchMagicLight : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay( Collider hit )
 	{
-		// Several branches compare shotAbility against this flag, so they only run once the torch
-		// has been lit.
-		var expected = true;
+		// The branches that test shotAbility only run once the torch has been lit.
 		// Checks the object name here but the tag in the branches below, so the player must have
 		// both the name and tag "Player".
 		if (hit.name == "Player" && Clone1 == null && Equals( soundplayed, false )) {
@@ -81,7 +79,7 @@ public class TorchMagicLight : MonoBehaviour
 			}
 			
 		}
-		else if (hit.tag == "Player" && Clone1 == null && shotAbility == expected && templeDoorLeft != null && templeDoorRight != null) {
+		else if (hit.tag == "Player" && Clone1 == null && shotAbility == true && templeDoorLeft != null && templeDoorRight != null) {
 			// The message clones persist until the burn press or trigger exit destroys them;
 			// Clone1 being non-null blocks this branch from making more each frame.
 			Clone1 = Instantiate( message1 ) as GUIText;
@@ -149,7 +147,7 @@ public class TorchMagicLight : MonoBehaviour
 		
 		// doorsOpen makes the open animation and sound play once, even though the button is
 		// checked every frame.
-		if (Input.GetButton( "Shoot" ) && shotAbility == expected && doorsOpen == false && templeDoorLeft != null && templeDoorRight != null) {
+		if (Input.GetButton( "Shoot" ) && shotAbility == true && doorsOpen == false && templeDoorLeft != null && templeDoorRight != null) {
 			hint.renderer.enabled = false;
 			templeDoorLeft.animation.Play( "in-open-slowly" );
 			templeDoorRight.animation.Play( "out-open-slowly" );

@@ -33,10 +33,10 @@ public class WaterSpoutDamage : MonoBehaviour
 		// waterIsOn stays true for the whole cooldown, so the many stay callbacks during that time
 		// start no extra coroutines.
 		if (
-			RuntimeServices.EqualityOperator(((Component)hit).gameObject.name, "Player")
+			RuntimeServices.EqualityOperator(hit.gameObject.name, "Player")
 			&& !waterIsOn
 			&& RuntimeServices.EqualityOperator(
-				UnityRuntimeServices.GetProperty((object)playerScript.GetComponent("Player"), "CanDamage"),
+				UnityRuntimeServices.GetProperty(playerScript.GetComponent("Player"), "CanDamage"),
 				true))
 		{
 			StartCoroutine(damagePlayer());
@@ -47,8 +47,8 @@ public class WaterSpoutDamage : MonoBehaviour
 	{
 		waterIsOn = true;
 		// The second argument is passed as false to the player's DamageAmount on every hit.
-		UnityRuntimeServices.Invoke((object)playerScript.GetComponent("Player"), "DamageAmount", new object[2]{ (object)playerDamage, (object)false }, typeof(MonoBehaviour));
-		yield return (object)new WaitForSeconds((float)playerDamageRate);
+		UnityRuntimeServices.Invoke(playerScript.GetComponent("Player"), "DamageAmount", new object[2]{ (object)playerDamage, (object)false }, typeof(MonoBehaviour));
+		yield return new WaitForSeconds(playerDamageRate);
 		waterIsOn = false;
 	}
 }

@@ -49,22 +49,22 @@ public class Wind : MonoBehaviour
 
 	public virtual IEnumerator createWind()
 	{
-		((Component)windSwirl).particleSystem.Play();
+		windSwirl.particleSystem.Play();
 		// The swirl plays for a second before the clone appears, so the gust is seen coming.
-		yield return (object)new WaitForSeconds(1f);
+		yield return new WaitForSeconds(1f);
 		windClone = (GameObject)Instantiate(
-			(UnityEngine.Object)wind,
+			wind,
 			new Vector3(
-				((Transform)spawnPoint).position.x,
-				((Transform)spawnPoint).position.y,
-				((Transform)spawnPoint).position.z),
-			((Component)this).transform.rotation);
+				spawnPoint.position.x,
+				spawnPoint.position.y,
+				spawnPoint.position.z),
+			transform.rotation);
 		// A negative Speed turns the particles about half a turn, 3.14 radians, so they face the
 		// way the clone moves.
-		if ((double)Speed >= 0)
-			((Component)windClone.transform).particleSystem.startRotation = 0f;
+		if (Speed >= 0)
+			windClone.transform.particleSystem.startRotation = 0f;
 		else
-			((Component)windClone.transform).particleSystem.startRotation = 3.14f;
+			windClone.transform.particleSystem.startRotation = 3.14f;
 		Vector3 velocity = windClone.rigidbody.velocity;
 		velocity.x = Speed;
 		windClone.rigidbody.velocity = velocity;

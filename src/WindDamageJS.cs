@@ -34,13 +34,13 @@ public class WindDamageJS : MonoBehaviour
 	{
 		// Any collider named "Bullet(Clone)" is put out here: particles stop, the collider and
 		// light are switched off.
-		if (((Object)hit).name == "Bullet(Clone)")
+		if (hit.name == "Bullet(Clone)")
 		{
-			((Component)hit).particleSystem.Stop();
-			((Collider)((Component)hit).collider).enabled = false;
-			((Component)hit).light.enabled = false;
+			hit.particleSystem.Stop();
+			hit.collider.enabled = false;
+			hit.light.enabled = false;
 		}
-		if ((Object)((Component)hit).gameObject != (Object)player)
+		if (hit.gameObject != player)
 			return;
 		inTrigger = true;
 	}
@@ -50,7 +50,7 @@ public class WindDamageJS : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit(Collider hit)
 	{
-		if ((Object)((Component)hit).gameObject == (Object)player)
+		if (hit.gameObject == player)
 			inTrigger = false;
 	}
 
@@ -59,7 +59,7 @@ public class WindDamageJS : MonoBehaviour
 		// Set before the yield so that Update starts no second coroutine during the cooldown.
 		dealtDamage = true;
 		UnityRuntimeServices.Invoke(playerScript, "DamageAmount", new object[2]{ (object)damageAmount, (object)false }, typeof(MonoBehaviour));
-		yield return (object)new WaitForSeconds(0.75f);
+		yield return new WaitForSeconds(0.75f);
 		dealtDamage = false;
 	}
 }

@@ -11,16 +11,16 @@ public class WindPush : MonoBehaviour
 {
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (((Component)other).gameObject.name != "Player")
+        if (other.gameObject.name != "Player")
             return;
-        ((Component)other).transform.parent = ((Component)this).transform;
+        other.transform.parent = transform;
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if (((Component)other).gameObject.name != "Player")
+        if (other.gameObject.name != "Player")
             return;
-        ((Component)this).transform.DetachChildren();
-        Debug.Log((object)"Player detached!");
+        transform.DetachChildren();
+        Debug.Log("Player detached!");
     }
 }

@@ -23,9 +23,9 @@ public class WindVelocityZone : MonoBehaviour
         // Needs an object tagged "Balloon" that has BalloonMove, otherwise Start throws.
         balloon = GameObject.FindWithTag("Balloon");
         balloonScript = (BalloonMove)balloon.GetComponent("BalloonMove");
-        ((Component)((Component)this).transform).particleSystem.maxParticles = (int)(((Component)this).transform.localScale.x * 0.75f);
-        ((Component)((Component)this).transform).particleSystem.emissionRate = ((Component)this).transform.localScale.x * 0.75f;
-        volumeOriginal = ((Component)this).audio.volume;
+        transform.particleSystem.maxParticles = (int)(transform.localScale.x * 0.75f);
+        transform.particleSystem.emissionRate = transform.localScale.x * 0.75f;
+        volumeOriginal = audio.volume;
     }
 
     public virtual void Update()
@@ -36,16 +36,16 @@ public class WindVelocityZone : MonoBehaviour
         {
             // This overrides the balloon's x velocity on every frame, not only on entry.
             balloonScript.velocity.x = windSpeed;
-            if (audioUp == true && !((double)((Component)this).audio.volume >= 0.699999988079071))
-                ((Component)this).audio.volume = ((Component)this).audio.volume + 0.1f * (float)Time.deltaTime * 2f;
+            if (audioUp == true && !(audio.volume >= 0.7f))
+                audio.volume = audio.volume + 0.1f * Time.deltaTime * 2f;
         }
-        else if (!audioUp && !((double)((Component)this).audio.volume <= 0.0))
-            ((Component)this).audio.volume = ((Component)this).audio.volume - 0.1f * (float)Time.deltaTime * 2f;
+        else if (!audioUp && !(audio.volume <= 0.0))
+            audio.volume = audio.volume - 0.1f * Time.deltaTime * 2f;
     }
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (!(((Component)other).tag == "Balloon"))
+        if (!(other.tag == "Balloon"))
             return;
         balloonIsInWind = true;
         audioUp = true;
@@ -53,7 +53,7 @@ public class WindVelocityZone : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if (!(((Component)other).tag == "Balloon"))
+        if (!(other.tag == "Balloon"))
             return;
         balloonIsInWind = false;
         audioUp = false;

@@ -49,21 +49,21 @@ public class WindVertical : MonoBehaviour
 
 	public virtual IEnumerator createWind()
 	{
-		((Component)windSwirl).particleSystem.Play();
-        yield return (object)new WaitForSeconds(1f);
+		windSwirl.particleSystem.Play();
+        yield return new WaitForSeconds(1f);
 		windClone = (GameObject)Instantiate(
 			wind,
 			new Vector3(
-				((Transform)spawnPoint).position.x,
-				((Transform)spawnPoint).position.y,
-				((Transform)spawnPoint).position.z - 0.5f),
-			((Component)this).transform.rotation);
+				spawnPoint.position.x,
+				spawnPoint.position.y,
+				spawnPoint.position.z - 0.5f),
+			transform.rotation);
 		// A negative Speed turns the particles by 3.14 radians so they face the way the clone
 		// moves.
-		if ((double)Speed >= 0)
-			((Component)windClone.transform).particleSystem.startRotation = 0f;
+		if (Speed >= 0)
+			windClone.transform.particleSystem.startRotation = 0f;
 		else
-			((Component)windClone.transform).particleSystem.startRotation = 3.14f;
+			windClone.transform.particleSystem.startRotation = 3.14f;
 		Vector3 velocity = windClone.rigidbody.velocity;
 		velocity.y = Speed;
 		windClone.rigidbody.velocity = velocity;

@@ -46,32 +46,32 @@ public class WorldMap : MonoBehaviour
     public virtual void Start()
     {
         // The colour is stored before the hover tint so OnMouseExit can put it back.
-        startcolor = ((Component)this).renderer.material.color;
-        ((Component)HighScoreDisplay).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)HighScoreLabel).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)LivesLabel).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)LivesDisplay).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)MapLabel).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)MapDisplay).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)TorchLabel).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)TorchDisplay).transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
-        ((Component)star).transform.localScale = new Vector3(0.025f, 0.04f, 0.05f);
-        ((Component)starUnchecked).transform.localScale = new Vector3(0.025f, 0.04f, 0.05f);
+        startcolor = renderer.material.color;
+        HighScoreDisplay.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        HighScoreLabel.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        LivesLabel.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        LivesDisplay.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        MapLabel.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        MapDisplay.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        TorchLabel.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        TorchDisplay.transform.localScale = new Vector3(0.04f, 0.05f, 0.04f);
+        star.transform.localScale = new Vector3(0.025f, 0.04f, 0.05f);
+        starUnchecked.transform.localScale = new Vector3(0.025f, 0.04f, 0.05f);
         // PlayerPrefs keys are the prefix joined with level, for example level 2 reads "score2". A
         // missing key reads as 0, so the torch lights only if the level is unlocked and has a
         // score above zero.
         if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("score", level)) <= 0 || !levelUnlocked)
             return;
         flame.Play();
-        ((Component)lightOn).active = true;
+        lightOn.active = true;
     }
 
     public virtual void OnMouseEnter()
     {
-        ((Component)this).renderer.material.color = Color.red;
+        renderer.material.color = Color.red;
         // Positions here are in viewport units, 0 to 1, as GUIText and GUITexture use.
         hintClone = (GUITexture)Instantiate(hintBackground, new Vector3(0.5f, 0.72f, 0.0f), Quaternion.identity);
-        ((Component)hintClone).transform.localScale = new Vector3(0.5f, 0.3f, 1f);
+        hintClone.transform.localScale = new Vector3(0.5f, 0.3f, 1f);
         // Concatenating with an empty string turns the stored int into text.
         HighScoreDisplay.text = RuntimeServices.op_Addition(string.Empty, PlayerPrefs.GetInt(RuntimeServices.op_Addition("score", level)));
         LivesDisplay.text = RuntimeServices.op_Addition(string.Empty, PlayerPrefs.GetInt(RuntimeServices.op_Addition("lives", level)));
@@ -126,7 +126,7 @@ public class WorldMap : MonoBehaviour
     /// </summary>
     public virtual void OnMouseExit()
     {
-        ((Component)this).renderer.material.color = startcolor;
+        renderer.material.color = startcolor;
         object obj1 = Clone1;
         if (!(obj1 is Object))
             obj1 = RuntimeServices.Coerce(obj1, typeof(Object));

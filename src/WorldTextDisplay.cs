@@ -14,9 +14,9 @@ public class WorldTextDisplay : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider hit)
 	{
-		if (((Object)((Component)hit).gameObject).name != "Player")
+		if (hit.gameObject.name != "Player")
 			return;
 		// A fresh copy is made on every entry, so repeated entries stack copies.
-		Object.Destroy(Instantiate(message1), (float)2);
+		Object.Destroy(Instantiate(message1), 2);
 	}
 }

@@ -15,20 +15,20 @@ public class flagAnimation : MonoBehaviour
 
     public virtual void Start()
     {
-        lineRenderer = (LineRenderer)((Component)this).GetComponent(typeof(LineRenderer));
+        lineRenderer = (LineRenderer)GetComponent(typeof(LineRenderer));
     }
 
     public virtual void Update()
     {
-        lineRenderer.SetPosition(0, ((Component)this).transform.position);
+        lineRenderer.SetPosition(0, transform.position);
         int index = 1;
         while (index < 4)
         {
             // Points 1 to 3 sit at quarter steps along the line, each moved by a random offset.
-            Vector3 a = Vector3.Lerp(((Component)this).transform.position, targetObject.transform.position, (float)index / 4f);
-            a.x = a.x + Random.Range(-0.2f, 0.2f);
-            a.y = a.y + Random.Range(-1f, 1f);
-            lineRenderer.SetPosition(index, a);
+            Vector3 point = Vector3.Lerp(transform.position, targetObject.transform.position, index / 4f);
+            point.x = point.x + Random.Range(-0.2f, 0.2f);
+            point.y = point.y + Random.Range(-1f, 1f);
+            lineRenderer.SetPosition(index, point);
             ++index;
         }
         // index is 4 after the loop, so the LineRenderer needs at least 5 positions.

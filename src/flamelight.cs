@@ -20,7 +20,7 @@ public class flamelight : MonoBehaviour
     public bool mainFlame;
     private GameObject player;
     private object playerScript;
-    private float random;
+    private float noiseSeed;
     private float noise;
     private bool isBurning;
     public bool isDamaged;
@@ -41,21 +41,21 @@ public class flamelight : MonoBehaviour
         playerScript = player.GetComponent("Player");
         // A random seed for each torch, so torches take different rows of Perlin noise and don't
         // flicker together.
-        random = Random.Range(0f, (float)ushort.MaxValue);
+        noiseSeed = Random.Range(0f, (float)ushort.MaxValue);
     }
 
 	public virtual void Update()
 	{
-		noise = Mathf.PerlinNoise(random, Time.time * rate);
+		noise = Mathf.PerlinNoise(noiseSeed, Time.time * rate);
 		if (!isBurning)
-			((Component)this).light.range = Mathf.Lerp(minIntensity, maxIntensity, noise);
+			light.range = Mathf.Lerp(minIntensity, maxIntensity, noise);
 		if (!mainFlame)
 			return;
 		// A new Burn starts on every frame that bIsBurning is true, and the coroutines overlap.
 		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(playerScript, "bIsBurning"), true))
 			StartCoroutine_Auto(Burn());
 		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(playerScript, "Hidden"), true))
-			((Component)this).light.range = Mathf.Lerp(minIntensity - 4f, maxIntensity - 4f, noise);
+			light.range = Mathf.Lerp(minIntensity - 4f, maxIntensity - 4f, noise);
 		// isDamaged is only cleared after 0.25 seconds, so every frame until then starts another
 		// Damage.
 		if (isDamaged)
@@ -65,18 +65,18 @@ public class flamelight : MonoBehaviour
 	public virtual IEnumerator Burn()
 	{
 		isBurning = true;
-		((Component)this).light.range = Mathf.Lerp(((Component)this).light.range, maxIntensity + burnIntensity, noise);
+		light.range = Mathf.Lerp(light.range, maxIntensity + burnIntensity, noise);
 		yield return new WaitForSeconds(0.25f);
-		((Component)this).light.range = Mathf.Lerp(((Component)this).light.range, maxIntensity, 0.25f);
+		light.range = Mathf.Lerp(light.range, maxIntensity, 0.25f);
 		yield return new WaitForSeconds(0.25f);
 		isBurning = false;
 	}
 
 	public virtual IEnumerator Damage()
 	{
-		((Component)this).light.range = 0f;
+		light.range = 0f;
 		yield return new WaitForSeconds(0.25f);
-		((Component)this).light.range = Mathf.Lerp(((Component)this).light.range, minIntensity, noise);
+		light.range = Mathf.Lerp(light.range, minIntensity, noise);
 		isDamaged = false;
 	}
 }

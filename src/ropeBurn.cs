@@ -63,8 +63,8 @@ public class ropeBurn : MonoBehaviour {
 			Clone2 = (GUIText)Instantiate(message2);
 			Clone2.text = messageText2;
 			// Only one control icon shows: button1 without keyboard input, button2 with it.
-			if ((button1 != null)&&(object.Equals(UnityRuntimeServices.GetProperty(playerScript, "keyboardInput"), false))) Clone3 = (GUITexture)Instantiate(button1, new Vector3(control1Pos.x,control1Pos.y,control1Pos.z), Quaternion.identity);			
-			if ((button2 != null)&&(object.Equals(UnityRuntimeServices.GetProperty(playerScript, "keyboardInput"), true))) Clone4 = (GUITexture)Instantiate(button2, new Vector3(control2Pos.x,control2Pos.y,control2Pos.z), Quaternion.identity);			
+			if ((button1 != null)&&(object.Equals(UnityRuntimeServices.GetProperty(playerScript, "keyboardInput"), false))) Clone3 = (GUITexture)Instantiate(button1, control1Pos, Quaternion.identity);			
+			if ((button2 != null)&&(object.Equals(UnityRuntimeServices.GetProperty(playerScript, "keyboardInput"), true))) Clone4 = (GUITexture)Instantiate(button2, control2Pos, Quaternion.identity);			
 			if (hintBackground != null) 
 			{
 				hintClone = (GUITexture)Instantiate(hintBackground);
