@@ -145,7 +145,7 @@ public class SmokeMonsterIntro : MonoBehaviour{
 			yield return new WaitForSeconds(physicsTimer);
 			foreach (GameObject brick in brickWithPhysics){
 				// Unity's overloaded null check skips bricks destroyed during physicsTimer.
-				if ((UnityEngine.Object)brick.gameObject != (UnityEngine.Object)null){
+				if (brick.gameObject != null){
 					brick.rigidbody.useGravity = false;
 					brick.rigidbody.isKinematic = true;
 				}

@@ -26,7 +26,7 @@ public class SpawnerNew : MonoBehaviour{
 			// Integer Range gives 0..99, so 25 means 26 of 100 values pick object2; with object2
 			// unset, object1 always spawns.
 			percentageSpawn = UnityEngine.Random.Range(0, 100);
-			if (! (percentageSpawn > percentageObject2_Spawns) && (UnityEngine.Object)object2 != (UnityEngine.Object)null){
+			if (! (percentageSpawn > percentageObject2_Spawns) && object2 != null){
 				UnityEngine.Object.Instantiate(object2, spawnPoint.position, spawnRotation);
 			}
 			else{
