@@ -9,12 +9,9 @@ public class PlatformSwitchDirection : MonoBehaviour
     private MovePlatNEW platform;
     private bool switchDirection;
 
-    private Vector2 platformSpeedOriginal;
-
     public void Start()
     {
         platform = (MovePlatNEW)transform.parent.GetComponent(typeof(MovePlatNEW));
-        platformSpeedOriginal = platform.Speed;
     }
 
 
